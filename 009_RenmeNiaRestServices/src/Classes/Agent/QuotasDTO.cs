@@ -1,0 +1,17 @@
+using RenmeNia.RestServices.Controllers.Agent;
+using RenmeNia.RestServices.Exceptions.Agent;
+using RenmeNia.RestServices.Extensions;
+using RenmeNia.RestServices.Services.Agent;
+using System.Text.Json.Serialization;
+
+namespace RenmeNia.RestServices.Classes.Agent {
+    public class QuotasDTO {
+        /// <summary>
+        /// Nullable so that an absent quota stays null instead of reading as zero.
+        /// </summary>
+        public int? minimumAvailableMemoryForServerStart { get; set; }
+
+        [JsonIgnore]
+        public int? MinimumAvailableMemoryForServerStart { get { return minimumAvailableMemoryForServerStart; } }
+    }
+}

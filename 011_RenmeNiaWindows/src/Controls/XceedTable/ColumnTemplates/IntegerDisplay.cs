@@ -1,0 +1,12 @@
+using System.Windows;
+
+namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
+{
+    internal class IntegerDisplay : StringDisplay
+    {
+        public IntegerDisplay()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace SOLNONEX.Office.Shared.Classes
+{
+    public enum SelectedValueColumn
+    {
+        First,
+        Second
+    }
+}

@@ -1,0 +1,9 @@
+namespace SOLNONEX.Office.Shared.Enums
+{
+    public enum SyncronizationAction
+    {
+        None,
+        ReplaceLocaly,
+        ReplaceInModel
+    }
+}

@@ -1,0 +1,10 @@
+namespace SOLNONEX.Office.Shared.Enums
+{
+    public enum SyncronizationError
+    {
+        Unknown,
+        Conflict,
+        UpdateError,
+        CommitError
+    }
+}

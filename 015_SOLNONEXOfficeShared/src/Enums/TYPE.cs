@@ -1,0 +1,14 @@
+namespace SOLNONEX.Office.Shared.Enums
+{
+    public enum TYPE
+    {
+        Unspecified,
+        String,
+        Integer,
+        Enum,
+        Class,
+        Boolean,
+        Element,
+        FlowText
+    }
+}

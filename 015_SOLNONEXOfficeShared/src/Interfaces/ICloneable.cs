@@ -1,0 +1,10 @@
+namespace SOLNONEX.Office.Shared.Interfaces
+{
+    public interface ICloneable<T>
+    {
+        /// <summary>
+        /// Typed Clone, so callers need no cast.
+        /// </summary>
+        T Clone();
+    }
+}
