@@ -4,6 +4,38 @@ namespace RenmeNia.Nls {
     
     public partial class NlsDlg {
         
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RenmeNia.Nls.NlsDlg", typeof(NlsDlg).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        public static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+        
         public static string ContentPropertyBehaviorHeader {
             get {
                 return ResourceManager.GetString("ContentPropertyBehaviorHeader", resourceCulture);
@@ -1183,6 +1215,228 @@ namespace RenmeNia.Nls {
         public static string DBSelectFilterDataSetTT {
             get {
                 return ResourceManager.GetString("DBSelectFilterDataSetTT", resourceCulture);
+            }
+        }
+        
+        public static string AddResultRegion {
+            get {
+                return ResourceManager.GetString("AddResultRegion", resourceCulture);
+            }
+        }
+        
+        public static string All {
+            get {
+                return ResourceManager.GetString("All", resourceCulture);
+            }
+        }
+        
+        public static string AvalonFindNoMessages {
+            get {
+                return ResourceManager.GetString("AvalonFindNoMessages", resourceCulture);
+            }
+        }
+        
+        public static string BckModelHomeButton01 {
+            get {
+                return ResourceManager.GetString("BckModelHomeButton01", resourceCulture);
+            }
+        }
+        
+        public static string BckModelHomeButton02 {
+            get {
+                return ResourceManager.GetString("BckModelHomeButton02", resourceCulture);
+            }
+        }
+        
+        public static string BckNetworkCompanyModelSrvIsRO {
+            get {
+                return ResourceManager.GetString("BckNetworkCompanyModelSrvIsRO", resourceCulture);
+            }
+        }
+        
+        public static string BckNetworkCompanyModelSrvIsSSO {
+            get {
+                return ResourceManager.GetString("BckNetworkCompanyModelSrvIsSSO", resourceCulture);
+            }
+        }
+        
+        public static string BckNetworkModelSrvIsRO {
+            get {
+                return ResourceManager.GetString("BckNetworkModelSrvIsRO", resourceCulture);
+            }
+        }
+        
+        public static string BckNetworkModelSrvIsSSO {
+            get {
+                return ResourceManager.GetString("BckNetworkModelSrvIsSSO", resourceCulture);
+            }
+        }
+        
+        public static string BckNetworkModelVersionIsRO {
+            get {
+                return ResourceManager.GetString("BckNetworkModelVersionIsRO", resourceCulture);
+            }
+        }
+        
+        public static string BtnBrowse {
+            get {
+                return ResourceManager.GetString("BtnBrowse", resourceCulture);
+            }
+        }
+        
+        public static string CannotConnectToRepository {
+            get {
+                return ResourceManager.GetString("CannotConnectToRepository", resourceCulture);
+            }
+        }
+        
+        public static string ChangeSetAskCSSwitch {
+            get {
+                return ResourceManager.GetString("ChangeSetAskCSSwitch", resourceCulture);
+            }
+        }
+        
+        public static string ModelName {
+            get {
+                return ResourceManager.GetString("ModelName", resourceCulture);
+            }
+        }
+        
+        public static string Name {
+            get {
+                return ResourceManager.GetString("Name", resourceCulture);
+            }
+        }
+        
+        public static string NmspAddedMultiple {
+            get {
+                return ResourceManager.GetString("NmspAddedMultiple", resourceCulture);
+            }
+        }
+        
+        public static string NmspAddedOne {
+            get {
+                return ResourceManager.GetString("NmspAddedOne", resourceCulture);
+            }
+        }
+        
+        public static string NmspFindByName {
+            get {
+                return ResourceManager.GetString("NmspFindByName", resourceCulture);
+            }
+        }
+        
+        public static string NmspFindMany {
+            get {
+                return ResourceManager.GetString("NmspFindMany", resourceCulture);
+            }
+        }
+        
+        public static string NmspMsgNoSelectionPossibleFor0 {
+            get {
+                return ResourceManager.GetString("NmspMsgNoSelectionPossibleFor0", resourceCulture);
+            }
+        }
+        
+        public static string NmspMsgNoSelectionPossibleHeader {
+            get {
+                return ResourceManager.GetString("NmspMsgNoSelectionPossibleHeader", resourceCulture);
+            }
+        }
+        
+        public static string NmspMsgNoSuitableElementFor0 {
+            get {
+                return ResourceManager.GetString("NmspMsgNoSuitableElementFor0", resourceCulture);
+            }
+        }
+        
+        public static string NmspMsgNoSuitableElementHeader {
+            get {
+                return ResourceManager.GetString("NmspMsgNoSuitableElementHeader", resourceCulture);
+            }
+        }
+        
+        public static string NmspReqTextCreate {
+            get {
+                return ResourceManager.GetString("NmspReqTextCreate", resourceCulture);
+            }
+        }
+        
+        public static string NmspReqTextRequired {
+            get {
+                return ResourceManager.GetString("NmspReqTextRequired", resourceCulture);
+            }
+        }
+        
+        public static string NmspTitleAssign0For1 {
+            get {
+                return ResourceManager.GetString("NmspTitleAssign0For1", resourceCulture);
+            }
+        }
+        
+        public static string NmspTitleAssign0ForElements1 {
+            get {
+                return ResourceManager.GetString("NmspTitleAssign0ForElements1", resourceCulture);
+            }
+        }
+        
+        public static string NoElement {
+            get {
+                return ResourceManager.GetString("NoElement", resourceCulture);
+            }
+        }
+        
+        public static string NoFormat {
+            get {
+                return ResourceManager.GetString("NoFormat", resourceCulture);
+            }
+        }
+        
+        public static string NoMatchesFoundText {
+            get {
+                return ResourceManager.GetString("NoMatchesFoundText", resourceCulture);
+            }
+        }
+        
+        public static string NumberImported {
+            get {
+                return ResourceManager.GetString("NumberImported", resourceCulture);
+            }
+        }
+        
+        public static string OneImported {
+            get {
+                return ResourceManager.GetString("OneImported", resourceCulture);
+            }
+        }
+        
+        public static string PasswordChangedYouGotMail {
+            get {
+                return ResourceManager.GetString("PasswordChangedYouGotMail", resourceCulture);
+            }
+        }
+        
+        public static string Port {
+            get {
+                return ResourceManager.GetString("Port", resourceCulture);
+            }
+        }
+        
+        public static string ProxyUsed {
+            get {
+                return ResourceManager.GetString("ProxyUsed", resourceCulture);
+            }
+        }
+        
+        public static string RegistrationAbortRegistrationQuestion {
+            get {
+                return ResourceManager.GetString("RegistrationAbortRegistrationQuestion", resourceCulture);
+            }
+        }
+        
+        public static string RegistrationDialogHeader {
+            get {
+                return ResourceManager.GetString("RegistrationDialogHeader", resourceCulture);
             }
         }
     }

@@ -1947,5 +1947,107 @@ namespace RenmeNia.Nls {
                 return ResourceManager.GetString("BoxExpSetTypeTT", resourceCulture);
             }
         }
+        
+        public static string CSTblFrom {
+            get {
+                return ResourceManager.GetString("CSTblFrom", resourceCulture);
+            }
+        }
+        
+        public static string CSTblFromTT {
+            get {
+                return ResourceManager.GetString("CSTblFromTT", resourceCulture);
+            }
+        }
+        
+        public static string CSTblTo {
+            get {
+                return ResourceManager.GetString("CSTblTo", resourceCulture);
+            }
+        }
+        
+        public static string CSTblToTT {
+            get {
+                return ResourceManager.GetString("CSTblToTT", resourceCulture);
+            }
+        }
+        
+        public static string ChangeSet_Value_Create {
+            get {
+                return ResourceManager.GetString("ChangeSet_Value_Create", resourceCulture);
+            }
+        }
+        
+        public static string ChangeSet_Value_Delete {
+            get {
+                return ResourceManager.GetString("ChangeSet_Value_Delete", resourceCulture);
+            }
+        }
+        
+        public static string ChangeSet_Value_Exists {
+            get {
+                return ResourceManager.GetString("ChangeSet_Value_Exists", resourceCulture);
+            }
+        }
+        
+        public static string ChangeSet_Value_ExistsNot {
+            get {
+                return ResourceManager.GetString("ChangeSet_Value_ExistsNot", resourceCulture);
+            }
+        }
+        
+        public static string ChangeSet_Value_Modify {
+            get {
+                return ResourceManager.GetString("ChangeSet_Value_Modify", resourceCulture);
+            }
+        }
+        
+        public static string RemoveThis {
+            get {
+                return ResourceManager.GetString("RemoveThis", resourceCulture);
+            }
+        }
+        
+        public static string RemoveUnpinned {
+            get {
+                return ResourceManager.GetString("RemoveUnpinned", resourceCulture);
+            }
+        }
+        
+        public static string Rename {
+            get {
+                return ResourceManager.GetString("Rename", resourceCulture);
+            }
+        }
+        
+        public static string RepShutdown {
+            get {
+                return ResourceManager.GetString("RepShutdown", resourceCulture);
+            }
+        }
+        
+        public static string ShowRecoveryData {
+            get {
+                return ResourceManager.GetString("ShowRecoveryData", resourceCulture);
+            }
+        }
+        
+        public static string Specification2 {
+            get {
+                return ResourceManager.GetString("Specification2", resourceCulture);
+            }
+        }
+        
+        public static string Specification2TT {
+            get {
+                return ResourceManager.GetString("Specification2TT", resourceCulture);
+            }
+        }
+        
+        public static string TabStart {
+            get {
+                return ResourceManager.GetString("TabStart", resourceCulture);
+            }
+        }
     }
 }

@@ -62,11 +62,8 @@ using System.Windows.Threading;
 using Window = System.Windows.Window;
 using LOC = RenmeNia.Nls.NlsWin;
 using ERR = RenmeNia.Nls.NlsErr;
-using WRN = RenmeNia.Nls.NlsWarn;
 using WIN = RenmeNia.Nls.NlsWin;
-using MBTN = RenmeNia.Nls.NlsMbtn;
 using MDLG = RenmeNia.Nls.NlsDlg;
-using MSG = RenmeNia.Nls.NlsMsg;
 using MENU = RenmeNia.Nls.NlsMenu;
 using IJOURNAL = RenmeNia.ApplicationFramework.Journal.Resources.NlsJournal;
 using IREVIEW = RenmeNia.ApplicationFramework.Review.Resources.NlsReview;
@@ -123,7 +120,7 @@ namespace RenmeNia.ApplicationFramework.Public
         {
           // The registry value is read on the first get only, so a registry change made while the
           // application runs has no effect unless the setter is used.
-          testLevel = new int?(RegistryManager.GetIntValue(RegistryEntry.PERFORMANCE_TEST_LEVEL));
+          testLevel = new int?(RegistryManager.GetIntValue(RegistryEntry.PerformanceTestLevel));
           Ino._performanceTestLevel = testLevel;
         }
         return testLevel.Value;

@@ -106,6 +106,24 @@ namespace RenmeNia.Core.Registry
         INO_LOG_PERSONAL_DATA,
         INO_IPV6_USE,
         INO_PROXY,
-        INO_CLASSIC_WINDOW_PLACEMENT
+        INO_CLASSIC_WINDOW_PLACEMENT,
+        ICON_LOCATION,
+        AgentCacheTime,
+        AgentClientRequestTimeout,
+        AgentTimeout,
+        VersioningAgentTimeout,
+        HubServiceTimeout,
+        RepConnectTimeout,
+        SrvConnectTimeout,
+        RuntimeInfoLimit,
+        ClientAvoidRecentFileManagement_RO,
+        DataBase,
+        DataBase1,
+        License,
+        Half_tone,
+        LocalHelpBrowserKey,
+        LocalHelpPage,
+        LocalHelpURLAppPath,
+        MSBaseApplicationTranslationTimeout
     }
 }
