@@ -13,7 +13,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager
 		/// </summary>
 		internal static System.Uri GetDocumentLocation(string component, string docURL)
 		{
-			return new Innovator.Util.ExtUri(docURL + "&component=" + component);
+			return new RenmeNia.Util.ExtUri(docURL + "&component=" + component);
 		}
 		/// <summary>
 		/// Matches by the combined component and document ID, so the same document opened by

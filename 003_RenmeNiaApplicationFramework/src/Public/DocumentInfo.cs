@@ -154,9 +154,9 @@ namespace RenmeNia.ApplicationFramework.Public
                 // loading error gives null.
                 if (!string.IsNullOrEmpty(_DisplayBitmap))
                     if (LicenseManager.IsSingleUser())
-                        return Innovator.IconLibrary.IconLoader.Instance.GetSmallIcon(_DisplayBitmap);
+                        return RenmeNia.IconLibrary.IconLoader.Instance.GetSmallIcon(_DisplayBitmap);
                     else
-                        return Innovator.IconLibrary.IconLoader.Instance.GetSmallIconWithOverlay(_DisplayBitmap, _HasAccess, _HasOwnLock, _HasOtherLock);
+                        return RenmeNia.IconLibrary.IconLoader.Instance.GetSmallIconWithOverlay(_DisplayBitmap, _HasAccess, _HasOwnLock, _HasOtherLock);
             }
             catch { }
 

@@ -11,7 +11,7 @@ namespace RenmeNia.ApplicationFramework.Util
     {
       private static Dictionary<bool, string> _yesNoDict;
         public static void ClearEnumCache() {
-            Innovator.Util.Server.ServerUtil.ClearEnumCache_INTERNAL_USE_DONT_CALL(); 
+            RenmeNia.Util.Server.ServerUtil.ClearEnumCache_INTERNAL_USE_DONT_CALL(); 
             // Setting the cache to null makes the next YesString or NoString reload the names from
             // the server, for example after a language change.
             _yesNoDict = null;
@@ -22,7 +22,7 @@ namespace RenmeNia.ApplicationFramework.Util
             // A null context falls back to the site model, and the other overloads below do the
             // same.
             if (context == null) { context = Ino.Site.Model;}
-            return Innovator.Util.Server.ServerUtil.GetEnumName(enumKind, literal, context);
+            return RenmeNia.Util.Server.ServerUtil.GetEnumName(enumKind, literal, context);
         }
     public static string GetEnumName(K_ENUM enumKind, Type t, string name , API.srv.SrvContext context = null)
         {
@@ -31,11 +31,11 @@ namespace RenmeNia.ApplicationFramework.Util
               // An unknown name makes Enum.Parse throw. The error is logged, and the raw name is
               // returned instead of a localized one.
               var literal = (int)Enum.Parse(t, name);
-              return Innovator.Util.Server.ServerUtil.GetEnumName(enumKind, literal, context); 
+              return RenmeNia.Util.Server.ServerUtil.GetEnumName(enumKind, literal, context); 
             }
             catch(Exception e)
             {
-              Innovator.Util.Public.Logger.ExceptionOut(e);
+              RenmeNia.Util.Public.Logger.ExceptionOut(e);
               return name;
             }
         }
@@ -48,7 +48,7 @@ namespace RenmeNia.ApplicationFramework.Util
         public static string GetVattrNlsName(K_VATTR vattr,  API.srv.SrvContext context = null)
         {
             if (context == null) { context = Ino.Site.Model;}
-            return Innovator.Util.Server.ServerUtil.GetVattrNlsName(vattr, context);
+            return RenmeNia.Util.Server.ServerUtil.GetVattrNlsName(vattr, context);
         }
 
         /// <summary>
@@ -98,14 +98,14 @@ namespace RenmeNia.ApplicationFramework.Util
         public static string GetOclNlsName(icw.ELElement elem,  API.srv.SrvContext context = null)
         {
             if (context == null) { context = Ino.Site.Model;}
-            return Innovator.Util.Server.ServerUtil.GetOclNlsName(elem, context);
+            return RenmeNia.Util.Server.ServerUtil.GetOclNlsName(elem, context);
            
         }
 
         public static string GetOclNlsName(icw.K_VOCL ocl,  API.srv.SrvContext context = null)
         {
             if (context == null) { context = Ino.Site.Model;}
-            return Innovator.Util.Server.ServerUtil.GetOclNlsName(ocl, context);
+            return RenmeNia.Util.Server.ServerUtil.GetOclNlsName(ocl, context);
         }
 
     }

@@ -29,9 +29,9 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
 			{
 				// An invalid URL leaves docId empty, so the result is just the component ID
 				// followed by a newline.
-				if (Innovator.Util.Url.InnoUrl.CheckValid(docUrl))
+				if (RenmeNia.Util.Url.InnoUrl.CheckValid(docUrl))
 				{
-					string uuid = Innovator.Util.Url.InnoUrl.Parse(docUrl).Uuid;
+					string uuid = RenmeNia.Util.Url.InnoUrl.Parse(docUrl).Uuid;
 					docId = string.IsNullOrEmpty(uuid)? docUrl : uuid;
 				}
 			}
