@@ -12,7 +12,7 @@ using Xunit;
 
 namespace RenmeNia.Core.Tests
 {
-    public class CoreTests
+    public class CoreTests : IDisposable
     {
         static CoreTests()
         {
@@ -21,8 +21,20 @@ namespace RenmeNia.Core.Tests
 
         private static RegMan Version => RegMan.CurrentVersion;
 
-        private static void Write(RegistryEntry entry, string value)
-            => Assert.True(StaticServices.Environment.WriteEntry(Version, entry, value, null));
+        private readonly System.Collections.Generic.List<RegistryEntry> _written = new System.Collections.Generic.List<RegistryEntry>();
+
+        private void Write(RegistryEntry entry, string value)
+        {
+            _written.Add(entry);
+            Assert.True(StaticServices.Environment.WriteEntry(Version, entry, value, null));
+        }
+
+        // The current user's registry is shared with other test runs: written values are emptied again.
+        public void Dispose()
+        {
+            foreach (var entry in _written)
+                StaticServices.Environment.WriteEntry(Version, entry, "", null);
+        }
 
         [Fact]
         public void ValueWrittenThroughEnvironmentServiceIsReadBackThroughRegMan()

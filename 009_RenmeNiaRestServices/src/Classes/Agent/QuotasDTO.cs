@@ -1,7 +1,4 @@
-using RenmeNia.RestServices.Controllers.Agent;
 using RenmeNia.RestServices.Exceptions.Agent;
-using RenmeNia.RestServices.Extensions;
-using RenmeNia.RestServices.Services.Agent;
 using System.Text.Json.Serialization;
 
 namespace RenmeNia.RestServices.Classes.Agent {

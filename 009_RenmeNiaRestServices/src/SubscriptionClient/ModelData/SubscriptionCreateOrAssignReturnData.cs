@@ -33,9 +33,9 @@ namespace RenmeNia.RestServices.SubscriptionClient.ModelData
         /// </summary>
         public void Add(LicenseDomain domain, string entityId, string entityType, LicenseRole oldRole, LicenseRole newRole)
         {
-            if (domain == LicenseDomain.Unknown)
+            if (domain == LicenseDomain.unknown)
                 return;
-            if (oldRole == LicenseRole.NONE && newRole == LicenseRole.NONE)
+            if (oldRole == LicenseRole.unknown && newRole == LicenseRole.unknown)
                 return;
             // The first change for a domain creates its list; later changes append to it.
             // Duplicate entries are kept.

@@ -1,0 +1,35 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using System;
+
+namespace RenmeNia.API.client
+{
+	/// <summary>
+	/// Address of a licence server as "host.port" (the form INOHOST holds). No default address:
+	/// without a value it is read from the environment variable INOHOST.
+	/// </summary>
+	public class InoHost
+	{
+		public InoHost(string inoHost)
+		{
+			InoHostStr = string.IsNullOrEmpty(inoHost) ? Environment.GetEnvironmentVariable("INOHOST") ?? string.Empty : inoHost.Trim();
+			var dot = InoHostStr.LastIndexOf('.');
+			if (dot >= 0 && int.TryParse(InoHostStr.Substring(dot + 1), out var port))
+			{
+				Name = InoHostStr.Substring(0, dot);
+				Port = port;
+			}
+			else
+				Name = InoHostStr;
+		}
+
+		public string InoHostStr { get; }
+		public string Name { get; }
+		public int Port { get; }
+		public string FullQualifiedName => Name;
+
+		public bool IsEqual(InoHost other) => other != null && string.Equals(InoHostStr, other.InoHostStr, StringComparison.OrdinalIgnoreCase);
+		public bool IsEqual(string other) => IsEqual(new InoHost(other));
+
+		public override string ToString() => InoHostStr;
+	}
+}

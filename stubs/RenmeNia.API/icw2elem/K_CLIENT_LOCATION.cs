@@ -1,0 +1,13 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+namespace RenmeNia.API.icw2elem
+{
+	public enum K_CLIENT_LOCATION
+	{
+		CForGrid,
+		CL_DIALOG,
+		EXTERN_LIST,
+		IwClientLocationDllDatabase,
+		IwClientLocationProfile,
+		XLOC_STRUCT
+	}
+}

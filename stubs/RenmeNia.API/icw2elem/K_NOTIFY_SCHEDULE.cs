@@ -1,0 +1,11 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+namespace RenmeNia.API.icw2elem
+{
+	public enum K_NOTIFY_SCHEDULE
+	{
+		_ACTUAL,
+		_BECOMING_OUTOFDATE,
+		_PRENOTIFY,
+		_RETRY_PRENOTIFY
+	}
+}

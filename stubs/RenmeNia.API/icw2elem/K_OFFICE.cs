@@ -1,0 +1,10 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+namespace RenmeNia.API.icw2elem
+{
+	public enum K_OFFICE
+	{
+		K_WORD,
+		K_WORD_APP,
+		OFFICE_EXCEL
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+namespace RenmeNia.API.icw2elem
+{
+	public enum K_TREE_FILLMODE
+	{
+		IwTreeFillModeListLeafs,
+		TREE_FILLMODE_EXPANDED,
+		XPATH
+	}
+}

@@ -1,0 +1,57 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using RenmeNia.API.client;
+using RenmeNia.API.icw2elem;
+using RenmeNia.API.srv;
+using System.Collections.Generic;
+using RenmeNia.API.icw2class;
+using RenmeNia.API.icw2model;
+
+namespace RenmeNia.API.icw2meta
+{
+	/// <summary>Who is logged in to a model, in which role.</summary>
+	public class ADLogin : ADM2AttrModifyAble
+	{
+		internal ADLogin(InoUser user, string roleName, K_LOGSTATUS status)
+		{
+			User = user;
+			RoleName = roleName;
+			LogStatus = status;
+			if (user != null)
+				MdlUser = new ADMdlUser(user);
+			else if (status == K_LOGSTATUS.ModelAdmin)
+				MdlAdmin = new ADMdlAdmin();
+		}
+
+		public InoUser User { get; }
+		public Model Model { get; internal set; }
+		public string RoleName { get; private set; }
+		public K_LOGSTATUS LogStatus { get; }
+		public ADMdlUser MdlUser { get; }
+		public ADMdlAdmin MdlAdmin { get; }
+		public bool IsSuperUser { get; internal set; }
+		public override string DisplayName => MdlUser?.DisplayName ?? MdlAdmin?.DisplayName ?? LogStatus.ToString();
+		public string DisplayLocale { get; private set; }
+		public K_OPERATIONMODE OperationMode { get; set; }
+
+		public void SetDisplayLocale(string locale) => DisplayLocale = locale;
+		public bool HasOperationMode(K_OPERATIONMODE mode) => OperationMode.HasFlag(mode);
+		public ADLogin GetLoginCache() => this;
+	
+
+		public ADTranslationAble Locale { get; set; }
+		public ADLoginAble LoginAble { get; set; }
+		public string UserName => User?.Name;
+	
+
+		public string HostDisplay => util.SystemUtils.FQHostName;
+
+		/// <summary>Changes the role of the logged-in user to another of the user's roles.</summary>
+		public void ModifyRole(string role)
+		{
+			if (User == null || !User.Roles.Contains(role))
+				throw new SrvErrorException("Role '" + role + "' is not allowed.");
+			RoleName = role;
+			User.RecentRole = role;
+		}
+	}
+}

@@ -1,0 +1,71 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using RenmeNia.API.icw2class;
+using System.Collections.Generic;
+using System.Linq;
+using System;
+using RenmeNia.API.icw2elem;
+
+namespace RenmeNia.API.icw2meta
+{
+	public class ADM2AttrModifyAble : CLTemplateParameterAbleElement
+	{
+	
+
+		/// <summary>The creation templates of the model (for the type, where one is given).</summary>
+		public List<ARG_TabCreateTemplate> GetTabCreateTemplate(Type currentType, bool withInherited, K_VATTR vattr) =>
+			Context.Elements.Values.OfType<MMCreateTemplate>()
+				.Where(t => currentType == null || t.ElementClass == null || (withInherited ? t.ElementClass.IsAssignableFrom(currentType) : t.ElementClass == currentType))
+				.Select(t => new ARG_TabCreateTemplate { OhTmpl = t }).ToList();
+
+		/// <summary>The elements made from the template (those of its stereotype) below this element.</summary>
+		public ARG_TabObjectList GetTabCreateTemplateObjectList(MMCreateTemplate template, K_VOCL vocl, K_VATTR vattr, object filter, bool recursive) =>
+			new ARG_TabObjectList((recursive ? OwnedTransitive() : Owned).Where(e => template == null || e.Stereotype == template.Stereotype).ToList());
+
+		/// <summary>The element as a table row: name, texts, labels and stereotype properties as cells.</summary>
+		public ARG_TabElement GetTabElement(bool readOnly, object columns, bool wantsFreeText, object filter)
+		{
+			var tab = new ARG_TabElement
+			{
+				OhElem = this, StrName = Name, StrUUID = UUID, StrDisplayBitmap = DisplayBitmap,
+				StrDisplayType = Stereotype?.Name ?? GetType().Name,
+				StrNameNamespace = OwnerElement?.DisplayName, StrQualifiedNamespace = string.Join("::", GetOwnerTransitive<ELElement>().Select(o => o.DisplayName).Reverse()),
+				StrInfoCreate = Created.ToString("s") + " " + CreatedBy, StrInfoModify = Modified.ToString("s") + " " + ModifiedBy,
+			};
+			tab.SeqCell.Add(new ARG_TabCell { KVAttr = K_VATTR.Name, KType = K_TYPE.KT_STRING, StrName = "Name", StrValue = Name, IsReadOnly = readOnly, IsNull = Name == null });
+			var definitions = Stereotype?.GetOwnedElement<ADM2AttrModifyAble>() ?? new List<ADM2AttrModifyAble>();
+			foreach (var def in definitions.Concat(DefValues.Keys.OfType<ADM2AttrModifyAble>()).Distinct())
+			{
+				var value = GetValue(def);
+				tab.SeqCell.Add(new ARG_TabCell
+				{
+					OhCell = def, KVAttr = K_VATTR.MOOT, KType = def is MMText ? K_TYPE.KT_LONGTEXT : K_TYPE.KT_STRING,
+					StrName = def.Name, StrValue = value, IsNull = value == null, IsReadOnly = readOnly,
+				});
+			}
+			return tab;
+		}
+
+		/// <summary>Stores a cell's new value: under its definition, or the name for the name cell.</summary>
+		public void TabCellModify(ELElement cell, string newValue, List<ARG_TabCell> cells)
+		{
+			if (cell == null)
+				Name = newValue;
+			else
+				SetValue(cell, newValue);
+		}
+
+		/// <summary>Applies the attribute values.</summary>
+		public void F2ModifyByM2Attr(List<ARG_VAttrStringValue> values)
+		{
+			foreach (var v in values)
+			{
+				if (v.KVAttr == K_VATTR._name || v.KVAttr == K_VATTR.Name)
+					Name = v.StrValue;
+				else
+					SetValue(v.KVAttr, v.StrValue);
+			}
+		}
+
+		public ElementUrl CreateUrlHelper(bool withModel) => new ElementUrl(this, withModel);
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using System.Collections.Generic;
+using RenmeNia.API.icw2elem;
+using RenmeNia.API.icw2class;
+using RenmeNia.API.srv;
+using RenmeNia.API.client;
+using RenmeNia.API.icw2model;
+
+namespace RenmeNia.API.icw2meta
+{
+	public class ARG_VisibleTypes
+	{
+		public List<ARG_TypeModelProfile> SeqModel { get; set; } = new List<ARG_TypeModelProfile>();
+		public List<ARG_TypeStereotype> SeqStereotype { get; set; } = new List<ARG_TypeStereotype>();
+		public List<ARG_TypeElement> SeqType { get; set; } = new List<ARG_TypeElement>();
+	}
+}

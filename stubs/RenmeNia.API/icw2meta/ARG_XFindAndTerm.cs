@@ -1,0 +1,17 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using System.Collections.Generic;
+using System.Linq;
+using RenmeNia.API.icw2elem;
+
+namespace RenmeNia.API.icw2meta
+{
+	/// <summary>All terms hold.</summary>
+	public class ARG_XFindAndTerm : ARG_XFindTerm
+	{
+		public ARG_XFindAndTerm(bool isNot, List<ARG_XFindTerm> seqTerm) : base(isNot) { SeqTerm = seqTerm ?? new List<ARG_XFindTerm>(); }
+
+		public List<ARG_XFindTerm> SeqTerm { get; set; }
+
+		protected override bool Test(ELElement element) => SeqTerm.All(t => t.Matches(element));
+	}
+}

@@ -1,0 +1,35 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using RenmeNia.API.icw2elem;
+
+namespace RenmeNia.API.icw2meta
+{
+	/// <summary>
+	/// Counts the elements related to an element (its owned elements here), of the class and
+	/// stereotype where given and holding the where term, and compares the count by the operator.
+	/// Used as a collect term, it hands out those related elements.
+	/// </summary>
+	public class ARG_XFindViewTerm : ARG_XFindTerm
+	{
+		public ARG_XFindViewTerm(bool isNot, K_VATTR vattr, K_OPERATOR op, int count, Type metaClass, MMStereotype stereotype, ARG_XFindTerm where) : base(isNot)
+		{
+			Vattr = vattr; Operator = op; Count = count; MetaClass = metaClass; Stereotype = stereotype; Where = where;
+		}
+
+		public K_VATTR Vattr { get; set; }
+		public K_OPERATOR Operator { get; set; }
+		public int Count { get; set; }
+		public Type MetaClass { get; set; }
+		public MMStereotype Stereotype { get; set; }
+		public ARG_XFindTerm Where { get; set; }
+
+		public IEnumerable<ELElement> Related(ELElement element) =>
+			element.Owned.Where(e => (MetaClass == null || MetaClass.IsInstanceOfType(e)) && (Stereotype == null || e.Stereotype == Stereotype) && (Where == null || Where.Matches(e)));
+
+		protected override bool Test(ELElement element) =>
+			Compare(Related(element).Count().ToString(CultureInfo.InvariantCulture), Operator, false, Count.ToString(CultureInfo.InvariantCulture));
+	}
+}

@@ -1,0 +1,34 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using System;
+using System.Collections.Generic;
+using RenmeNia.API.icw2elem;
+
+namespace RenmeNia.API.impl
+{
+	/// <summary>Numbers the element classes (K_VOCL) and finds the class of a number.</summary>
+	public static class M2TypeHelper
+	{
+		private static readonly Dictionary<Type, K_VOCL> Numbers = new Dictionary<Type, K_VOCL>();
+		private static readonly Dictionary<K_VOCL, Type> Types = new Dictionary<K_VOCL, Type>();
+
+		public static K_VOCL GetVOclOf(Type type)
+		{
+			lock (Numbers)
+			{
+				if (!Numbers.TryGetValue(type, out var vocl))
+				{
+					vocl = (K_VOCL)(Numbers.Count + 1);
+					Numbers[type] = vocl;
+					Types[vocl] = type;
+				}
+				return vocl;
+			}
+		}
+
+		public static Type GetTypeOf(K_VOCL vocl)
+		{
+			lock (Numbers)
+				return Types.TryGetValue(vocl, out var type) ? type : null;
+		}
+	}
+}
