@@ -6,7 +6,16 @@ namespace RenmeNia.API.client
 	/// <summary>A tree node with a value, its sons and its parent.</summary>
 	public class InoClientTreeNode<T> : IClientTreeNode<T>
 	{
+		public InoClientTreeNode() { }
+
 		public InoClientTreeNode(T value) { Value = value; }
+
+		/// <summary>A node under the parent (none: a root).</summary>
+		public InoClientTreeNode(InoClientTreeNode<T> parent, T value) : this(value)
+		{
+			Parent = parent;
+			parent?.Sons.Add(this);
+		}
 
 		public T Value { get; set; }
 		public InoClientTreeNode<T> Parent { get; private set; }

@@ -1,11 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System;
-using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.client
 {
@@ -32,13 +26,13 @@ namespace RenmeNia.API.client
 		public string FullQualifiedHostName => HostName;
 		public string IpAdr => util.SystemUtils.GetIPAddress(HostName);
 		public int Port { get; }
-		public int Pid { get; }
+		public int Pid { get; set; }
+		public string UserName { get; set; }
 		public string InoPrj { get; set; }
 		public string InoPrjUUID { get; set; }
 
 		public bool IsRunningOn(string hostName, string ipAdr) =>
 			string.Equals(HostName, hostName, StringComparison.OrdinalIgnoreCase) || ipAdr != null && ipAdr == IpAdr;
-	
 
 		public static InoProgram.ProgType InoProgramType { get; set; }
 	}

@@ -1,17 +1,20 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
 using RenmeNia.API.util;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.client
 {
 	/// <summary>A user of a model: names, password and the roles the user may take.</summary>
 	public class InoUser
 	{
+		public InoUser() { }
+
+		public InoUser(string domain, string systemLoginName, string displayName, string modelLoginName, string email, string password)
+		{
+			Domain = domain; SystemLoginName = systemLoginName; DisplayName = displayName; Name = modelLoginName; Email = email; Password = password;
+		}
+
+		public string Email { get; set; }
 		public string Name { get; set; }
 		public string Password { get; set; }
 		public string Domain { get; set; }
@@ -27,8 +30,7 @@ namespace RenmeNia.API.client
 		public static InoUser CreateSystemUser() => new InoUser { Name = SystemUtils.SystemUser, SystemLoginName = SystemUtils.SystemUser, Domain = SystemUtils.Domain, DisplayName = SystemUtils.SystemUserDisplayName };
 
 		public override string ToString() => Name;
-	
 
-		public string DomainSystemLogin { get; set; }
+		public string DomainSystemLogin => Domain + "\\" + SystemLoginName;
 	}
 }

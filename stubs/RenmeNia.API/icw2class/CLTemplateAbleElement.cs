@@ -1,13 +1,11 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using RenmeNia.API.icw2model;
 using System.Linq;
+using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2class
 {
 	public class CLTemplateAbleElement : MEPackageAble
 	{
-	
-
 		/// <summary>The template parameters the element owns.</summary>
 		public ARG_TemplateParameterList GetTemplateParameter()
 		{

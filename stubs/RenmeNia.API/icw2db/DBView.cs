@@ -1,9 +1,8 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using RenmeNia.API.icw2meta;
 
 namespace RenmeNia.API.icw2db
 {
-	public class DBView : ADM2AttrModifyAble
+	public class DBView : DBSQLObject
 	{
 	}
 }

@@ -6,8 +6,6 @@ namespace RenmeNia.API.icw2elem
 {
 	public class ELContainerAble : ELContAsgnAble
 	{
-	
-
 		/// <summary>Puts the owned elements into the given order; those not named keep their place after them.</summary>
 		public void SetOwnedElementOrder(List<ELContAsgnAble> order)
 		{

@@ -3,10 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.srv;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2elem
 {
@@ -31,8 +27,6 @@ namespace RenmeNia.API.icw2elem
 			UUID = Guid.NewGuid().ToString();
 		}
 
-		/// <summary>The model session the element belongs to.</summary>
-		public SrvContext Context { get; internal set; }
 		public int ClientId { get; }
 		public string UUID { get; internal set; }
 
@@ -53,7 +47,6 @@ namespace RenmeNia.API.icw2elem
 		{
 			Modified = DateTime.Now;
 			ModifiedBy = Context?.Login?.LoginId?.DisplayName;
-			Context?.Changed(this);
 		}
 
 		public ELElement OwnerElement { get; internal set; }
@@ -61,7 +54,7 @@ namespace RenmeNia.API.icw2elem
 
 		public bool IsContainedInProfile => GetOwnerTransitive<MMXProfile>().Any();
 
-		/// <summary>The meta class: the stereotype where one is set, else the element's own class.</summary>
+		/// <summary>The classification of the element: its stereotype.</summary>
 		public MM2Classification MetaClassification => Stereotype;
 
 		public Type GetOclClass() => GetType();
@@ -99,16 +92,14 @@ namespace RenmeNia.API.icw2elem
 		public void AddAnnotation(string user, string text) { Annotations.Add(new KeyValuePair<string, string>(user, text)); Touch(); }
 
 		public override string ToString() => DisplayName;
-	
-
-	
 
 		public string DisplayNSName => OwnerElement != null ? OwnerElement.DisplayName + "::" + DisplayName : DisplayName;
 
 		/// <summary>Deletes the element and everything it owns from its model.</summary>
 		public void Delete() => Context?.Remove(this);
 
-		private ADLockAble Unit => GetOwnerTransitive<ADLockAble>().FirstOrDefault() ?? this as ADLockAble;
+		/// <summary>The unit a lock is taken on: the element itself where it can be locked, else its nearest owner that can.</summary>
+		internal ADLockAble Unit => this as ADLockAble ?? GetOwnerTransitive<ADLockAble>().FirstOrDefault();
 		public void LockUnit() => Unit?.Lock();
 		public void UnlockUnit() => Unit?.Unlock();
 
@@ -126,5 +117,7 @@ namespace RenmeNia.API.icw2elem
 			}
 			return result;
 		}
+
+		public string QualifiedNamespaceName => string.Join("::", GetOwnerTransitive<ELElement>().Select(o => o.DisplayName).Reverse());
 	}
 }

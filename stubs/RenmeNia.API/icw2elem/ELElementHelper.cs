@@ -40,7 +40,7 @@ namespace RenmeNia.API.icw2elem
 		public static void LockUnit(SrvContext context, IList<ELElement> elements)
 		{
 			foreach (var e in elements)
-				(e.GetOwnerTransitive<ADLockAble>().FirstOrDefault() ?? e as ADLockAble)?.Lock();
+				e.Unit?.Lock();
 		}
 
 		public static List<ARG_InfoBulkResult> GetInfoBulkSequence(SrvContext context, List<ARG_InfoBulkIn> input) =>

@@ -1,16 +1,12 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
-using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2class;
 using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2elem
 {
 	/// <summary>Root of everything the repository hands out.</summary>
 	public class ELObject
 	{
-		public SrvContext Context { get; set; }
+		/// <summary>The model session the object belongs to.</summary>
+		public SrvContext Context { get; internal set; }
 	}
 }

@@ -3,6 +3,5 @@ namespace RenmeNia.API.icw2elem
 {
 	public enum K_VOCL
 	{
-
 	}
 }

@@ -5,5 +5,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class ADClientAble : ELContainerAble
 	{
+		public ElementUrl CreateUrlHelper(bool withModel) => new ElementUrl(this, withModel);
 	}
 }

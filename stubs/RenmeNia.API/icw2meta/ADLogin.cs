@@ -2,9 +2,6 @@
 using RenmeNia.API.client;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.srv;
-using System.Collections.Generic;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
@@ -30,18 +27,15 @@ namespace RenmeNia.API.icw2meta
 		public ADMdlAdmin MdlAdmin { get; }
 		public bool IsSuperUser { get; internal set; }
 		public override string DisplayName => MdlUser?.DisplayName ?? MdlAdmin?.DisplayName ?? LogStatus.ToString();
-		public string DisplayLocale { get; private set; }
 		public K_OPERATIONMODE OperationMode { get; set; }
 
-		public void SetDisplayLocale(string locale) => DisplayLocale = locale;
+		/// <summary>The language the login shows the model in.</summary>
+		public void SetDisplayLocale(MM2Locale locale) => Locale = locale;
 		public bool HasOperationMode(K_OPERATIONMODE mode) => OperationMode.HasFlag(mode);
 		public ADLogin GetLoginCache() => this;
-	
 
-		public ADTranslationAble Locale { get; set; }
-		public ADLoginAble LoginAble { get; set; }
+		public ADLoginAble LoginAble => (ADLoginAble)MdlUser ?? MdlAdmin;
 		public string UserName => User?.Name;
-	
 
 		public string HostDisplay => util.SystemUtils.FQHostName;
 

@@ -1,16 +1,14 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using RenmeNia.API.icw2class;
+using System;
 using System.Collections.Generic;
 using System.Linq;
-using System;
+using RenmeNia.API.icw2class;
 using RenmeNia.API.icw2elem;
 
 namespace RenmeNia.API.icw2meta
 {
 	public class ADM2AttrModifyAble : CLTemplateParameterAbleElement
 	{
-	
-
 		/// <summary>The creation templates of the model (for the type, where one is given).</summary>
 		public List<ARG_TabCreateTemplate> GetTabCreateTemplate(Type currentType, bool withInherited, K_VATTR vattr) =>
 			Context.Elements.Values.OfType<MMCreateTemplate>()
@@ -18,7 +16,7 @@ namespace RenmeNia.API.icw2meta
 				.Select(t => new ARG_TabCreateTemplate { OhTmpl = t }).ToList();
 
 		/// <summary>The elements made from the template (those of its stereotype) below this element.</summary>
-		public ARG_TabObjectList GetTabCreateTemplateObjectList(MMCreateTemplate template, K_VOCL vocl, K_VATTR vattr, object filter, bool recursive) =>
+		public ARG_TabObjectList GetTabCreateTemplateObjectList(MMCreateTemplate template, Type vocl, K_VATTR vattr, object filter, bool recursive) =>
 			new ARG_TabObjectList((recursive ? OwnedTransitive() : Owned).Where(e => template == null || e.Stereotype == template.Stereotype).ToList());
 
 		/// <summary>The element as a table row: name, texts, labels and stereotype properties as cells.</summary>
@@ -32,8 +30,8 @@ namespace RenmeNia.API.icw2meta
 				StrInfoCreate = Created.ToString("s") + " " + CreatedBy, StrInfoModify = Modified.ToString("s") + " " + ModifiedBy,
 			};
 			tab.SeqCell.Add(new ARG_TabCell { KVAttr = K_VATTR.Name, KType = K_TYPE.KT_STRING, StrName = "Name", StrValue = Name, IsReadOnly = readOnly, IsNull = Name == null });
-			var definitions = Stereotype?.GetOwnedElement<ADM2AttrModifyAble>() ?? new List<ADM2AttrModifyAble>();
-			foreach (var def in definitions.Concat(DefValues.Keys.OfType<ADM2AttrModifyAble>()).Distinct())
+			var definitions = Stereotype?.GetOwnedElement<MM2TypedElement>() ?? new List<MM2TypedElement>();
+			foreach (var def in definitions.Concat(DefValues.Keys.OfType<MM2TypedElement>()).Distinct())
 			{
 				var value = GetValue(def);
 				tab.SeqCell.Add(new ARG_TabCell
@@ -45,8 +43,8 @@ namespace RenmeNia.API.icw2meta
 			return tab;
 		}
 
-		/// <summary>Stores a cell's new value: under its definition, or the name for the name cell.</summary>
-		public void TabCellModify(ELElement cell, string newValue, List<ARG_TabCell> cells)
+		/// <summary>Stores a cell's new value: under its definition, or the name for the name cell (the cell's current value objects are replaced by the text).</summary>
+		public void TabCellModify(ELElement cell, string newValue, List<ADClientAble> currentValues)
 		{
 			if (cell == null)
 				Name = newValue;
@@ -65,7 +63,5 @@ namespace RenmeNia.API.icw2meta
 					SetValue(v.KVAttr, v.StrValue);
 			}
 		}
-
-		public ElementUrl CreateUrlHelper(bool withModel) => new ElementUrl(this, withModel);
 	}
 }

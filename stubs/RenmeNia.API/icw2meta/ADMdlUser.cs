@@ -14,7 +14,7 @@ namespace RenmeNia.API.icw2meta
 		public InoUser User { get; }
 		public override string DisplayName => User?.DisplayName ?? Name;
 
-		public ARG_ADMdlUserListRole GetListRole(string pattern) => new ARG_ADMdlUserListRole(GetUsrRoleByPattern(pattern));
+		public ARG_ADMdlUserListRole GetListRole(string pattern) => new ARG_ADMdlUserListRole(GetUsrRoleByPattern(pattern), User?.RecentRole);
 
 		/// <summary>The user's roles whose names match the pattern ("*" and "?" as wildcards).</summary>
 		public List<ADUsrRole> GetUsrRoleByPattern(string pattern) =>

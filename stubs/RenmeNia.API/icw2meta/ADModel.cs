@@ -1,13 +1,10 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
-using System.Linq;
 using System.IO;
+using System.Linq;
 using System.Xml;
+using RenmeNia.API.icw2elem;
+using RenmeNia.API.srv;
 
 namespace RenmeNia.API.icw2meta
 {
@@ -17,8 +14,7 @@ namespace RenmeNia.API.icw2meta
 		public bool ChangeSetOptionLogIsAnonym { get; set; }
 		public bool ChangeSetOptionSetIsActive { get; set; }
 		public K_LOCALE ModelLocaleCode { get; set; }
-		public RepositoryServer Repository { get; set; }
-	
+		public RepositoryServer Repository => (Context as Model)?.Server;
 
 		public List<MMStereotype> GetStereotypes() => Context.Elements.Values.OfType<MMStereotype>().ToList();
 		public List<ADUsrRole> GetOwnedUsrRole() => GetOwnedElement<ADUsrRole>();
@@ -29,7 +25,7 @@ namespace RenmeNia.API.icw2meta
 			GetOwnedElement<ADModelTranslation>().Select(t => new ARG_M2LocaleDetails
 			{
 				Name = t.Name, Code = t.LocaleCode.ToString(), KLocale = t.LocaleCode, LocaleCode = t.LocaleCode, Bitmap = t.DisplayBitmap,
-				IsModelLocale = t.LocaleCode == ModelLocaleCode, OhTrans = t, OhLocale = t, OhLang = t,
+				IsModelLocale = t.LocaleCode == ModelLocaleCode, OhTrans = t, OhLocale = t.Locale, OhLang = t,
 			}).ToList();
 
 		public List<ADApplicationConfiguration> GetApplicationConfigurationByPurpose(string purpose) =>

@@ -5,8 +5,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class ADModelTranslation : ADM2AttrModifyAble
 	{
-	
-
 		public K_LOCALE LocaleCode { get; set; }
 	}
 }

@@ -18,7 +18,7 @@ namespace RenmeNia.API.icw2meta
 			{
 				var elem = new ARG_TextTransElem { OhElem = e as ADM2AttrModifyAble };
 				foreach (var t in texts)
-					elem.SeqValue.Add(new ARG_TextTransTextValue { OhValue = e as ADM2AttrModifyAble, StrValue = e.GetValue(t), ValText = result.SeqText.First(x => x.OhText == t), IsTranslation = false });
+					elem.SeqValue.Add(new ARG_TextTransTextValue { OhValue = null, StrValue = e.GetValue(t), ValText = result.SeqText.First(x => x.OhText == t), IsTranslation = false });
 				result.SeqElem.Add(elem);
 			}
 			return result;

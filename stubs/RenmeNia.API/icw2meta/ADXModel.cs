@@ -4,8 +4,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class ADXModel : ADModel
 	{
-	
-
 		/// <summary>The types that may be used in the model: its stereotypes.</summary>
 		public ARG_VisibleTypes GetVisibleTypes()
 		{

@@ -1,21 +1,21 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
+using System.Linq;
 
 namespace RenmeNia.API.icw2meta
 {
 	public class ARG_ADMdlUserListRole
 	{
-		public ARG_ADMdlUserListRole(List<ADUsrRole> roles) { SeqRole = roles; }
+		public ARG_ADMdlUserListRole(List<ADUsrRole> roles, string recentRole)
+		{
+			SeqRole = roles;
+			SeqName = roles.Select(r => r.Name).ToList();
+			RecentRole = recentRole;
+		}
 
 		public List<ADUsrRole> SeqRole { get; }
-	
 
-		public string RecentRole { get; set; }
-		public string SeqName { get; set; }
+		public string RecentRole { get; }
+		public List<string> SeqName { get; }
 	}
 }

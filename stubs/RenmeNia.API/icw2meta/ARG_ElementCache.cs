@@ -1,5 +1,4 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Linq;
 using RenmeNia.API.icw2elem;
 
 namespace RenmeNia.API.icw2meta
@@ -13,7 +12,7 @@ namespace RenmeNia.API.icw2meta
 			DisplayName = element.DisplayName;
 			DisplayBitmap = element.DisplayBitmap;
 			NamespaceName = (element.OwnerElement)?.DisplayName;
-			UnitToLock = element.GetOwnerTransitive<ADLockAble>().FirstOrDefault() ?? element as ADLockAble;
+			UnitToLock = element.Unit;
 			ValLockable = new ARG_LockableCache(UnitToLock);
 		}
 

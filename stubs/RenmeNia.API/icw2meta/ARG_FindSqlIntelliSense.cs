@@ -1,10 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
@@ -17,6 +12,6 @@ namespace RenmeNia.API.icw2meta
 		public List<ARG_XFindSqlIntelliSenseProperty> SeqStProp { get; set; } = new List<ARG_XFindSqlIntelliSenseProperty>();
 		public List<ARG_XFindSqlIntelliSenseStereotype> SeqStereotype { get; set; } = new List<ARG_XFindSqlIntelliSenseStereotype>();
 		public List<ARG_XFindSqlIntelliSenseProperty> SeqText { get; set; } = new List<ARG_XFindSqlIntelliSenseProperty>();
-		public List<MMTypeSystem> SeqTypeSystem { get; set; } = new List<MMTypeSystem>();
+		public List<ARG_XFindSqlIntelliSenseTypeSystem> SeqTypeSystem { get; set; } = new List<ARG_XFindSqlIntelliSenseTypeSystem>();
 	}
 }

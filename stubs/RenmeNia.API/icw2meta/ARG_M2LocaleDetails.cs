@@ -1,10 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
@@ -15,11 +10,10 @@ namespace RenmeNia.API.icw2meta
 		public bool IsModelLocale { get; set; }
 		public K_LOCALE KLocale { get; set; }
 		public string Name { get; set; }
-		public ADM2AttrModifyAble OhLocale { get; set; }
+		public MM2Locale OhLocale { get; set; }
 		public ADM2AttrModifyAble OhTrans { get; set; }
-	
 
 		public K_LOCALE LocaleCode { get; set; }
-		public ADM2AttrModifyAble OhLang { get; set; }
+		public ADModelTranslation OhLang { get; set; }
 	}
 }

@@ -1,10 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 using System.Linq;
 
 namespace RenmeNia.API.icw2meta
@@ -19,7 +14,6 @@ namespace RenmeNia.API.icw2meta
 		public string StrWorkDir { get; set; }
 		public bool WaitForSignal { get; set; }
 		public bool WithDialog { get; set; }
-	
 
 		public ARG_MMEvalAction() { }
 

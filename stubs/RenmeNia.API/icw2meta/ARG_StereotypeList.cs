@@ -1,10 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
@@ -16,6 +11,6 @@ namespace RenmeNia.API.icw2meta
 		public List<MMStereotype> SeqStereo { get; set; } = new List<MMStereotype>();
 		public List<string> SeqUUID { get; set; } = new List<string>();
 		public List<bool> SeqUsed { get; set; } = new List<bool>();
-		public List<K_VOCL> SeqVOcl { get; set; } = new List<K_VOCL>();
+		public List<System.Type> SeqVOcl { get; set; } = new List<System.Type>();
 	}
 }

@@ -1,17 +1,11 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
 	public class ARG_TextTransTextValue
 	{
 		public bool IsTranslation { get; set; }
-		public ADM2AttrModifyAble OhValue { get; set; }
+		public MMTextValue OhValue { get; set; }
 		public string StrValue { get; set; }
 		public ARG_M2LocaleDetails ValLang { get; set; }
 		public ARG_TextTransText ValText { get; set; }

@@ -1,10 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
@@ -15,5 +10,9 @@ namespace RenmeNia.API.icw2meta
 		public List<ARG_XTextRep> SeqText { get; set; } = new List<ARG_XTextRep>();
 		public System.DateTime TimeCreation { get; set; }
 		public System.DateTime TimeModification { get; set; }
+
+		public int IdxBitmap { get; set; }
+		public ADM2AttrModifyAble OhThis { get; set; }
+		public string StrValue { get; set; }
 	}
 }

@@ -1,16 +1,10 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
-	public class ARG_XFindSqlIntelliSenseMetaProperty
+	public class ARG_XFindSqlIntelliSenseMetaProperty : ARG_XFindSqlIntelliSenseProperty
 	{
-		public K_TYPE KType { get; set; }
 		public K_VATTR Vattr { get; set; }
 	}
 }

@@ -1,16 +1,12 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
-	public class ARG_XFindSqlIntelliSenseProperty
+	public class ARG_XFindSqlIntelliSenseProperty : ARG_XFindSqlIntelliSenseElement
 	{
 		public K_TYPE KType { get; set; }
-		public List<string> SeqValue { get; set; } = new List<string>();
+		public List<ARG_XFindSqlIntelliSenseElement> SeqValue { get; set; } = new List<ARG_XFindSqlIntelliSenseElement>();
 	}
 }

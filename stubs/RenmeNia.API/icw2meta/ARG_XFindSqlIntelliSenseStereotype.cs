@@ -1,22 +1,11 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
-	public class ARG_XFindSqlIntelliSenseStereotype
+	public class ARG_XFindSqlIntelliSenseStereotype : ARG_XFindSqlIntelliSenseClassifier
 	{
 		public MMStereotype Item { get; set; }
 		public ARG_XFindSqlIntelliSenseMetaClass Metaclass { get; set; }
-		public string NameApi { get; set; }
-		public MMXProfile Profile { get; set; }
-	
-
-		public string Bitmap { get; set; }
-		public bool IsUsed { get; set; }
+		public ARG_XFindSqlIntelliSenseElement Profile { get; set; }
 	}
 }

@@ -1,14 +1,9 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
-	public class ARG_XFindSqlIntelliSenseView
+	public class ARG_XFindSqlIntelliSenseView : ARG_XFindSqlIntelliSenseElement
 	{
 		public ARG_XFindSqlIntelliSenseMetaClass MetaClassOut { get; set; }
 		public K_VATTR Vattr { get; set; }

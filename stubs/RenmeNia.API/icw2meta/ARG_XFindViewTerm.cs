@@ -14,7 +14,7 @@ namespace RenmeNia.API.icw2meta
 	/// </summary>
 	public class ARG_XFindViewTerm : ARG_XFindTerm
 	{
-		public ARG_XFindViewTerm(bool isNot, K_VATTR vattr, K_OPERATOR op, int count, Type metaClass, MMStereotype stereotype, ARG_XFindTerm where) : base(isNot)
+		public ARG_XFindViewTerm(bool isNot, K_VATTR vattr, K_OPERATOR op, int count, Type metaClass, ELElement stereotype, ARG_XFindTerm where) : base(isNot)
 		{
 			Vattr = vattr; Operator = op; Count = count; MetaClass = metaClass; Stereotype = stereotype; Where = where;
 		}
@@ -23,7 +23,7 @@ namespace RenmeNia.API.icw2meta
 		public K_OPERATOR Operator { get; set; }
 		public int Count { get; set; }
 		public Type MetaClass { get; set; }
-		public MMStereotype Stereotype { get; set; }
+		public ELElement Stereotype { get; set; }
 		public ARG_XFindTerm Where { get; set; }
 
 		public IEnumerable<ELElement> Related(ELElement element) =>

@@ -1,17 +1,11 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.icw2meta
 {
 	public class ARG_XFontRep
 	{
-	
-
 		public string StrName { get; set; }
+
+		public ARG_XFontRep(string name) { StrName = name; }
 	}
 }

@@ -4,8 +4,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class MM2Classification : ADM2AttrModifyAble
 	{
-	
-
 		/// <summary>The classification this one derives from, if any.</summary>
 		public MM2Classification BaseClassification { get; set; }
 

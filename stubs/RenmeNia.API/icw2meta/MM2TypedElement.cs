@@ -5,8 +5,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class MM2TypedElement : ADM2AttrModifyAble
 	{
-	
-
 		/// <summary>The attribute the element stands for.</summary>
 		public K_VATTR Vattr { get; set; }
 	}

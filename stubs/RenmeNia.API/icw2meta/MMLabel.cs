@@ -1,7 +1,7 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 namespace RenmeNia.API.icw2meta
 {
-	public class MMLabel : ADM2AttrModifyAble
+	public class MMLabel : MM2TypedElement
 	{
 	}
 }

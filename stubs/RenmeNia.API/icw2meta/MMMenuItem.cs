@@ -7,8 +7,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class MMMenuItem : ADM2AttrModifyAble
 	{
-	
-
 		/// <summary>The menu the item belongs to.</summary>
 		public K_MENU Menu { get; set; }
 		public string Comment { get; set; }
@@ -29,8 +27,5 @@ namespace RenmeNia.API.icw2meta
 			ADM2AttrModifyAbleHelper.GetAsTree(Context, Context.Elements.Values.OfType<RenmeNia.API.icw2model.MERequirement>().OfType<ADClientAble>().ToList(), null, false, false, false);
 
 		internal ARG_MMMenuItemOut ToArg() => new ARG_MMMenuItemOut { NameItem = DisplayName, NameBmp = DisplayBitmap, OhItem = this, OhAble = Able, StrComment = Comment, KEngineering = Engineering, IdStereo = Stereotype?.ClientId ?? 0 };
-	
-
-
 	}
 }

@@ -1,18 +1,13 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 using System.IO;
+using RenmeNia.API.icw2elem;
 
 namespace RenmeNia.API.icw2meta
 {
 	public class MMStereotype : MM2Classification
 	{
-		public K_VOCL VOclOfStereotypeClass { get; set; }
-	
+		public System.Type VOclOfStereotypeClass { get; set; }
 
 		/// <summary>The building blocks (template files for an Office application) stored with the stereotype.</summary>
 		public List<MMStereotypeBuildingBlock> BuildingBlocks => GetOwnedElement<MMStereotypeBuildingBlock>();

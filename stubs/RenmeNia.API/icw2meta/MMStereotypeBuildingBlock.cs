@@ -6,8 +6,6 @@ namespace RenmeNia.API.icw2meta
 {
 	public class MMStereotypeBuildingBlock : MMStereotype
 	{
-	
-
 		public K_OFFICE OfficeApplication { get; set; }
 		private byte[] _content = new byte[0];
 

@@ -5,8 +5,6 @@ namespace RenmeNia.API.icw2model
 {
 	public class MEAttachment : ADM2AttrModifyAble
 	{
-	
-
 		private byte[] _content = new byte[0];
 
 		/// <summary>Stores the attachment's file.</summary>

@@ -11,7 +11,7 @@ namespace RenmeNia.API.impl
 		private static readonly Dictionary<Type, K_VOCL> Numbers = new Dictionary<Type, K_VOCL>();
 		private static readonly Dictionary<K_VOCL, Type> Types = new Dictionary<K_VOCL, Type>();
 
-		public static K_VOCL GetVOclOf(Type type)
+		public static int GetVOclOf(Type type)
 		{
 			lock (Numbers)
 			{
@@ -21,9 +21,11 @@ namespace RenmeNia.API.impl
 					Numbers[type] = vocl;
 					Types[vocl] = type;
 				}
-				return vocl;
+				return (int)vocl;
 			}
 		}
+
+		public static Type GetTypeOf(int vocl) => GetTypeOf((K_VOCL)vocl);
 
 		public static Type GetTypeOf(K_VOCL vocl)
 		{

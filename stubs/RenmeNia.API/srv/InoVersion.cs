@@ -26,6 +26,7 @@ namespace RenmeNia.API.srv
 
 		public bool IsEqual(InoVersion other, bool majorMinorOnly) => Compare(other, majorMinorOnly) == 0;
 		public bool IsGreaterOrEqual(InoVersion other, bool majorMinorOnly) => Compare(other, majorMinorOnly) >= 0;
+		public bool IsGreaterOrEqual(string other, bool majorMinorOnly) => IsGreaterOrEqual(new InoVersion(other), majorMinorOnly);
 		public override string ToString() => VersionStr;
 	}
 }

@@ -1,10 +1,6 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System.Collections.Generic;
 using RenmeNia.API.client;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.srv
 {
@@ -26,7 +22,6 @@ namespace RenmeNia.API.srv
 		public InoVersion Version { get; set; } = new InoVersion(null);
 		public List<RepositoryServer> RepositoryList { get; } = new List<RepositoryServer>();
 		public List<InoProgramAgent> AgentList { get; } = new List<InoProgramAgent>();
-	
 
 		public bool IsExtern { get; set; }
 	}

@@ -4,12 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using RenmeNia.API.client;
-using RenmeNia.API.icw2elem;
 using RenmeNia.API.srv.protocol;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.srv
 {
@@ -151,22 +146,20 @@ namespace RenmeNia.API.srv
 		}
 
 		#region Licences: always refused
-		public LicenseEdition Edition => LicenseEdition.None;
 		public bool IsRegistered => false;
-		public bool IsLicenseValid(License license) => false;
 		public bool IsLicenseAvailable(License license) => false;
 		public void Lock(License license) => throw Refused();
 
 		/// <summary>Registers a program for a licence: refused.</summary>
 		public void Register(InoProgram.ProgType progType, License license) => throw Refused();
-		public void Unlock(string key) => throw Refused();
-		public void Unregister() => throw Refused();
+		/// <summary>Gives back the licence a model's login holds: none was granted, so there is nothing to give back.</summary>
+		public void Unlock(Model model) { }
+
+		/// <summary>Gives back the program's seat: none was granted, so there is nothing to give back.</summary>
+		public void Unregister() { }
 
 		private LicSrvErrorException Refused() => new LicSrvErrorException("The licence server " + InoHost + " grants no licence.");
 		#endregion
-	
-
-	
 
 		/// <summary>The users known to the licence server.</summary>
 		public List<InoUser> Users { get; } = new List<InoUser>();

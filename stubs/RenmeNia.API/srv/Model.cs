@@ -40,6 +40,8 @@ namespace RenmeNia.API.srv
 		/// <summary>Password of the model administrator; null or empty lets the administrator in without one.</summary>
 		public string AdminPassword { get; set; }
 		public string GuestPassword { get; set; }
+		/// <summary>System users who may take the model administrator's rights.</summary>
+		public List<string> AdminUsers { get; } = new List<string>();
 		public bool AdminLoginAllowed { get; set; } = true;
 		public bool NormalLoginAllowed { get; set; } = true;
 		public bool GuestLoginAllowed { get; set; }
@@ -122,10 +124,9 @@ namespace RenmeNia.API.srv
 		{
 			Server?.CheckRunning();
 			id.Model = this;
-			Login = new SrvLogin(id);
+			Login = new excellence.ExcellenceLogin(id);
 			return Login;
 		}
-	
 
 		/// <summary>The roles a user may take.</summary>
 		public List<string> GetRolesForUser(string userName) => FindUser(userName)?.Roles.ToList() ?? new List<string>();

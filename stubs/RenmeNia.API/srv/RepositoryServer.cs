@@ -3,12 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using RenmeNia.API.client;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.srv.excellence;
-using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.srv
 {
@@ -16,35 +13,45 @@ namespace RenmeNia.API.srv
 	/// A repository server known to a licence server: its address, its state and the models it
 	/// holds in memory.
 	/// </summary>
-	public class RepositoryServer
+	public class RepositoryServer : InoProgram
 	{
 		private static int _statusCacheTime;
 
 		public RepositoryServer(LicenseServer licenseServer, string name, string hostName, int port)
+			: base(licenseServer?.InoHost, hostName, port, 0)
 		{
 			LicenseServer = licenseServer;
 			Name = name;
-			HostName = hostName;
-			Port = port;
 			Connection = new SrvConnection(this);
+			_session = new RepositorySession(this);
 			Status = ServerStatus.Running | ServerStatus.IsAccessible | ServerStatus.CanBeConnected;
 		}
 
 		public LicenseServer LicenseServer { get; }
 		public string Name { get; private set; }
 		public string FullName => HostName + "." + Port + "/" + Name;
-		public string HostName { get; }
-		public string FullQualifiedHostName => HostName;
-		public string IpAdr => util.SystemUtils.GetIPAddress(HostName);
-		public int Port { get; }
-		public int Pid { get; set; }
 		public string Uuid { get; } = Guid.NewGuid().ToString();
-		public string InoPrj { get; set; }
-		public string InoPrjUuid { get; set; }
+		public string InoPrjUuid { get => InoPrjUUID; set => InoPrjUUID = value; }
+		public SrvConnection Connection { get; }
+
+		/// <summary>The log-in of the repository administrator, while logged in.</summary>
+		public SrvLogin Login { get => _session.Login; private set => _session.Login = value; }
+		public bool HasLogin => Login != null;
+
+		private readonly RepositorySession _session;
+
+		/// <summary>The server as a session (for the calls that take one).</summary>
+		public static explicit operator SrvContext(RepositoryServer server) => server?._session;
+
+		/// <summary>The session on a repository server itself.</summary>
+		internal class RepositorySession : SrvContext
+		{
+			public RepositorySession(RepositoryServer server) { Server = server; Connection = server.Connection; }
+
+			public RepositoryServer Server { get; }
+		}
 		public InoVersion Version { get; set; } = new InoVersion(null);
 		public string RelRepositoryPath { get; set; }
-		public string UserName { get; set; }
-		public SrvConnection Connection { get; }
 		public ServerStatus Status { get; set; }
 		public bool IsLocal => util.SystemUtils.IsLocalHost(HostName);
 		public bool IsPrivate { get; set; }
@@ -59,9 +66,10 @@ namespace RenmeNia.API.srv
 
 		/// <summary>Password of the repository administrator; null or empty lets the administrator in without one.</summary>
 		public string AdminPassword { get; set; }
-		public bool HasLogin { get; private set; }
-		public bool UserHasAdminPrivileges => HasLogin;
-		public bool UserHasVersionPrivileges => HasLogin;
+		/// <summary>System users who may take the repository administrator's rights.</summary>
+		public List<string> AdminUsers { get; } = new List<string>();
+		public bool UserHasAdminPrivileges => HasLogin || AdminUsers.Contains(util.SystemUtils.SystemUser, StringComparer.OrdinalIgnoreCase);
+		public bool UserHasVersionPrivileges => UserHasAdminPrivileges || LicenseServer != null && Models.Any(m => LicenseServer.ChkVersionAdmin(m.Name));
 
 		public static void SetStatusCacheTime(int seconds) => _statusCacheTime = seconds;
 
@@ -79,10 +87,10 @@ namespace RenmeNia.API.srv
 			CheckRunning();
 			if (!string.IsNullOrEmpty(AdminPassword) && AdminPassword != password)
 				throw new SrvErrorException("Login as repository administrator refused.");
-			HasLogin = true;
+			Login = new excellence.ExcellenceLogin(new icw2meta.ADLogin(null, null, K_LOGSTATUS.ActSrv));
 		}
 
-		public void Logout() => HasLogin = false;
+		public void Logout() => Login = null;
 
 		/// <summary>Creates a model (the repository administrator must be logged in).</summary>
 		public Model CreateModel(string name, K_ADMODEL modelType, string fromZipFile = null)
@@ -105,22 +113,19 @@ namespace RenmeNia.API.srv
 		{
 			foreach (var m in Models)
 				m.Logout();
-			HasLogin = false;
+			Login = null;
 			IsConnected = false;
 			Status = ServerStatus.Shutdown;
 		}
 
 		public void Rename(string name) => Name = name;
 		public override string ToString() => Name;
-	
 
-		public bool IsUsable { get; set; }
-	
+		public bool IsUsable => IsReachable;
 
 		public Model GetModel(string name, K_ADMODEL modelType) =>
 			Models.FirstOrDefault(m => m.ModelType == modelType && string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase));
 
 		/// <summary>The repository administrator's log-in, while logged in.</summary>
-		public SrvLogin Login => HasLogin ? new SrvLogin(new icw2meta.ADLogin(null, null, K_LOGSTATUS.ActSrv)) : null;
 	}
 }

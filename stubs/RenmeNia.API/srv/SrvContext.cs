@@ -13,7 +13,6 @@ namespace RenmeNia.API.srv
 	public class SrvContext
 	{
 		internal readonly Dictionary<int, ELElement> Elements = new Dictionary<int, ELElement>();
-		private int _commandDepth;
 
 		public SrvConnection Connection { get; internal set; }
 		public SrvLogin Login { get; internal set; }
@@ -24,6 +23,8 @@ namespace RenmeNia.API.srv
 		/// <summary>Takes an element into this session; the owner, where given, gets it as a child.</summary>
 		public T Add<T>(T element, ELElement owner = null) where T : ELElement
 		{
+			if (element.Context == null)
+				element.CreatedBy = Login?.LoginId?.DisplayName;
 			element.Context = this;
 			Elements[element.ClientId] = element;
 			if (owner != null)
@@ -32,7 +33,6 @@ namespace RenmeNia.API.srv
 				element.OwnerElement = owner;
 				owner.Owned.Add(element);
 			}
-			Changed(element);
 			return element;
 		}
 
@@ -44,18 +44,13 @@ namespace RenmeNia.API.srv
 			element.OwnerElement?.Owned.Remove(element);
 			element.OwnerElement = null;
 			Elements.Remove(element.ClientId);
-			Changed(element);
 		}
 
 		public ELElement FindByUUID(string uuid) => Elements.Values.FirstOrDefault(e => string.Equals(e.UUID, uuid, StringComparison.OrdinalIgnoreCase));
 		public ELElement FindByClientId(int clientId) { Elements.TryGetValue(clientId, out var e); return e; }
 
-		/// <summary>Elements changed since the change set was last taken.</summary>
-		internal readonly HashSet<ELElement> ChangedElements = new HashSet<ELElement>();
-		internal void Changed(ELElement element) => ChangedElements.Add(element);
-
-		public void BeginCommandSequence(string title, object data) => _commandDepth++;
-		public void EndCommandSequence() { if (_commandDepth > 0) _commandDepth--; }
-		public bool InCommandSequence => _commandDepth > 0;
+		/// <summary>Opens and closes a group of changes made as one command; the in-memory repository keeps no undo history, so there is nothing to group.</summary>
+		public void BeginCommandSequence(string title, object data) { }
+		public void EndCommandSequence() { }
 	}
 }

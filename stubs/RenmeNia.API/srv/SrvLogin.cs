@@ -1,10 +1,5 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using RenmeNia.API.icw2meta;
-using System.Collections.Generic;
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 
 namespace RenmeNia.API.srv
 {
@@ -13,12 +8,10 @@ namespace RenmeNia.API.srv
 	{
 		internal SrvLogin(ADLogin loginId) { LoginId = loginId; }
 
-		public SrvLogin AsExcellence => this;
+		public excellence.ExcellenceLogin AsExcellence => this as excellence.ExcellenceLogin;
 		public ADLogin LoginId { get; }
-	
 
 		public string RoleName { get; set; }
-	
 
 		public ADLogin ID => LoginId;
 	}

@@ -1,13 +1,8 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2meta;
-using System.Collections.Generic;
-using RenmeNia.API.icw2class;
-using RenmeNia.API.srv;
-using RenmeNia.API.client;
-using RenmeNia.API.icw2model;
 using System;
 using System.Linq;
+using RenmeNia.API.icw2elem;
+using RenmeNia.API.icw2meta;
 
 namespace RenmeNia.API.srv.excellence
 {
@@ -23,19 +18,18 @@ namespace RenmeNia.API.srv.excellence
 		public override ExcellenceModel AsExcellenceModel => this;
 		public ADModel ModelRoot { get; }
 
-		/// <summary>True when the logged-in user holds the model administrator's rights.</summary>
-		public bool UserHasAdminPrivileges => Login?.LoginId is ADLogin id && (id.MdlAdmin != null || id.IsSuperUser);
+		/// <summary>True when the logged-in user holds the model administrator's rights, or this machine's user is one of the model's administrators.</summary>
+		public bool UserHasAdminPrivileges =>
+			Login?.LoginId is ADLogin id && (id.MdlAdmin != null || id.IsSuperUser) || AdminUsers.Contains(util.SystemUtils.SystemUser, System.StringComparer.OrdinalIgnoreCase);
 
 		public void GetAllowedLogins(out ARG_LoginAllow usersAllowed, out ARG_LoginAllow guestAllowed)
 		{
 			usersAllowed = new ARG_LoginAllow(NormalLoginAllowed, NormalLoginAllowed ? null : "Login of users is not allowed.");
 			guestAllowed = new ARG_LoginAllow(GuestLoginAllowed, GuestLoginAllowed ? null : "Login as guest is not allowed.");
 		}
-	
 
 		public bool UseRecentChangeSet { get; set; }
-		public bool UserHasApiAdminPrivileges { get; set; }
-	
+		public bool UserHasApiAdminPrivileges => UserHasAdminPrivileges;
 
 		/// <summary>Copies the model's content into a new backup model of the version on the server.</summary>
 		public ARG_CreateRepository VersionCreateBackup(RepositoryServer server, string versionName, string description)

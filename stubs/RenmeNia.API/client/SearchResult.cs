@@ -1,7 +1,0 @@
-// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
-namespace RenmeNia.API.client
-{
-	public class SearchResult
-	{
-	}
-}

@@ -1,0 +1,9 @@
+// Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using RenmeNia.API.icw2meta;
+
+namespace RenmeNia.API.icw2be
+{
+	public class BEOpaque : ADM2AttrModifyAble
+	{
+	}
+}
