@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Interfaces;
-using SOLNONEX.Office.Shared.Syncronization;
 using ApplicationLog = SOLNONEX.Office.Shared.ApplicationLog;
 
 namespace SOLNONEX.Office.ApplicationController
@@ -599,7 +598,7 @@ namespace SOLNONEX.Office.ApplicationController
                 // On failure every node is reset to NotSet, so none keeps an older status.
                 foreach (ITableElementNode node in list)
                 {
-                    node.Status = Shared.Enums.SyncronizationStatus.NotSet;
+                    node.Status = Shared.Enums.SyncronizationStatus.Unknown;
                 }
             }
 
@@ -1096,7 +1095,7 @@ namespace SOLNONEX.Office.ApplicationController
         {
             // The repository is queried, not the cache, using the local element's UUID. Only the
             // first match is compared.
-            var list = Api.GetITableElements(localVersion.Model, new List<string>() { localVersion.UUID }, Shared.Enums.TableElementSource.Repository);
+            var list = Api.GetITableElements(localVersion.Model, new List<string>() { localVersion.UUID }, Shared.Enums.TableElementSource.Model);
             // With no repository version, both repVersion and the result are null.
             if (list == null || list.Count == 0)
             {
@@ -1149,7 +1148,7 @@ namespace SOLNONEX.Office.ApplicationController
         public Shared.Enums.SyncronizationStatus GetCombinedSyncStatus(SOLNONEX.Office.Shared.Enums.SyncronizationStatus current, SOLNONEX.Office.Shared.Enums.SyncronizationStatus lastOnline)
         {
             // This combines the two statuses without contacting the server.
-            return SOLNONEX.Office.Shared.Syncronization.Syncronization.GetCombinedSyncStatus(current, lastOnline);
+            return Syncronization.GetCombinedSyncStatus(current, lastOnline);
         }
 
         public void SetChildsOrder(ITableElementNode node)

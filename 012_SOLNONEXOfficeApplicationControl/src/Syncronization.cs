@@ -142,7 +142,7 @@ namespace SOLNONEX.Office.ApplicationController
         public static SyncronizationStatus GetSyncronizationStatus(ITableElement element, ITableElement cachedElement, ITableElement repositoryElement)
         {
             // Any exception, including the null-argument ones below, is swallowed and turns into
-            // Unknonwn.
+            // Unknown.
             try
             {
                 if(element == null)
@@ -170,37 +170,37 @@ namespace SOLNONEX.Office.ApplicationController
                 {
                     // A direct match with the repository wins even if the cache disagrees with
                     // both.
-                    return SyncronizationStatus.Synced;
+                    return SyncronizationStatus.Synchronized;
                 }
                 
                 if (isSynced_ET_CE && isSynced_CE_RE)
                 {
                     // Reachable when both cache checks pass but the direct one fails, because
                     // cells missing from the cache are skipped in each check.
-                    availableStatus = SyncronizationStatus.Synced;
+                    availableStatus = SyncronizationStatus.Synchronized;
                 }
                 else if (!isSynced_ET_CE && !isSynced_CE_RE)
                 {
                     // Local edits against the cache and repository changes against the cache mean
                     // both sides have changes.
-                    availableStatus = SyncronizationStatus.SyncAvailableBoth;
+                    availableStatus = SyncronizationStatus.BothChanged;
                 }
                 else if (!isSynced_ET_CE)
                 {
                     // Only the local element differs from the cache, so the change is local.
-                    availableStatus = SyncronizationStatus.SyncAvailableLocal;
+                    availableStatus = SyncronizationStatus.OutgoingChanges;
                 }
                 else
                 {
                     // Only the cache differs from the repository, so the change is remote.
-                    availableStatus = SyncronizationStatus.SyncAvailableRemote;
+                    availableStatus = SyncronizationStatus.IncomingChanges;
                 }
 
                 return availableStatus;
             }
             catch{ }
 
-            return SyncronizationStatus.Unknonwn;
+            return SyncronizationStatus.Unknown;
         }
 
         /// <summary>
@@ -211,32 +211,32 @@ namespace SOLNONEX.Office.ApplicationController
         /// <returns></returns>
         public static SyncronizationStatus GetCombinedSyncStatus(SyncronizationStatus current, SyncronizationStatus lastOnline)
         {
-            //if the last status was SyncAvailableBoth and current is Synced
-            //return SyncAvailableRemote
-            if (lastOnline == SyncronizationStatus.SyncAvailableBoth  
-                && current == SyncronizationStatus.Synced)
+            //if the last status was BothChanged and current is Synchronized
+            //return IncomingChanges
+            if (lastOnline == SyncronizationStatus.BothChanged  
+                && current == SyncronizationStatus.Synchronized)
             {
                 // Locally now matched but previously both differed, so the remote half is still
                 // outstanding.
-                return SyncronizationStatus.SyncAvailableRemote;
+                return SyncronizationStatus.IncomingChanges;
             }
 
-            //if the last status was syncAvailableRemote and the current sync is SyncStatus.SyncAvailableLocal
-            //returns SyncStatus.SyncAvailableBoth
-            if (lastOnline == SyncronizationStatus.SyncAvailableRemote  
-                && current == SyncronizationStatus.SyncAvailableLocal)
+            //if the last status was IncomingChanges and the current sync is OutgoingChanges
+            //returns BothChanged
+            if (lastOnline == SyncronizationStatus.IncomingChanges  
+                && current == SyncronizationStatus.OutgoingChanges)
             {
                 // A remote change seen earlier plus a local change now means both sides are
                 // pending.
-                return SyncronizationStatus.SyncAvailableBoth;
+                return SyncronizationStatus.BothChanged;
             }
 
-            //if the last status was syncAvailableLocal and the current sync is SyncStatus.SyncAvailableRemote
-            //returns SyncStatus.SyncAvailableBoth
-            if (lastOnline == SyncronizationStatus.SyncAvailableLocal  
-                && current == SyncronizationStatus.SyncAvailableRemote)
+            //if the last status was OutgoingChanges and the current sync is IncomingChanges
+            //returns BothChanged
+            if (lastOnline == SyncronizationStatus.OutgoingChanges  
+                && current == SyncronizationStatus.IncomingChanges)
             {
-                return SyncronizationStatus.SyncAvailableBoth;
+                return SyncronizationStatus.BothChanged;
             }
 
             //SyncronizationStatus.Changed from last check status takes priority
@@ -249,14 +249,14 @@ namespace SOLNONEX.Office.ApplicationController
 
             //if the current status is synced and the last online status is known
             //we preserve the last online status
-            if (current == SyncronizationStatus.Synced && lastOnline != SyncronizationStatus.Unknonwn)
+            if (current == SyncronizationStatus.Synchronized && lastOnline != SyncronizationStatus.Unknown)
             {
-                // For example, current Synced with lastOnline SyncAvailableLocal returns
-                // SyncAvailableLocal, since a fresh match does not clear a change seen online.
+                // For example, current Synchronized with lastOnline OutgoingChanges returns
+                // OutgoingChanges, since a fresh match does not clear a change seen online.
                 return lastOnline;
             }
 
-            // Any other pairing, including an Unknonwn last status, falls back to the current
+            // Any other pairing, including an Unknown last status, falls back to the current
             // status.
             return current;
         }

@@ -73,7 +73,7 @@ namespace SOLNONEX.Office.Editor
             // buttons are still toggled above, so the UI can show Left while Selected stays Right.
             if (((PropertyEdit)itemUpdate.Content).IsReadOnly)
             {
-                ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Right;
+                ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Second;
                 return;                
             }
 
@@ -83,22 +83,22 @@ namespace SOLNONEX.Office.Editor
             {
                 if (senderBtn.Tag.Equals("Left"))
                 {
-                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Left;
+                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.First;
                 }
                 else
                 {
-                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Right;
+                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Second;
                 }
             }
             else
             {
                 if (senderBtn.Tag.Equals("Right"))
                 {
-                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Right;
+                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Second;
                 }
                 else
                 {
-                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.Left;
+                    ((PropertyEdit)itemUpdate.Content).Selected = SelectedValueColumn.First;
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace SOLNONEX.Office.Editor
                 // and always counts as a conflict.
                 if (!_localVers.Cells.ContainsKey(uuid))
                 {
-                    missingCell = MissingCell.LocalMissing;
+                    missingCell = MissingCell.DocumentSide;
 
                 }
                 else
@@ -151,7 +151,7 @@ namespace SOLNONEX.Office.Editor
                 // therefore be called before this method to take effect.
                 PropertyEdit p = new PropertyEdit(uuid, name, typ, Col1Value, RepositoryValue, _isReadOnlyMode || repsValues[i].IsReadOnly);
                 p.IsConflict = missingCell == MissingCell.None ? conflictStatus[uuid] : true;
-                p.Selected = SelectedValueColumn.Left;
+                p.Selected = SelectedValueColumn.First;
                 p.MissingCell = missingCell;
                 // Server possible values are offered only when the server cell has some. Local
                 // ones are added only if the local cell exists as well.
@@ -178,10 +178,10 @@ namespace SOLNONEX.Office.Editor
                     string RepositoryValue = null;
                     string Col1Value = localValues[i].Value;
 
-                    MissingCell missingCell = MissingCell.RepMissing;
+                    MissingCell missingCell = MissingCell.ServerSide;
                     PropertyEdit p = new PropertyEdit(uuid, name, typ, Col1Value, RepositoryValue, _isReadOnlyMode || localValues[i].IsReadOnly);
                     p.IsConflict = missingCell == MissingCell.None ? conflictStatus[uuid] : true;
-                    p.Selected = SelectedValueColumn.Left;
+                    p.Selected = SelectedValueColumn.First;
                     p.MissingCell = missingCell;
                     if (localValues[i].PossibleValues.Count > 0)
                     {
@@ -292,7 +292,7 @@ namespace SOLNONEX.Office.Editor
         /// </summary>
         private void SetSelected(SelectedValueColumn column)
         {
-            string msg = column == SelectedValueColumn.Left ? "Left" : "Right";
+            string msg = column == SelectedValueColumn.First ? "Left" : "Right";
 
             //change checkboxes
             foreach (RadioButton btn in properties.GetChilds<RadioButton>())
@@ -311,11 +311,11 @@ namespace SOLNONEX.Office.Editor
             {
                 if (msg.Equals("Left"))
                 {
-                    item.Selected = SelectedValueColumn.Left;
+                    item.Selected = SelectedValueColumn.First;
                 }
                 else
                 {
-                    item.Selected = SelectedValueColumn.Right;
+                    item.Selected = SelectedValueColumn.Second;
                 }
             }
         }
@@ -489,13 +489,13 @@ namespace SOLNONEX.Office.Editor
         /// </summary>
         private void properties_Loaded(object sender, RoutedEventArgs e)
         {
-            if (_syncAction == SyncronizationAction.Remote)
+            if (_syncAction == SyncronizationAction.ReplaceInModel)
             {
-                SetSelected(SelectedValueColumn.Left);
+                SetSelected(SelectedValueColumn.First);
             }
             else
             {
-                SetSelected(SelectedValueColumn.Right);
+                SetSelected(SelectedValueColumn.Second);
             }
 
             foreach (PropertyEdit item in (this.properties.ItemsSource as List<PropertyEdit>).Where(o => o.CellType == TYPE.RichText).Select(j => j).ToList())
@@ -709,12 +709,12 @@ namespace SOLNONEX.Office.Editor
 
         private void SetLeftValues_Click(object sender, RoutedEventArgs e)
         {
-            SetSelected(SelectedValueColumn.Left);
+            SetSelected(SelectedValueColumn.First);
         }
 
         private void SetRightValues_Click(object sender, RoutedEventArgs e)
         {
-            SetSelected(SelectedValueColumn.Right);
+            SetSelected(SelectedValueColumn.Second);
         }
 
         private void ShowHideConflicts_Click(object sender, RoutedEventArgs e)

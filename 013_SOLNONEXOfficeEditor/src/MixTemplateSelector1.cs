@@ -27,7 +27,7 @@ namespace SOLNONEX.Office.Editor
 				return null;
 			}
 			
-			if(propertyEdit.MissingCell == MissingCell.NoSecond)
+			if(propertyEdit.MissingCell == MissingCell.ServerSide)
 				return presenter.FindResource("MissingCell") as DataTemplate;
 
 			//Sceglie un template
@@ -41,7 +41,7 @@ namespace SOLNONEX.Office.Editor
 					// lookup, so every key used here must be defined.
 					template = presenter.FindResource("TextBoxCell1") as DataTemplate;
 					break;
-				case SOLNONEX.Office.Shared.Enums.TYPE.INTEGER:
+				case SOLNONEX.Office.Shared.Enums.TYPE.Integer:
 					template = presenter.FindResource("TextBoxCell1") as DataTemplate;
 					break;
 				case SOLNONEX.Office.Shared.Enums.TYPE.LIST:

@@ -31,7 +31,7 @@ namespace SOLNONEX.Office.Editor
 			}
 			
 			//usa il template della cella mancante se la cella è missing 
-			if(propertyEdit.MissingCell == MissingCell.NoFirst)		
+			if(propertyEdit.MissingCell == MissingCell.DocumentSide)		
 				return presenter.FindResource("MissingCell") as DataTemplate;
 			
 			//Sceglie un template
@@ -44,7 +44,7 @@ namespace SOLNONEX.Office.Editor
 					// FindResource throws for a key not found in the presenter's resources.
 					template = presenter.FindResource("TextBoxCell2") as DataTemplate;
 					break;
-				case SOLNONEX.Office.Shared.Enums.TYPE.INTEGER:
+				case SOLNONEX.Office.Shared.Enums.TYPE.Integer:
 					template = presenter.FindResource("TextBoxCell2") as DataTemplate;
 					break;
 				case SOLNONEX.Office.Shared.Enums.TYPE.LIST:

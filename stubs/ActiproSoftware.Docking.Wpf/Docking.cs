@@ -263,6 +263,7 @@ namespace ActiproSoftware.Windows.Controls.Docking
 	{
 		internal TabbedMdiHost(DockSite site) { Container = new TabbedMdiContainer(site); Child = Container; }
 		internal TabbedMdiContainer Container { get; }
+		public new FrameworkElement Child { get => (FrameworkElement)base.Child; set => base.Child = value; }
 	}
 }
 

@@ -53,19 +53,19 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 			if (!pressed) return;
 			pressed = false;
 			e.Handled = true;
-			OnClick();
+			OnClick(new ExecuteRoutedEventArgs(ClickEvent, this));
 		}
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
 			base.OnKeyDown(e);
-			if (e.Key == Key.Enter || e.Key == Key.Space) { e.Handled = true; OnClick(); }
+			if (e.Key == Key.Enter || e.Key == Key.Space) { e.Handled = true; OnClick(new ExecuteRoutedEventArgs(ClickEvent, this)); }
 		}
 
-		/// <summary>Raises Click, then runs the command.</summary>
-		protected virtual void OnClick()
+		/// <summary>Raises Click (e), then runs the command.</summary>
+		protected virtual void OnClick(ExecuteRoutedEventArgs e)
 		{
-			RaiseEvent(new ExecuteRoutedEventArgs(ClickEvent, this));
+			RaiseEvent(e);
 			ExecuteCommand();
 		}
 	}
@@ -74,10 +74,10 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 	public class CheckBox : Button
 	{
 		protected override bool IsCheckable => true;
-		protected override void OnClick()
+		protected override void OnClick(ExecuteRoutedEventArgs e)
 		{
 			if (Command == null) IsChecked = !(IsChecked ?? false);
-			base.OnClick();
+			base.OnClick(e);
 		}
 	}
 
@@ -117,9 +117,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 			if (!args.Cancel) IsPopupOpen = true;
 		}
 
-		protected override void OnClick()
+		protected override void OnClick(ExecuteRoutedEventArgs e)
 		{
-			RaiseEvent(new ExecuteRoutedEventArgs(ClickEvent, this));
+			RaiseEvent(e);
 			if (PopupContent != null) OpenPopup(); else ExecuteCommand();
 		}
 	}
@@ -136,9 +136,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls
 			base.OnMouseLeftButtonUp(e);
 		}
 
-		protected override void OnClick()
+		protected override void OnClick(ExecuteRoutedEventArgs e)
 		{
-			RaiseEvent(new ExecuteRoutedEventArgs(ClickEvent, this));
+			RaiseEvent(e);
 			if (PopupContent != null && (Command == null || lastClickX >= ActualWidth - ArrowWidth)) OpenPopup();
 			else ExecuteCommand();
 		}
@@ -511,9 +511,9 @@ namespace ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives
 	/// <summary>The quick access toolbar's menu button: it minimizes or restores the ribbon.</summary>
 	public class QuickAccessToolBarCustomizeButton : Controls.Button
 	{
-		protected override void OnClick()
+		protected override void OnClick(ExecuteRoutedEventArgs e)
 		{
-			base.OnClick();
+			base.OnClick(e);
 			DependencyObject d = this;
 			while (d != null && !(d is ActiproSoftware.Windows.Controls.Ribbon.Ribbon)) d = VisualTreeHelper.GetParent(d) ?? LogicalTreeHelper.GetParent(d);
 			if (d is ActiproSoftware.Windows.Controls.Ribbon.Ribbon ribbon) ribbon.IsMinimized = !ribbon.IsMinimized;

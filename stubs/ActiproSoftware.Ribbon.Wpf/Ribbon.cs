@@ -59,7 +59,7 @@ namespace ActiproSoftware.Windows.Controls.Ribbon
 
 		public ObservableCollection<Tab> Tabs { get; } = new ObservableCollection<Tab>();
 		public ObservableCollection<ContextualTabGroup> ContextualTabGroups { get; } = new ObservableCollection<ContextualTabGroup>();
-		public ObservableCollection<object> QuickAccessToolBarItems { get; } = new ObservableCollection<object>();
+		public ObservableCollection<DependencyObject> QuickAccessToolBarItems { get; } = new ObservableCollection<DependencyObject>();
 
 		Tab selectedTab;
 		public Tab SelectedTab

@@ -84,4 +84,11 @@ namespace Microsoft.Office.Interop.Excel
 	{
 		xlValidAlertStop = 1
 	}
+
+	public enum XlThemeFont
+	{
+		xlThemeFontNone = 0,
+		xlThemeFontMajor = 1,
+		xlThemeFontMinor = 2
+	}
 }

@@ -252,6 +252,14 @@ namespace Microsoft.Office.Interop.Word
 			OfficeClipboard.Text = Text;
 		}
 
+		/// <summary>Copies the range, then deletes its contents.</summary>
+		public void Cut()
+		{
+			Copy();
+			if (SpanEnd > SpanStart)
+				Delete();
+		}
+
 		/// <summary>Replaces the range by what was copied: Word contents with their controls, else plain text.</summary>
 		public void Paste()
 		{

@@ -1,6 +1,5 @@
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.icw2model;
-using RenmeNia.API.srv.res;
 using RenmeNia.Util.Public;
 
 namespace RenmeNia.ApplicationFramework.Attachments

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using DocumentFormat.OpenXml;
 using RenmeNia.API.icw2elem;

@@ -2,11 +2,7 @@ using System.Collections.Generic;
 using RenmeNia.API.srv;
 using RenmeNia.Util.Public;
 using RenmeNia.API.icw2elem;
-using RenmeNia.Util.LegalTopics;
 using System.Windows;
-using RenmeNia.API.icw2exec;
-using ConfigurationManager = RenmeNia.Util.Public.ConfigurationManager;
-using ContentFind = RenmeNia.API.cnt.CntElementFind;
 
 namespace RenmeNia.ApplicationFramework.Find
 {

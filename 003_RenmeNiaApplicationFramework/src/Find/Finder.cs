@@ -7,9 +7,7 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.API.icw2pres;
 using RenmeNia.API.srv;
 using RenmeNia.ApplicationFramework.Find.Classes;
-using RenmeNia.ApplicationFramework.Find.Controls;
 using RenmeNia.ApplicationFramework.Public;
-using RenmeNia.ApplicationFramework.Utility;
 using RenmeNia.IconLibrary;
 using RenmeNia.Nls;
 using RenmeNia.Theme;
@@ -765,7 +763,7 @@ namespace RenmeNia.ApplicationFramework.Find
             }
             catch (System.Exception ex)
             {
-                InternalDebug.Log.ReadingIniFileErrorOut(queryFilePath, ex);
+                RenmeNia.Util.Log.ReadingIniFileErrorOut(queryFilePath, ex);
             }
         }
 
@@ -792,7 +790,7 @@ namespace RenmeNia.ApplicationFramework.Find
             }
             catch (System.Exception ex)
             {
-                InternalDebug.Log.ReadingIniFileErrorOut(queryFilePath, ex);
+                RenmeNia.Util.Log.ReadingIniFileErrorOut(queryFilePath, ex);
             }
         }
 

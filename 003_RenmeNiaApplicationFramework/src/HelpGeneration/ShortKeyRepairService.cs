@@ -15,7 +15,6 @@ namespace RenmeNia.ApplicationFramework.HelpGeneration
     using ActiproSoftware.Windows.Controls.Docking;
     using System.Windows;
     using RenmeNia.IconLibrary;
-    using RenmeNia.Windows.Commanding;
     using ActiproSoftware.Windows.Controls.Ribbon;
     using Tab = ActiproSoftware.Windows.Controls.Ribbon.Controls.Tab;
     using Group = ActiproSoftware.Windows.Controls.Ribbon.Controls.Group;

@@ -1,4 +1,3 @@
-using RenmeNia.ApplicationFramework.ContentManager.Controls;
 using RenmeNia.ApplicationFramework.ContentManager.Intern;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Util.Public;

@@ -2,8 +2,7 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
 using RenmeNia.Util;
 using RenmeNia.Util.Bus;
-using RenmeNia.Util.Bus.Classes;
-using RenmeNia.Util.Bus.Topics;
+using static RenmeNia.Util.Bus.Classes;
 using RenmeNia.Util.Public;
 
 namespace RenmeNia.ApplicationFramework.InterProcessCommunication;

@@ -1,11 +1,8 @@
 using RenmeNia.API;
-using RenmeNia.API.Win;
 using RenmeNia.API.icw2elem;
 using RenmeNia.ApplicationFramework.Public;
-using RenmeNia.ApplicationFramework.ViewModels.StartPages;
 using RenmeNia.Util;
 using RenmeNia.Util.FrameworkWrapper;
-using RenmeNia.Util.History;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Windows;
 using RenmeNia.Windows;

@@ -3,8 +3,7 @@ using RenmeNia.API.srv;
 using RenmeNia.API.srv.excellence;
 using RenmeNia.Util;
 using RenmeNia.Util.Bus;
-using RenmeNia.Util.Bus.Classes;
-using RenmeNia.Util.Bus.Topics;
+using static RenmeNia.Util.Bus.Classes;
 
 namespace RenmeNia.ApplicationFramework.InterProcessCommunication;
 

@@ -4,7 +4,6 @@ using RenmeNia.ApplicationFramework.ContentManager.Messages;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Nls;
 using RenmeNia.Util;
-using RenmeNia.Util.DirectoryServices;
 using RenmeNia.Util.InternalDebug;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Server;
@@ -58,11 +57,11 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
                 // sets neither, so a cancelled choice ends silently with no message and no jump.
                 switch (resolveData.State)
                 {
-                    case (HubService.AliasResolveState.NotVaild):
+                    case (HubService.AliasResolveState.HubException):
                         {
                             errorMsg = resolveData.ErrorMsg;
                         } break;
-                    case HubService.AliasResolveState.AliasNotFound:
+                    case HubService.AliasResolveState.NotResolved:
                         {
                             ExtUri.TracerOut("UrlManager.JumpToUrl(" + url + ") -> kein passendes Modell gefunden");
                             InnoUrl innoUrl = new InnoUrl(uri);
@@ -77,13 +76,13 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
                                 errorMsg = NlsText.Get(NlsErr.InvalidInnoUrl, url);
                             }
                         } break;
-                    case HubService.AliasResolveState.AliasFound:
+                    case HubService.AliasResolveState.Resolved:
                         {
                             ExtUri.TracerOut("UrlManager.JumpToUrl(" + url + ") -> " + resolveData.InoHost?.InoHostStr + "::" + resolveData.ResolvedUrl);
                             resolvedUrl = resolveData.ResolvedUrl;
                             host = resolveData.InoHost;
                         } break;
-                    case HubService.AliasResolveState.Canceled:
+                    case HubService.AliasResolveState.SelectDialogCanceled:
                         {
                             ExtUri.TracerOut("UrlManager.JumpToUrl(" + url + ") -> Auswahldialog abgebrochen");
                         } break;
@@ -219,7 +218,7 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
 
             // With rfrsh=n, and links across versions switched off, a model mismatch is ignored,
             // so the jump runs in the current model.
-            if ("n" == innoUrl.GetParameter("rfrsh") && !ConfigurationFile.GlobalOptions.LinksAcrossAllVersions)
+            if ("n" == innoUrl.GetParameter("rfrsh") && !RenmeNia.Util.ConfigurationFile.GlobalOptions.LinksAcrossAllVersions)
             {
                 otherModel = false;
             }
@@ -381,7 +380,7 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
                 }
                 else
                 {
-                    StandardDialog.Msg.Error(NlsDlg.TitleError, ex.Message);
+                    RenmeNia.Windows.StandardDialog.Msg.Error(NlsDlg.TitleError, ex.Message);
                 }
                 return;
             }
@@ -417,7 +416,7 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
                 catch (Exception ex)
                 {
                     ExtUri.TracerOut("UrlManager.ExecuteExternJump(" + uriString + ") -> Start Process: " + ex.Message);
-                    StandardDialog.Msg.Error(NlsDlg.TitleError, ex.Message);
+                    RenmeNia.Windows.StandardDialog.Msg.Error(NlsDlg.TitleError, ex.Message);
                 }
             }
         }

@@ -1,5 +1,4 @@
 using RenmeNia.API.srv.excellence;
-using RenmeNia.API.nls;
 
 namespace RenmeNia.ApplicationFramework.Local
 {

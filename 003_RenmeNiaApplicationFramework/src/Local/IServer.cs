@@ -2,24 +2,16 @@ using System;
 using System.Windows;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.srv;
-using RenmeNia.API.srv.file;
-using RenmeNia.API.srv.res;
+using RenmeNia.API.srv.excellence;
 using RenmeNia.ApplicationFramework.ContentManager;
 using RenmeNia.ApplicationFramework.ContentManager.Intern;
 using RenmeNia.ApplicationFramework.ContentManager.Messages;
 using RenmeNia.ApplicationFramework.Find;
 using RenmeNia.ApplicationFramework.Public;
-using RenmeNia.Util.Debugger;
-using RenmeNia.Util.LegalTopics;
 using RenmeNia.Util.Public;
 using RenmeNia.API.icw2meta;
 using RenmeNia.Util;
 using RenmeNia.Util.Url;
-using RenmeNia.API.icw2api;
-using RenmeNia.API.icw2idfr;
-using Convert = RenmeNia.Util.Public.Convert;
-using SOLNONEXAssemblyInfo = RenmeNia.Util.SOLNONEXAssemblyInfo;
-using MessageBox = RenmeNia.Util.Public.MessageBox;
 using RenmeNia.API.icw2pres;
 
 namespace RenmeNia.ApplicationFramework.Local

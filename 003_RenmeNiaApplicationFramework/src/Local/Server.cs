@@ -7,7 +7,6 @@ using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
 using RenmeNia.API.srv.excellence;
-using RenmeNia.ApplicationFramework.ExceptionMgr;
 using RenmeNia.ApplicationFramework.Proc;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Util.RegistryManager;
@@ -420,7 +419,7 @@ namespace RenmeNia.ApplicationFramework.Local
 
             // The save is attempted only if the dialog returns true. A cancelled dialog returns
             // false without saving.
-            return dlg.ShowDialog(SplashScreen.SplashMessage.AsOwner()) == true && oSaveAs(dlg.FileName);
+            return dlg.ShowDialog(RenmeNia.Windows.SplashScreen.SplashMessage.AsOwner()) == true && oSaveAs(dlg.FileName);
         }
 
         /// <summary>
@@ -500,11 +499,9 @@ namespace RenmeNia.ApplicationFramework.Local
             }
             if (_exception is TransformatorException)
             {
-                string[] messageTerms = _exception.Message.Split('\n');
-                string info = messageTerms.First();
-                StdDialogs.Error(
+                // The message's first line is the short information, the rest its details.
+                Msg.Error(
                     NlsWin.LocalTransformatorErrorBoxHeader,
-                    info,
                     _exception.Message);
             }
             else

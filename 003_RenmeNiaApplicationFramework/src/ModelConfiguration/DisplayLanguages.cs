@@ -11,7 +11,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration {
   using Public;
   using System;
   using System.Windows.Controls;
-  using Util.Public;
+  using RenmeNia.Util.Public;
   using ActiproSoftware.Windows.Controls.Ribbon.UI;
 
   /// <summary>

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
-using RenmeNia.API.srv.LicenseServer;
+using static RenmeNia.API.srv.LicenseServer;
 using RenmeNia.ApplicationFramework.ContentManager;
 using RenmeNia.ApplicationFramework.ContentManager.Intern;
 using RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions;
@@ -246,6 +246,48 @@ public partial class ModelConfig
             Bitmap = bitmap;
             Uuid = uuid;
         }
+    }
+
+    /// <summary>
+    /// The mapping menu offers the model's engineering actions tagged as mappings (both
+    /// Mapping1EATag and Mapping2EATag in their comment); each entry runs the ER/DB mapping command
+    /// for the action's UUID. Without any, the button gets no popup and so stays disabled.
+    /// </summary>
+    private void SetMappingActionsMenu(InternalModelDockSite site)
+    {
+        var mappings = new List<MappingCommand>();
+        foreach (ARG_MMMenuOut menuOut in site.Model.AsExcellenceModel.ModelRoot.GetMenu(K_MENU.ILX_ENGIN_MENU))
+        {
+            foreach (ARG_MMMenuItemOut item in menuOut.Seq)
+            {
+                if (item.OhItem != null && item.StrComment != null
+                    && item.StrComment.Contains(Mapping1EATag) && item.StrComment.Contains(Mapping2EATag))
+                    mappings.Add(new MappingCommand(item.NameItem, item.NameBmp, item.OhItem.UUID));
+            }
+        }
+        IsGeneralMappingConfigured = mappings.Count > 0;
+
+        ExtMenuButton button = MappingButton;
+        if (button == null) return;
+        ExtMenu menu = null;
+        if (mappings.Count > 0)
+        {
+            menu = new ExtMenu();
+            foreach (MappingCommand mapping in mappings)
+            {
+                var entry = new ActiproSoftware.Windows.Controls.Ribbon.Controls.Button
+                {
+                    Label = mapping.Name,
+                    Command = RenmeNia.Util.Command.InoCommands.DepMappingERDB,
+                    CommandParameter = mapping.Uuid,
+                };
+                if (mapping.Bitmap != null)
+                    entry.ImageSourceSmall = RenmeNia.IconLibrary.IconLoader.Instance.GetSmallIcon(mapping.Bitmap);
+                menu.Items.Add(entry);
+            }
+        }
+        button.PopupContent = menu;
+        button.IsEnabled = site.IsLicenseValid(License.MappingEditor) && !InTranslation && menu != null;
     }
 
     #endregion Mapping Menu Stuff

@@ -60,7 +60,7 @@ namespace RenmeNia.ApplicationFramework.Proc
             try
             {
                 // The exception is caught below and reported, so callers never see it.
-                if (!GlobalVariables.Vars.CanStartInoConf)
+                if (!RenmeNia.Util.GlobalVariables.Vars.CanStartInoConf)
                     throw new Exception(NlsErr.ProgramCannotBeExecuted);
 
                 InoHost inoHost = mdl.Server.LicenseServer.InoHost;

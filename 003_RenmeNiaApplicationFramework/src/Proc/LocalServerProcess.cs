@@ -7,6 +7,7 @@ namespace RenmeNia.ApplicationFramework.Proc {
   using RenmeNia.Util;
   using RenmeNia.Util.Public;
   using RenmeNia.Util.RegistryManager;
+  using RenmeNia.Util.Zip;
   using Public;
   using System;
   using System.Collections.Generic;
@@ -15,7 +16,6 @@ namespace RenmeNia.ApplicationFramework.Proc {
   using System.Linq;
   using System.Text;
   using System.Threading;
-  using Util.Zip;
   using Windows;
   using Windows.Controls.ProgressControl;
   using Windows.StandardDialog;
@@ -129,7 +129,7 @@ namespace RenmeNia.ApplicationFramework.Proc {
             if (TaskDialog.Show(Public.Ino.Window, NlsWin.LocalOpenAskBoxHeader, string.Format(NlsWin.LocalServerUpgrade, _zipVersion, currentVers), NlsWin.MainTitle, TaskDialogButtons.Yes | TaskDialogButtons.No, TaskDialogIcon.Question).ButtonData.Button != TaskDialogButtons.Yes) return false;
             break;
           case Compatibility.Incompatible:
-            HyperlinkDialog.Show(Public.Ino.Window, NlsWin.LocalOpenErrorBoxHeader, string.Format(NlsWin.LocalServerIncompatible, _zipVersion, currentVers), NlsWin.MainTitle, TaskDialogButtons.Ok, TaskDialogIcon.Error);
+            HyperlinkDialog.Show(Public.Ino.Window, NlsWin.LocalOpenErrorBoxHeader, string.Format(NlsWin.LocalServerIncompatible, _zipVersion, currentVers), NlsWin.MainTitle, TaskDialogButtons.OK, TaskDialogIcon.Error);
             return false;
         }
       }
@@ -142,7 +142,7 @@ namespace RenmeNia.ApplicationFramework.Proc {
         // A locked file cannot be converted, because the converter would write to a new directory
         // while the old working copy is still in use.
         if (compatibility == Compatibility.Transformable) {
-          HyperlinkDialog.Show(Public.Ino.Window, NlsWin.LocalOpenErrorBoxHeader, NlsWin.LocalTransformLocked, NlsWin.MainTitle, TaskDialogButtons.Ok, TaskDialogIcon.Error);
+          HyperlinkDialog.Show(Public.Ino.Window, NlsWin.LocalOpenErrorBoxHeader, NlsWin.LocalTransformLocked, NlsWin.MainTitle, TaskDialogButtons.OK, TaskDialogIcon.Error);
           return false;
         }
 

@@ -4,7 +4,7 @@ namespace RenmeNia.ApplicationFramework.Proc
     using System.Text;
     using Nls;
     using Util;
-    using Util.Public;
+    using RenmeNia.Util.Public;
     using System.IO;
 
     public sealed class TransformatorProcess : InoProcess

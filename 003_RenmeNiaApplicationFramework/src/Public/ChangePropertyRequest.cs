@@ -6,7 +6,6 @@ namespace RenmeNia.ApplicationFramework.Public
     using RenmeNia.API.icw2elem;
     using RenmeNia.API.icw2meta;
     using RenmeNia.API.util;
-    using RenmeNia.API.util.request;
 	using RenmeNia.Core.Services;
 	using RenmeNia.Nls;
     using RenmeNia.Util.Public;

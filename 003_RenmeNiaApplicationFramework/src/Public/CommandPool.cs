@@ -7,9 +7,6 @@ using System.Windows;
 using System.Windows.Input;
 using ActiproSoftware.Windows.Controls.Ribbon.Input;
 
-using RenmeNia.API.OSA;
-using RenmeNia.API.OSA.Metadata;
-using RenmeNia.API.program;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Command;
 using RenmeNia.Nls;
@@ -171,7 +168,7 @@ namespace RenmeNia.ApplicationFramework.Public
 		{
 			// Built-in commands are found by reflection over the public properties of InoCommands;
 			// properties that are not ExtCommand are ignored.
-			PropertyInfo[] properties = typeof(Util.Command.InoCommands).GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public);
+			PropertyInfo[] properties = typeof(RenmeNia.Util.Command.InoCommands).GetProperties(BindingFlags.DeclaredOnly | BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public);
 
 			KeyConverter keycv = new KeyConverter();
 
@@ -280,7 +277,7 @@ namespace RenmeNia.ApplicationFramework.Public
 						// All shortcuts are bound to one shared dispatcher command; the parameter
 						// carries key and modifiers so the dispatcher can find the real command.
 						KeyBinding binding = new KeyBinding(KeyDispatcher, convertedKey, flags);
-						binding.CommandParameter = new KeyBindingEntry(key, flags, null);
+						binding.CommandParameter = new KeyBindingEntry(key, flags, null, null);
 						entryList.Add(new KeyBindingEntry(key, flags, cmd, binding));
 
 						string visualKeyRepresentation = NlsMenu.ResourceManager.GetString("Key" + key);

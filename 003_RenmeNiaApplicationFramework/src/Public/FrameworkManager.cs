@@ -22,14 +22,10 @@ using NlsWin = RenmeNia.Nls.NlsWin;
 using prDiaEdge = RenmeNia.API.icw2pres.PRDiaEdge;
 using prDiaNode = RenmeNia.API.icw2pres.PRDiaNode;
 using RoutedCommand = System.Windows.Input.RoutedCommand;
-using ServerUtilities = RenmeNia.Util.Public.ServerUtilities;
 using srvContext = RenmeNia.API.srv.SrvContext;
 using SrvErrorException = RenmeNia.API.srv.SrvErrorException;
 using SrvExceptionNotRunning = RenmeNia.API.srv.SrvExceptionNotRunning;
 using SrvExceptionRelogin = RenmeNia.API.srv.SrvExceptionRelogin;
-using ServerUtil = RenmeNia.Util.Server.ServerUtil;
-using ElementInfo = RenmeNia.Util.Server.ElementInfo;
-using ElementEditorType = RenmeNia.Util.Server.ElementEditorType;
 
 
 namespace RenmeNia.ApplicationFramework.Public
@@ -85,7 +81,7 @@ namespace RenmeNia.ApplicationFramework.Public
         /// <returns></returns>
         public static FrameworkElement GetWorkArea(FrameworkElement control)
         {
-            return Util.ElementNavigator.TryFindVisualInheritedParent<IWorkArea>(control, true) as FrameworkElement;
+            return RenmeNia.Util.ElementNavigator.TryFindVisualInheritedParent<IWorkArea>(control, true) as FrameworkElement;
         }
 
         #region GetIdentifier
@@ -186,7 +182,7 @@ namespace RenmeNia.ApplicationFramework.Public
                             Ino.Model.Server.Disconnect();
                         }
 
-                        Util.Bus.BusConnection.CloseAll();
+                        RenmeNia.Util.Bus.BusConnection.CloseAll();
                         Environment.Exit(0);
                     }
                     return true;
@@ -216,7 +212,7 @@ namespace RenmeNia.ApplicationFramework.Public
 
                 if (site.IsInvalid)
                 {
-                    Util.Windows.MouseCursor.ClearAllBusyObjects(false);
+                    RenmeNia.Util.Windows.MouseCursor.ClearAllBusyObjects(false);
                     // A local server is saved and closed; a stopped remote server clears the
                     // login; any other invalid session asks whether to reopen later.
                     if (site.IsLocalServer)
@@ -270,7 +266,7 @@ namespace RenmeNia.ApplicationFramework.Public
                 return false;
             }
 
-			Util.Windows.MouseCursor.ClearAllBusyObjects(false);
+			RenmeNia.Util.Windows.MouseCursor.ClearAllBusyObjects(false);
             if (header == null)
             {
                 Windows.StandardDialog.Msg.Error(msg);
@@ -310,7 +306,7 @@ namespace RenmeNia.ApplicationFramework.Public
         /// <param name="t">The type of the class called the dispatcher.</param>
         /// <param name="method">The name of the handler being called.</param>
         /// <param name="cmd">The command that got raised.</param>
-        public static void HandleCommandDispatcherException(Exception ex, Type t, string method, Util.Public.ExtCommand cmd)
+        public static void HandleCommandDispatcherException(Exception ex, Type t, string method, RenmeNia.Util.Public.ExtCommand cmd = null)
         {
 			try
             {
@@ -320,7 +316,7 @@ namespace RenmeNia.ApplicationFramework.Public
                 // one command do not flood the log.
                 if (!CommandDispatcherExceptionMessages.Contains(msg))
                 {
-                    Util.Public.Logger.Error(msg, false);
+                    RenmeNia.Util.Public.Logger.Error(msg, false);
                     CommandDispatcherExceptionMessages.Add(msg);
                 }
             }
@@ -336,7 +332,7 @@ namespace RenmeNia.ApplicationFramework.Public
 			{
                 string cmdId;
 				{
-					Util.Public.ExtCommand c = cmd as Util.Public.ExtCommand;
+					RenmeNia.Util.Public.ExtCommand c = cmd as RenmeNia.Util.Public.ExtCommand;
 					// Non-ExtCommand commands are traced by their type name.
 					cmdId = c != null ? c.Identifier : cmd.GetType().ToString();
 				}
@@ -366,7 +362,7 @@ namespace RenmeNia.ApplicationFramework.Public
                 }
                 // With cls given the method reads, for example, "MessageHandler in Foo".
                 string method = "MessageHandler" + ((cls != null) ? (" in " + cls) : "");
-                Util.Public.Logger.Error(GetAssemblyMethodErrorMessage(t, method, msgType, ex.Message), false);
+                RenmeNia.Util.Public.Logger.Error(GetAssemblyMethodErrorMessage(t, method, msgType, ex.Message), false);
             }
             catch
             {}

@@ -1,5 +1,5 @@
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.srv.LicenseServer;
+using static RenmeNia.API.srv.LicenseServer;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Server;
 using System;

@@ -10,7 +10,7 @@ namespace RenmeNia.ApplicationFramework.Public
     /// </summary>
     public class HomepageManager
     {
-        private static string HOMEPAGE_INTERFACE = $"{nameof(SOLNONEX)}.{nameof(Innovator)}.{nameof(ApplicationFramework)}.{nameof(Public)}.{nameof(IHomepageAble)}";
+        private static string HOMEPAGE_INTERFACE = $"{nameof(RenmeNia)}.{nameof(ApplicationFramework)}.{nameof(Public)}.{nameof(IHomepageAble)}";
 
         public static bool HandleEntry(HomepageEntry entry)
         {

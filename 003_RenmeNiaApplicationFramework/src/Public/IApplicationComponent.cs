@@ -1,4 +1,3 @@
-using RenmeNia.API.nls;
 
 namespace RenmeNia.ApplicationFramework.Public
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.nls;
 using RenmeNia.API.srv;
 using RenmeNia.ApplicationFramework.ContentManager;
 

@@ -1,13 +1,7 @@
 using System.Windows;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.srv.excellence;
-using RenmeNia.API.srv.file;
-using RenmeNia.API.srv.res;
-using RenmeNia.ApplicationFramework.Documentation;
 using RenmeNia.ApplicationFramework.Find;
-using RenmeNia.ApplicationFramework.Public.BrowsingControl;
-using RenmeNia.Util.Debugger;
-using RenmeNia.Util.LegalTopics;
 
 namespace RenmeNia.ApplicationFramework.Public
 {

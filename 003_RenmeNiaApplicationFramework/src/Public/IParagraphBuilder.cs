@@ -5,13 +5,7 @@ using RenmeNia.Util.Public;
 using RenmeNia.API.icw2meta;
 using System.Xml.XPath;
 using RenmeNia.ApplicationFramework.Find;
-using RenmeNia.API.nls;
 using RenmeNia.API.srv.excellence;
-using RenmeNia.API.icw2api;
-using RenmeNia.API.srv.file;
-using RenmeNia.API.srv.res;
-using RenmeNia.API.icw2idfr;
-using RenmeNia.API.srv.idfrService;
 using RenmeNia.ApplicationFramework.Local;
 using RenmeNia.ApplicationFramework.ContentManager;
 

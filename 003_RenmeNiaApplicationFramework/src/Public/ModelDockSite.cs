@@ -9,7 +9,6 @@ using RenmeNia.Util.Public;
 using RenmeNia.Util.Url;
 using RenmeNia.Util;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2col;
 using RenmeNia.IconLibrary;
 using RenmeNia.Nls;
 
@@ -21,7 +20,7 @@ using RenmeNia.ApplicationFramework.ContentManager;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using RenmeNia.API.srv;
-using RenmeNia.API.srv.LicenseServer;
+using static RenmeNia.API.srv.LicenseServer;
 
 
 namespace RenmeNia.ApplicationFramework.Public 

@@ -31,5 +31,8 @@ namespace RenmeNia.ApplicationFramework.Public
         ChangeReferences = 262144,
         ChangeAnnotations = 524288,
         ChangeApplicationConfiguration = 1048576,
+        ChangeStereotype = 2097152,
+        ChangeState = 4194304,
+        ChangeProperty = 8388608,
     }
 }

@@ -379,8 +379,8 @@ namespace RenmeNia.ApplicationFramework.Repository
       else if (!dontAsk)
       {
         var result = AskBox.Show(Application.Current.MainWindow, NlsMenu.RepShutdown,
-          rep.IsVersionModel ? NlsDlg.Shutdown2Version : NlsDlg.Shutdown2, AskBoxType.YesNo,
-          AskBoxButtons.No);
+          rep.IsVersionModel ? NlsDlg.Shutdown2Version : NlsDlg.Shutdown2, AskBoxType.Question,
+          AskBoxButtons.YesNo);
         if (result == AskBoxResult.No)
           return false;
       }

@@ -15,7 +15,6 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.ApplicationFramework.Public;
 
 using ActiproSoftware.Windows.Themes;
-using RenmeNia.Util.PluginLibrary;
 
 namespace RenmeNia.ApplicationFramework.StatusBar
 {

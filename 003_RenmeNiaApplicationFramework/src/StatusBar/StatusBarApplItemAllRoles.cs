@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using ActiproSoftware.Windows.Controls.Ribbon.UI;
 using RenmeNia.Util;
-using RenmeNia.Internals.Windows;
 using RenmeNia.Windows;
 using RenmeNia.ApplicationFramework.Public;
 using ScreenTipFormatter=RenmeNia.Util.ScreenTip.ScreenTipFormatter;
@@ -129,7 +128,7 @@ namespace RenmeNia.ApplicationFramework.StatusBar
 					if (resultRole != null)
 					{
 						Checked = !Checked;
-						StandardDialog.Msg.Error(resultRole);
+						RenmeNia.Windows.StandardDialog.Msg.Error(resultRole);
 					}
 					else
 					{

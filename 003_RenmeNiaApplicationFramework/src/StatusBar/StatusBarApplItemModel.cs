@@ -5,7 +5,6 @@ using System.Windows.Controls.Primitives;
 using RenmeNia.API.srv;
 using RenmeNia.IconLibrary;
 using RenmeNia.Util.IconManager;
-using RenmeNia.Internals.Windows;
 using RenmeNia.ApplicationFramework.Public;
 
 namespace RenmeNia.ApplicationFramework.StatusBar

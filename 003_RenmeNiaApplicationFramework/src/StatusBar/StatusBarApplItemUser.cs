@@ -43,17 +43,17 @@ namespace RenmeNia.ApplicationFramework.StatusBar
 				// administrator and should show the name too.
 				if (login.IsSuperUser)
 				{
-					this.Text = IcwModel.NlsK_LOGSTATUS.ModelAdmin + ": " + login.UserName;
+					this.Text = RenmeNia.Nls.IcwModel.NlsK_LOGSTATUS.ModelAdmin + ": " + login.UserName;
 					this.ChangeIcon("pack://application:,,,/RenmeNia.ApplicationFramework;component/images/Superuser.png", IconSourceType.Uri);
 				}
 				else if (login.IsAdministrator)
 				{
-					this.Text = IcwModel.NlsK_LOGSTATUS.ModelAdmin;
+					this.Text = RenmeNia.Nls.IcwModel.NlsK_LOGSTATUS.ModelAdmin;
 					this.ChangeIcon("pack://application:,,,/RenmeNia.ApplicationFramework;component/images/Admin.png", IconSourceType.Uri);
 				}
 				else if (login.LoginStatus == API.icw2elem.K_LOGSTATUS.LoggedInAsGuest)
 				{
-					this.Text = IcwModel.NlsK_LOGSTATUS.Guest;
+					this.Text = RenmeNia.Nls.IcwModel.NlsK_LOGSTATUS.Guest;
 					this.ChangeIcon("pack://application:,,,/RenmeNia.ApplicationFramework;component/images/Guest.png", IconSourceType.Uri);
 				}
 				else

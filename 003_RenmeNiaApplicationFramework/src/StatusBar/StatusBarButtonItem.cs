@@ -7,7 +7,6 @@ using System.Windows.Media;
 using RenmeNia.Util;
 using RenmeNia.Util.IconManager;
 using RenmeNia.IconLibrary;
-using RenmeNia.Internals.Windows;
 using ActiproSoftware.Windows.Themes;
 using RenmeNia.ApplicationFramework.ContentManager.StatusBar;
 using Button = ActiproSoftware.Windows.Controls.Ribbon.Controls.Button;

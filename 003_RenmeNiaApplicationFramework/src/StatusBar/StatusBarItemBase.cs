@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using RenmeNia.Util.Public;
-using RenmeNia.Internals.Windows;
 using RenmeNia.IconLibrary;
 using ActiproSoftware.Windows.Themes;
 

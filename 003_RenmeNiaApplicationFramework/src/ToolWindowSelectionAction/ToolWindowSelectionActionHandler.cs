@@ -9,7 +9,6 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.API.icw2model;
 using RenmeNia.API.icw2class;
 using RenmeNia.Util.Command;
-using RenmeNia.Util.PluginLibrary;
 
 using RenmeNia.ApplicationFramework.ContentManager.Intern;
 using RenmeNia.ApplicationFramework.Public;
@@ -105,7 +104,7 @@ namespace RenmeNia.ApplicationFramework.ToolWindowSelectionAction
             {
                 // When the option is on, elements always open read-only. Otherwise they open for
                 // editing when possible and fall back to read-only.
-                if (ConfigurationFile.GlobalOptions.ImplicitOpenUnlocked)
+                if (RenmeNia.Util.ConfigurationFile.GlobalOptions.ImplicitOpenUnlocked)
                 {
                     InoCommands.OpenReadOnly.Execute(null, null);
                 }

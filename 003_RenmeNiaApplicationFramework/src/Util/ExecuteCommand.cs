@@ -1,6 +1,7 @@
 using System.Windows;
 
 using RenmeNia.Util;
+using RenmeNia.Util.UndoRedo.RakHistory;
 
 
 namespace RenmeNia.ApplicationFramework.Util;

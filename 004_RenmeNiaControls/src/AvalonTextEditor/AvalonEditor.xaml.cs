@@ -28,7 +28,7 @@ namespace RenmeNia.Controls.AvalonTextEditor
         private bool _isFolding = true;
         private FoldingManager _foldingManager;
         private object _foldingStrategy;
-        public List<Syntax> SyntaxList { get; set; } = new List<Syntax> { new Syntax(PurposeFormat.Json), new Syntax(PurposeFormat.Xml), new Syntax(PurposeFormat.Plain) };
+        public List<Syntax> SyntaxList { get; set; } = new List<Syntax> { new Syntax(PurposeFormat.Json), new Syntax(PurposeFormat.XML), new Syntax(PurposeFormat.None) };
         private bool _clickExecuted;
 
 
@@ -294,7 +294,7 @@ namespace RenmeNia.Controls.AvalonTextEditor
             {
                 switch (SelectedSyntax.Format)
                 {
-                    case PurposeFormat.Xml:
+                    case PurposeFormat.XML:
                         var xmlDoc = new XmlDocument();
                         xmlDoc.LoadXml(Text);
                         break;
@@ -380,10 +380,10 @@ namespace RenmeNia.Controls.AvalonTextEditor
                         break;
 
                     case "cMenuItemFormat":
-                        menuItem.IsEnabled = SelectedSyntax.Format != PurposeFormat.Plain;
+                        menuItem.IsEnabled = SelectedSyntax.Format != PurposeFormat.None;
                         break;
                     case "cMenuItemCheckSyntax":
-                        menuItem.IsEnabled = !MyConfigTextBox.IsReadOnly && SelectedSyntax.Format != PurposeFormat.Plain;
+                        menuItem.IsEnabled = !MyConfigTextBox.IsReadOnly && SelectedSyntax.Format != PurposeFormat.None;
                         break;
                 }
                 // Disabled items are also collapsed, so the menu lists only the actions that apply
@@ -463,7 +463,7 @@ namespace RenmeNia.Controls.AvalonTextEditor
                     switch (SelectedSyntax.Format)
                     {
                         case PurposeFormat.Json:
-                        case PurposeFormat.Xml:
+                        case PurposeFormat.XML:
                             UxPrettyPrintButton.Visibility = Visibility.Visible;
                             break;
 
@@ -517,7 +517,7 @@ namespace RenmeNia.Controls.AvalonTextEditor
             {
                 // Plain shows the localized no-format label. Other formats show the upper-cased
                 // enum name, for example Json as "JSON".
-                return Format == PurposeFormat.Plain ? NlsDlg.NoFormat : Format.ToString().ToUpper();
+                return Format == PurposeFormat.None ? NlsDlg.NoFormat : Format.ToString().ToUpper();
             }
         }
         public Syntax(PurposeFormat format)

@@ -36,7 +36,7 @@ namespace RenmeNia.Controls.TreeGridForADClientAble
             myItem.LabelVisibility = Visibility.Collapsed;
             // The label is visible only when the item has a text colour and colour-label display
             // mode is selected. Otherwise it stays collapsed.
-            if (myItem.TextColour != null && GlobalOptions.ColourDisplayMode == ColorSelection.COLOUR_LABEL)
+            if (myItem.TextColour != null && GlobalOptions.ColourDisplayMode == ColorSelection.Label)
             {
                 myItem.LabelVisibility = Visibility.Visible;
             }

@@ -7,13 +7,10 @@ using RenmeNia.API.icw2ui;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
 using RenmeNia.ApplicationFramework.Find.Classes;
-using RenmeNia.ApplicationFramework.PropertyArguments;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.ApplicationFramework.Util;
 using RenmeNia.Nls;
 using RenmeNia.Util;
-using RenmeNia.Util.Xml;
-using RenmeNia.Util.Logging;
 using RenmeNia.Util.Windows;
 
 namespace RenmeNia.Dialog.Public.Find

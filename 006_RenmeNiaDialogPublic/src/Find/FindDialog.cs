@@ -223,12 +223,12 @@ namespace RenmeNia.Dialog.Public.Find
                 searchOptions?.Options.TryGetValue(ScriptSearchOptions.OptionKey, out useRuntimePlaceholdersObj);
                 // A caller that only wants placeholders gets an empty set for every mode except
                 // SqlSearch and Properties, before any search runs.
-                if (onlyPlaceholderOption && findNode.FindMode != FindMode.SqlSearch && findNode.FindMode != FindMode.Properties)
+                if (onlyPlaceholderOption && findNode.FindMode != FindMode.ScriptSearch && findNode.FindMode != FindMode.PropertySearch)
                 {
                     return result;
                 }
 				switch(findNode.FindMode) {
-					case FindMode.Name: {
+					case FindMode.NameSearch: {
 							FindNameNode fpNode = new FindNameNode(queryNode);
                             Type voclType; string voclName; MMStereotype ohStereo;
                             // A missing or unknown stereotype UUID leaves the node's own Vocl and
@@ -241,7 +241,7 @@ namespace RenmeNia.Dialog.Public.Find
 							result = finder.FindByName(fpNode, showDialogs);						
 							break;
 						}
-					case FindMode.Specification: {
+					case FindMode.TextSearch: {
 							FindTextNode textNode = new FindTextNode(queryNode);
                             Type voclType; string voclName; MMStereotype ohStereo;
                             MM2Classification searchSpace;
@@ -285,7 +285,7 @@ namespace RenmeNia.Dialog.Public.Find
 							result = finder.FindBySpecification(textNode, showDialogs);
 							break;
 						}
-					case FindMode.Properties: {
+					case FindMode.PropertySearch: {
 							FindPropertiesNode fpNode = new FindPropertiesNode(queryNode);
                             Type voclType; string voclName; MMStereotype ohStereo;
                             if (GetStereotypeNameFromUuid(model, fpNode.StereotypeUuid, out voclType, out voclName, out ohStereo))
@@ -300,13 +300,13 @@ namespace RenmeNia.Dialog.Public.Find
 							result = finder.FindByProperties(fpNode, out canceled, showDialogs, name, searchOptions);
 							break;
 						}
-					case FindMode.Annotation: {
+					case FindMode.AnnoSearch: {
 							FindAnnotationNode fonode = new FindAnnotationNode(queryNode);
 							// Suche via Annotation aufrufen
 							result = finder.FindByAnnotation(fonode, showDialogs);							
 							break;
 						}
-					case FindMode.Labels: {
+					case FindMode.LabelSearch: {
                             FindLabelNode fonode = new FindLabelNode(queryNode);
                             var labels = MMLabelAbleHelper.GetXFindLabelInfo(model, null);
                             // Only entries backed by an MMLabel whose name matches the stored
@@ -322,12 +322,12 @@ namespace RenmeNia.Dialog.Public.Find
                             }
 							break;
 						}
-					case FindMode.History: {
+					case FindMode.HistorySearch: {
 							FindHistoryNode fNode = new FindHistoryNode(queryNode);
 							result = finder.FindByHistory(fNode, showDialogs);
 							break;
 						}
-					case FindMode.StereotypeOption: {
+					case FindMode.OptionSearch: {
 							FindStereoOptionNode fsoNode = new FindStereoOptionNode(queryNode);
                             IEnumerable<MMTypeSystem> typeSystems = FindData.Instance.GetTypeSystemList(model);
 							MMTypeSystem tsSystem = null;
@@ -370,7 +370,7 @@ namespace RenmeNia.Dialog.Public.Find
 							result = finder.FindByStereoOption(fsoNode, showDialogs);
 							break;
 						}
-					case FindMode.SqlSearch: {
+					case FindMode.ScriptSearch: {
 							FindSqlNode fsNode = new FindSqlNode(queryNode);
 							if (fsNode.Text == null) {
 								canceled = true;

@@ -4,6 +4,7 @@ using System.Xml;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
+using RenmeNia.ApplicationFramework.Find;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Nls;
 using RenmeNia.Util;
@@ -34,9 +35,9 @@ namespace RenmeNia.Dialog.Public.Find {
          var config = new ConfigFile();
          XmlElement element = XmlHelper.CreateXmlElement(config.Root, "Query");
          XmlHelper.CreateXmlAttribute(element, "Name", name);
-         // FindMode is always stored as All; only the selection mode and the region flag vary per
+         // FindMode is always stored as ScriptSearch; only the selection mode and the region flag vary per
          // call.
-         XmlHelper.CreateXmlAttribute(element, "FindMode", (long)FindMode.All);
+         XmlHelper.CreateXmlAttribute(element, "FindMode", (long)FindMode.ScriptSearch);
          XmlHelper.CreateXmlAttribute(element, "UseSelection", (long)selectionMode);
          XmlHelper.CreateXmlAttribute(element, "OverwriteResultRegion", overwriteResultRegion ? "true" : "false");
          XmlHelper.CreateXmlAttribute(element, "Text", sqlText);

@@ -25,7 +25,7 @@ using RenmeNia.Windows.Controls;
 using RenmeNia.Dialog.Public.Find;
 using RenmeNia.API;
 using RenmeNia.API.icw2meta;
-using RenmeNia.ApplicationFramework.Find.Finder;
+using static RenmeNia.ApplicationFramework.Find.Finder;
 
 namespace RenmeNia.Dialog.Public.FindAdvanced {
     /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using CheckBox = ActiproSoftware.Windows.Controls.Ribbon.Controls.CheckBox;
+using StackPanel = System.Windows.Controls.StackPanel;
 
 namespace RenmeNia.Dialog.Public.InternalDebug
 {

@@ -6,13 +6,11 @@ using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.util;
 using RenmeNia.ApplicationFramework.Public;
-using RenmeNia.ApplicationFramework.Public.Services.Message;
 using RenmeNia.Util.Help;
 using RenmeNia.Util.Windows;
 using RenmeNia.Windows;
 using RenmeNia.Windows.Controls;
 using RenmeNia.Windows.StandardDialog;
-using RenmeNia.Windows.VisualProgress;
 
 namespace RenmeNia.Dialog.Public.Login
 {

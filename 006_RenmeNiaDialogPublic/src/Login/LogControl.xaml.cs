@@ -14,6 +14,7 @@ using RenmeNia.Util;
 using RenmeNia.Util.ConfigurationFile.LogIniFile;
 using RenmeNia.Util.Windows;
 using RenmeNia.Windows;
+using StandardDialog = RenmeNia.Windows.StandardDialog;
 
 namespace RenmeNia.Dialog.Public.Login
 {

@@ -6,6 +6,7 @@ using RenmeNia.API.srv.excellence;
 using RenmeNia.Nls;
 using RenmeNia.Util;
 using RenmeNia.Windows;
+using StandardDialog = RenmeNia.Windows.StandardDialog;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -217,7 +218,7 @@ namespace RenmeNia.Dialog.Public.Login
         public SrvLogin Login(LogUser user, LogRole role, string pwd)
         {
             RepositoryServer RepServer = Repository.RepServer;
-            if (user.Kind == LogUserKind.SELECT)
+            if (user.Kind == LogUserKind.NONE)
             {
                 return null;
             }

@@ -16,7 +16,7 @@ namespace RenmeNia.Dialog.Public.Login
     {
         public virtual Model Model { get { return this.uxLogin.Model; } }
 
-        public virtual LogIniFile.LogEntry SelectedEntry
+        public virtual Util.ConfigurationFile.LogIniFile.LogEntry SelectedEntry
         {
             get { return this.uxLogin.SelectedEntry; }
         }

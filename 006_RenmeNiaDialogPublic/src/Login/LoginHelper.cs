@@ -119,7 +119,7 @@ namespace RenmeNia.Dialog.Public.Login
                                 ModelOperation.AdminLogout();
 
                             // Refresh model dockable pane to sync url. 
-                            WindowMessage.RefreshModel(RefreshMode.Model, "Refresh");
+                            WindowMessage.RefreshModel(RefreshMode.Content, "Refresh");
 
                             // Success is still returned as an exception so the caller aborts the
                             // action that failed against the old session.

@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Xml;
 using RenmeNia.API.client;
-using RenmeNia.ApplicationFramework.ApplLayer;
-using RenmeNia.ApplicationFramework.IconLibrary;
 using RenmeNia.ApplicationFramework.Proc;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
@@ -19,7 +17,6 @@ using RenmeNia.Util.Help;
 using RenmeNia.Windows;
 using RenmeNia.Windows.Controls;
 using RenmeNia.Windows.Controls.ExtDataGrid;
-using RenmeNia.Windows.Interfaces;
 using RenmeNia.Windows.SplashScreen;
 
 namespace RenmeNia.Dialog.Public.Login

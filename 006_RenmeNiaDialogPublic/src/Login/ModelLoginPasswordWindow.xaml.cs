@@ -4,16 +4,14 @@ namespace RenmeNia.Dialog.Public.Login
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Input;
-	using RenmeNia.ApplicationFramework.Public.Ino;
+	using static RenmeNia.ApplicationFramework.Public.Ino;
 	using RenmeNia.Windows;
 	using RenmeNia.Windows.Controls;
-	using RenmeNia.Controls.iManage;
 	using icw2elem = RenmeNia.API.icw2elem;
 	using RenmeNia.API.icw2elem;
 	using RenmeNia.Nls;
 	using RenmeNia.Util;
 	using RenmeNia.Util.ConfigurationFile.LogIniFile;
-	using RenmeNia.Util.Digest;
 	using RenmeNia.Util.Help;
 	using RenmeNia.Util.Windows;
 	using srv=RenmeNia.API.srv;

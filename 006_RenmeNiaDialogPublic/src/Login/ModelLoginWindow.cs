@@ -11,6 +11,7 @@ using RenmeNia.Util.ConfigurationFile;
 using RenmeNia.Util.Help;
 using RenmeNia.Util.Windows;
 using RenmeNia.Windows;
+using StandardDialog = RenmeNia.Windows.StandardDialog;
 using RenmeNia.Windows.Controls;
 using System;
 using System.Collections.Generic;

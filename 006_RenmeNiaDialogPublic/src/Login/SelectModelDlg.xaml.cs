@@ -5,15 +5,13 @@ namespace RenmeNia.Dialog.Public.Login
 	using System.Windows;
 	using System.Windows.Controls;
 	using RenmeNia.Nls;
-	using RenmeNia.Util.DataAccess;
 	using RenmeNia.Util.Help;
 	using RenmeNia.Util.ConfigurationFile.LogIniFile;
 	using RenmeNia.Util.Windows;
 	using RenmeNia.Windows;
 	using RenmeNia.Windows.Controls;
-	using RenmeNia.Windows.Controls.TreeListView;
 	using RenmeNia.Windows.StandardDialog;
-	using RenmeNia.ApplicationFramework.Public.Ino;
+	using static RenmeNia.ApplicationFramework.Public.Ino;
 	
 	/// <summary>
 	/// Dialog to select a Model

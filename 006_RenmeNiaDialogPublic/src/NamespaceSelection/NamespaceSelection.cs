@@ -473,7 +473,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
                     {
                         if (arg.CreateImpl == K_NAMEABLE_CREATE.ForbidsDialogs)
                         {
-                            TaskDialog.Show(dlgSel, NlsDlg.NmspMsgNoSelectionPossibleHeader, string.Format(NlsDlg.NmspMsgNoSelectionPossibleFor0, caption), caption, TaskDialogButtons.Ok, TaskDialogIcon.Information);
+                            TaskDialog.Show(dlgSel, NlsDlg.NmspMsgNoSelectionPossibleHeader, string.Format(NlsDlg.NmspMsgNoSelectionPossibleFor0, caption), caption, TaskDialogButtons.OK, TaskDialogIcon.Information);
                             return null;
                         }
                     }
@@ -702,7 +702,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
         {
             if (arg.CreateImpl == K_NAMEABLE_CREATE.ForbidsDialogs)
             {
-                TaskDialog.Show(Application.Current?.MainWindow, NlsDlg.NmspMsgNoSelectionPossibleHeader, string.Format(NlsDlg.NmspMsgNoSelectionPossibleFor0, caption), caption, TaskDialogButtons.Ok, TaskDialogIcon.Information);
+                TaskDialog.Show(Application.Current?.MainWindow, NlsDlg.NmspMsgNoSelectionPossibleHeader, string.Format(NlsDlg.NmspMsgNoSelectionPossibleFor0, caption), caption, TaskDialogButtons.OK, TaskDialogIcon.Information);
                 return;
             }
 
@@ -739,7 +739,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
                 var window = Application.Current?.MainWindow;
                 if (dlg.CanCreate == false)
                 {
-                    TaskDialog.Show(window, NlsDlg.NmspMsgNoSelectionPossibleHeader, string.Format(NlsDlg.NmspMsgNoSelectionPossibleFor0, caption), caption, TaskDialogButtons.Ok, TaskDialogIcon.Information);
+                    TaskDialog.Show(window, NlsDlg.NmspMsgNoSelectionPossibleHeader, string.Format(NlsDlg.NmspMsgNoSelectionPossibleFor0, caption), caption, TaskDialogButtons.OK, TaskDialogIcon.Information);
                 }
                 else
                 {

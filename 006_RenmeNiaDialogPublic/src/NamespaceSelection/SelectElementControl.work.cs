@@ -2012,7 +2012,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection {
                     else
                     {
                         if (RenmeNia.Windows.StandardDialog.AskBox.Show(Ino.Window, NlsDlg.SelElemSearchEndTitle, NlsDlg.SelElemSearchEndAsk,
-                              RenmeNia.Windows.StandardDialog.AskBoxType.OkCancel, RenmeNia.Windows.StandardDialog.AskBoxButtons.OkCancel) == RenmeNia.Windows.StandardDialog.AskBoxResult.Yes)
+                              RenmeNia.Windows.StandardDialog.AskBoxType.Question, RenmeNia.Windows.StandardDialog.AskBoxButtons.OkCancel) == RenmeNia.Windows.StandardDialog.AskBoxResult.Yes)
                         {
                             cont = true;
                             searchStart = true;

@@ -9,5 +9,6 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
         List,
         Breadcrumb,
         Search,
+        ListAll,
     }
 }

@@ -1,6 +1,5 @@
 using RenmeNia.Core.Logging;
 using RenmeNia.Util.Extensions;
-using RenmeNia.Util.UI;
 using System;
 using System.Windows.Controls;
 using System.Windows.Documents;

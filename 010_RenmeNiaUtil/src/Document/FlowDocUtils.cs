@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 
-using RenmeNia.API.aml;
 using RenmeNia.Util.Services;
 using RenmeNia.Util.FrameworkWrapper;
 using System.Windows.Markup;

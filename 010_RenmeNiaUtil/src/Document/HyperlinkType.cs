@@ -1,9 +1,7 @@
 namespace RenmeNia.Util.Document
 {
    using System;
-   using API.icw2ecma;
    using API.icw2elem;
-   using API.rtfc;
 
    [Flags]
    public enum HyperlinkType : long

@@ -1,6 +1,5 @@
 using RenmeNia.Util.Document;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2;
 using RenmeNia.API.icw2model;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;

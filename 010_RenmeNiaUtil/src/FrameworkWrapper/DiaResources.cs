@@ -3,7 +3,6 @@ namespace RenmeNia.Util.FrameworkWrapper
    using API.icw2dg;
    using API.icw2elem;
    using Public;
-   using Framework;
 
    /// <summary> callback delegates to call FrameworkWrapper methods </summary>
    public delegate System.Windows.FrameworkElement GetWorkAreaCallback( System.Windows.FrameworkElement control );

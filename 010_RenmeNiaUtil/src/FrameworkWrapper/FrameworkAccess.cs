@@ -1,9 +1,7 @@
 using RenmeNia.API;
-using RenmeNia.API.dsf;
 using RenmeNia.API.icw2dg;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2session;
 using RenmeNia.API.srv;
 using RenmeNia.RestServices.Classes.Hub;
 using RenmeNia.Util.InternalDebug;

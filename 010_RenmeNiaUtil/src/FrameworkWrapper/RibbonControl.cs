@@ -2,7 +2,6 @@ namespace RenmeNia.Util.FrameworkWrapper
 {
    using System.Collections.Generic;
 
-   using API.icw2intf;
    using RestServices.Classes.Hub;
 
    /// <summary> callback delegates to call FrameworkWrapper methods </summary>

@@ -2,6 +2,7 @@ using System;
 using System.Printing;
 using System.Windows.Controls;
 using RenmeNia.Core;
+using RenmeNia.Core.Registry;
 
 namespace RenmeNia.Util.GlobalVariables
 {

@@ -37,22 +37,22 @@ public class OverlayConverter : IValueConverter
             case OverlayMode.None:
                 return IconLoader.Instance.GetSmallIconWithOverlay(
                     iconName,
-                    hasAccess: hasAccess,
-                    isLocked: isLocked,
-                    isLent: isLent,
+                    isAccess: hasAccess,
+                    isOwnLock: isLent,
+                    isOtherLock: isLocked,
                     isReference: item.IsReference,
-                    isMultipleCalled: item.IsMultipleCalled,
-                    isService: item.IsService);
+                    isCallMultiple: item.IsMultipleCalled,
+                    isCallService: item.IsService);
             
             // In this mode lock and lend states are not passed, so only access and element-type
             // overlays are drawn.
             case OverlayMode.NoAccessOnly:
                 return IconLoader.Instance.GetSmallIconWithOverlay(
                     iconName,
-                    hasAccess: hasAccess,
+                    isAccess: hasAccess,
                     isReference: item.IsReference,
-                    isMultipleCalled: item.IsMultipleCalled,
-                    isService: item.IsService);
+                    isCallMultiple: item.IsMultipleCalled,
+                    isCallService: item.IsService);
             
             // Any other mode shows the plain small icon without overlays.
             default:

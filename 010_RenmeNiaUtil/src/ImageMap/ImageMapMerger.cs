@@ -203,14 +203,14 @@ public class ImageMapMerger
 
             aElem.Attributes.Append(nameAtt);
 
-            var entries = entryGroup.Value;
-            switch (entries.Count)
+            var groupEntries = entryGroup.Value;
+            switch (groupEntries.Count)
             {
                 // For a single entry the polyline goes directly into the link; several entries are
                 // wrapped in one g element below.
                 case 1:
                 {
-                    ImageMapEntry entry = entries[0];
+                    ImageMapEntry entry = groupEntries[0];
 
                     if (entry.Points.Count == 0)
                     {
@@ -263,7 +263,7 @@ public class ImageMapMerger
                 default:
                 {
                     var gGroup = svgDoc.CreateElement("g");
-                    foreach (ImageMapEntry entry in entries)
+                    foreach (ImageMapEntry entry in groupEntries)
                     {
                         // Entries without points are skipped. If all are skipped, the link still
                         // gets written with an empty group.

@@ -1,9 +1,6 @@
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.Nls;
-using RenmeNia.RestServices.Aml;
-using RenmeNia.Util.Component;
-using RenmeNia.Util.FormExtension;
 using RenmeNia.Util.MVVM;
 using RenmeNia.Util.Public;
 using System;

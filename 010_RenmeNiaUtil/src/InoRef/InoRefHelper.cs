@@ -1,8 +1,6 @@
 using RenmeNia.API.icw2meta;
-using RenmeNia.Exceptions;
 using RenmeNia.Nls;
 using RenmeNia.Util.Command;
-using RenmeNia.Util.FormExtension;
 using RenmeNia.Util.RegistryManager;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using RenmeNia.Nls;
-using RenmeNia.Util.FormExtension;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Sys;
 using System;

@@ -6,7 +6,6 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv.excellence;
 using RenmeNia.API.util;
 using RenmeNia.Nls;
-using RenmeNia.Util.FileVersion;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.RegistryManager;
 using System;

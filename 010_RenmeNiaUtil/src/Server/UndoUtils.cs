@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
-using RenmeNia.API.icw2be;
 using RenmeNia.API.icw2class;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
@@ -11,7 +10,6 @@ using RenmeNia.Util.Server.Intellisense;
 using RenmeNia.IconLibrary;
 using System;
 using RenmeNia.Core;
-using RenmeNia.Util.Core;
 using System.Windows;
 
 namespace RenmeNia.Util.Server

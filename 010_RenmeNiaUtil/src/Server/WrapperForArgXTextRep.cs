@@ -3,7 +3,6 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2model;
 using System.Windows.Media;
-using RenmeNia.Util.Helpers;
 using System.Windows;
 using System.Diagnostics;
 

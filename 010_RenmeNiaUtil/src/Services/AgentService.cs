@@ -10,7 +10,7 @@ using RenmeNia.RestServices;
 using RenmeNia.RestServices.Classes.Agent;
 using RenmeNia.RestServices.Exceptions.Agent;
 using RenmeNia.Util.Bus;
-using RenmeNia.Util.Bus.Classes;
+using static RenmeNia.Util.Bus.Classes;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.RegistryManager;
 using RenmeNia.Util.Versioning;

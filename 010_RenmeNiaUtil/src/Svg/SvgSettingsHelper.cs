@@ -6,7 +6,7 @@ using RenmeNia.API.srv;
 using System.Linq;
 
 using System.Xml;
-using static RenmeNia.Util.ConfigurationFile;
+using RenmeNia.Util.ConfigurationFile;
 using static RenmeNia.Util.Purpose.PurposeService;
 
 #endregion Using directives

@@ -179,7 +179,7 @@ namespace RenmeNia.Util.Test
                     // A null model, or a URI from another model, leaves OhElem unset. The cast
                     // gives null when the element found is not ADClientAble.
                     var argVAttrStringValue = seqAttr[innoUrlString];
-                    var innoUrl = new ModelUrl.InnoUrl(innoUrlString);
+                    var innoUrl = new Url.InnoUrl(innoUrlString);
                     if (innoUrl.IsUrlOfModel(mdl))
                         argVAttrStringValue.OhElem = innoUrl.DetectSelectionElement(mdl) as ADClientAble;
                 }

@@ -55,7 +55,7 @@ namespace RenmeNia.Util.XpsToSvg
 		{
 			get
 			{
-				return IsUnscaled ? "" : ("patternTransform=\"matrix(" + GetDouble(_scaleX, 8) + ",0,0," + GetDouble(_scaleY, 8) + ",0,0)\"");
+				return IsUnscaled ? "" : ("patternTransform=\"matrix(" + GfxElement.GetDouble(_scaleX, 8) + ",0,0," + GfxElement.GetDouble(_scaleY, 8) + ",0,0)\"");
 			}
 		}
 

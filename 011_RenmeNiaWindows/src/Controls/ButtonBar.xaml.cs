@@ -11,6 +11,7 @@ namespace RenmeNia.Windows.Controls
     /// <summary>
     /// Interaction logic for ButtonBar.xaml
     /// </summary>
+    [ContentProperty("Buttons")]
     public partial class ButtonBar : Border
     {
         public ButtonBar()

@@ -15,7 +15,7 @@ namespace RenmeNia.Windows.Controls
         /// Default filter, used until Init passes a non-empty expression; null or empty keeps the
         /// previous one.
         /// </summary>
-        private string _filterExpression = Innovator.Nls.NlsDlg.FilterAllFilesSelection;
+        private string _filterExpression = RenmeNia.Nls.NlsDlg.FilterAllFilesSelection;
         public string FallbackDirectory { get; set; } = string.Empty;
 
         public FileSelectionTextBox()
@@ -116,7 +116,7 @@ namespace RenmeNia.Windows.Controls
             // Without an extension in the current text the default extension comes from NlsDlg.
             if (string.IsNullOrEmpty(Extension))
             {
-                dlg.DefaultExt = Innovator.Nls.NlsDlg.FilterAobExtension;
+                dlg.DefaultExt = RenmeNia.Nls.NlsDlg.FilterAobExtension;
             }
             else
             {

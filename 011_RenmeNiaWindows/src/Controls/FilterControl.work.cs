@@ -20,9 +20,9 @@ namespace RenmeNia.Windows.Controls
             {
                 if (_tab == null)
                 {
-                    _tab = (IFilterControl)this.TryFindVisualParent<UserControl>() ??
-                           (IFilterControl)this.TryFindVisualParent<ModalDialog>() ??
-                           (IFilterControl)this.TryFindVisualParent<Window>();
+                    _tab = (IFilterControl)ElementNavigator.TryFindVisualParent<UserControl>(this) ??
+                           (IFilterControl)ElementNavigator.TryFindVisualParent<ModalDialog>(this) ??
+                           (IFilterControl)ElementNavigator.TryFindVisualParent<Window>(this);
 
                     // since there is no real way to say where the filter is used,
                     // try to ask the window, the window has to provide the method then
@@ -77,8 +77,8 @@ namespace RenmeNia.Windows.Controls
                 {
                     uxHiddenChecks.Visibility = Visibility.Visible;
                     uxHiddenChecks.ToolTip = hiddenChecks > 1
-                        ? Innovator.Nls.NlsText.Get(Innovator.Nls.NlsDlg.SelectedElementsAreHidden, hiddenChecks)
-                        : Innovator.Nls.NlsDlg.SelectedElementIsHidden;
+                        ? RenmeNia.Nls.NlsText.Get(RenmeNia.Nls.NlsDlg.SelectedElementsAreHidden, hiddenChecks)
+                        : RenmeNia.Nls.NlsDlg.SelectedElementIsHidden;
                 }
                 else
                 {

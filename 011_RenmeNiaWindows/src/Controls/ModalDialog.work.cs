@@ -66,13 +66,13 @@ namespace RenmeNia.Windows.Controls
         /// </summary>
         public ModalDialog(bool isProgress)
         {
-            if (Innovator.Util.InternalDebug.ExtMessageBox.SilentMode && !isProgress)
+            if (RenmeNia.Util.InternalDebug.ExtMessageBox.SilentMode && !isProgress)
             {
                 try
                 {
-                    var tr = Core.Services.StaticServices.Pool.GetDependency<Innovator.Core.Services.Logging.ITracerService>(null, null);
+                    var tr = Core.Services.StaticServices.Pool.GetDependency<RenmeNia.Core.Services.Logging.ITracerService>(null, null);
                     string stack = tr.GetStack(16);
-                    Innovator.Util.InternalDebug.ExtMessageBox.HandleSilentMode("Innovator", null, stack, false);
+                    RenmeNia.Util.InternalDebug.ExtMessageBox.HandleSilentMode("Innovator", null, stack, false);
                 }
                 catch
                 { }
@@ -105,7 +105,7 @@ namespace RenmeNia.Windows.Controls
         {
             Loaded -= OnLoaded;
 
-            var border = this.TryFindVisualChild<Border>();
+            var border = ElementNavigator.TryFindVisualChild<Border>(this);
             if (border != null)
             {
                 border.BorderThickness = new Thickness(0, 1, 0, 0);

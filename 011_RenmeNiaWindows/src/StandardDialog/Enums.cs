@@ -48,6 +48,9 @@ namespace RenmeNia.Windows.StandardDialog {
         Retry = 8,
         Cancel = 16,
         Close = 32,
+        OKCancel = OK | Cancel,
+        YesNo = Yes | No,
+        YesNoCancel = Yes | No | Cancel,
         /// <summary>
         /// Values from 256 up are free for custom buttons, above every built-in flag.
         /// </summary>
@@ -83,6 +86,7 @@ namespace RenmeNia.Windows.StandardDialog {
     /// </summary>
     [Flags]
     public enum FileSelectionOptions : long {
+        Empty = 0x00,
         Open = 0x01,
         Save = 0x02,
 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
+using RenmeNia.Windows.Controls;
 
 namespace RenmeNia.Windows.StandardDialog
 {

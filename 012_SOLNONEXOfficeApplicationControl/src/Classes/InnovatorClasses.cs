@@ -117,7 +117,7 @@ namespace SOLNONEX.Office.ApplicationController.Classes
 
             base.IsNull = _tabCell.IsNull;
             base.IsReadOnly = _tabCell.IsReadOnly;
-            base.Type = _tabCell.KType;
+            base.Type = ToCellType(_tabCell.KType);
 
             base.Identifier = _tabCell.GetIdentifier();
             base.UUID = _tabCell.GetCellUUID();
@@ -127,6 +127,36 @@ namespace SOLNONEX.Office.ApplicationController.Classes
         /// Creates a clone of this field 
         /// </summary>
         /// <returns>[ITableCell] a new instance containnig the same information</returns> 
+        /// <summary>The kind of value the cell holds, as the add-ins' grids and editors know it.</summary>
+        private static TYPE ToCellType(K_TYPE type)
+        {
+            switch (type)
+            {
+                case K_TYPE.KT_STRING:
+                case K_TYPE.KT_LONGTEXT:
+                case K_TYPE.Char:
+                    return TYPE.String;
+                case K_TYPE.Integer:
+                case K_TYPE.Decimal:
+                case K_TYPE.BDecimal:
+                    return TYPE.Integer;
+                case K_TYPE.BOOLEAN:
+                case K_TYPE.CBOOL:
+                    return TYPE.Boolean;
+                case K_TYPE.Enum:
+                    return TYPE.Enumeration;
+                case K_TYPE.LIST:
+                case K_TYPE.CLIST:
+                    return TYPE.LIST;
+                case K_TYPE.Formatted:
+                    return TYPE.FreeText;
+                case K_TYPE.ITEM:
+                    return TYPE.Element;
+                default:
+                    return TYPE.Unspecified;
+            }
+        }
+
         public override ITableCell Clone() 
         {
             // The clone shares the same underlying tab cell and element and only rebuilds the

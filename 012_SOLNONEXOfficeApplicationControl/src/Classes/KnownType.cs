@@ -560,7 +560,7 @@ namespace SOLNONEX.Office.ApplicationController.Classes
             // null.
             if (newElements != null && newElements.Count == 1)
             {
-                return newElements[0];
+                return newElements[0] as ADM2AttrModifyAble;
             }
 
             return null;

@@ -13,7 +13,7 @@ namespace SOLNONEX.Office.ApplicationController.Classes
         /// The model
         /// </summary>
         [NonSerialized]
-        private Innovator.API.srv.Model _model;
+        private RenmeNia.API.srv.Model _model;
 
         /// <summary>
         /// Gets the innovator service.
@@ -21,13 +21,13 @@ namespace SOLNONEX.Office.ApplicationController.Classes
         /// <value>
         /// The model.
         /// </value>
-        public Innovator.API.srv.Model Model => _model;
+        public RenmeNia.API.srv.Model Model => _model;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ModelElement"/> class.
         /// </summary>
         /// <param name="model">The model.</param>
-        public ModelElement(Innovator.API.srv.Model model) : base(model.Name, model.ModelType, model.Server.Name)
+        public ModelElement(RenmeNia.API.srv.Model model) : base(model.Name, Shared.Enums.ModelType.Inox, model.Server.Name)
         {
             // The live model is NonSerialized; after deserialization Model is null and only the
             // base name, type and server name remain.

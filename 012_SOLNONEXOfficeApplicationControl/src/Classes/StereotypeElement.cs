@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RenmeNia.API.icw2meta;
 using RenmeNia.IconLibrary;
-using RenmeNia.Util.Core;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Converters;
@@ -37,23 +36,23 @@ namespace SOLNONEX.Office.ApplicationController.Classes
         private bool IsValidCell(ARG_TabCell cell)
         {
             // Arrays and cells without a type carry no single value to show, so they are skipped.
-            if (cell.KType == Innovator.API.icw2elem.K_TYPE.ARRAY || cell.KType == Innovator.API.icw2elem.K_TYPE.NONE ||
-                cell.KType == Innovator.API.icw2elem.K_TYPE.NONE_CONTAINER ||
-                cell.KType == Innovator.API.icw2elem.K_TYPE.NONE)
+            if (cell.KType == RenmeNia.API.icw2elem.K_TYPE.ARRAY || cell.KType == RenmeNia.API.icw2elem.K_TYPE.NONE ||
+                cell.KType == RenmeNia.API.icw2elem.K_TYPE.NONE_CONTAINER ||
+                cell.KType == RenmeNia.API.icw2elem.K_TYPE.NONE)
             {
                 return false;
             }
 
             // Requirement and description text are left out of the property list because they are
             // handled as the free-text flow field.
-            if (cell.KVAttr == Innovator.API.icw2elem.K_VATTR.ReqText || cell.KVAttr == Innovator.API.icw2elem.K_VATTR.DescText)
+            if (cell.KVAttr == RenmeNia.API.icw2elem.K_VATTR.ReqText || cell.KVAttr == RenmeNia.API.icw2elem.K_VATTR.DescText)
             {
                 return false;
             }
 
             // Text cells assigned as content are excluded for the same reason as the text
             // attributes above.
-            if (cell.OhCell is MMText text && text.AsgnKind == Innovator.API.icw2elem.K_CONTASGN.TEXT)
+            if (cell.OhCell is MMText text && text.AsgnKind == RenmeNia.API.icw2elem.K_CONTASGN.TEXT)
             {
                 return false;
             }
@@ -87,7 +86,7 @@ namespace SOLNONEX.Office.ApplicationController.Classes
             {
                 if (IsValidCell(cell))
                 {
-                    Field f = new Field(cell);
+                    Field f = new Field(cell, null);
                     // Dictionary.Add throws on a duplicate UUID, so two valid cells sharing one
                     // OhCell fail the constructor.
                     Cells.Add(f.UUID, f);
@@ -118,7 +117,7 @@ namespace SOLNONEX.Office.ApplicationController.Classes
         {
             // Cells without a built-in attribute are identified by their display name, and all
             // others by the attribute's enum name.
-            if (cell.KVAttr == Innovator.API.icw2elem.K_VATTR.NONE)
+            if (cell.KVAttr == RenmeNia.API.icw2elem.K_VATTR.NONE)
             {
                 return cell.StrName;
             }
@@ -131,7 +130,7 @@ namespace SOLNONEX.Office.ApplicationController.Classes
         /// </summary>
         /// <param name="cell">The cell.</param>
         /// <returns></returns>
-        public static string GetCellUUID(this Innovator.API.icw2meta.ARG_TabCell cell)
+        public static string GetCellUUID(this RenmeNia.API.icw2meta.ARG_TabCell cell)
         {
             return cell.OhCell.UUID;
         }

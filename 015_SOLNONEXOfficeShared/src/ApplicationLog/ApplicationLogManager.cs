@@ -188,6 +188,11 @@ namespace SOLNONEX.Office.Shared.ApplicationLog
             catch { }
         }
 
+        public static void ProcessError(Exception ex)
+        {
+            ProcessError(ex, "", true);
+        }
+
         public static void ProcessError(Exception ex, string title)
         {
             ProcessError(ex, title, true);

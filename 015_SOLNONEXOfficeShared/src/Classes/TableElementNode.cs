@@ -211,7 +211,7 @@ namespace SOLNONEX.Office.Shared.Classes
 			ITableElementNode repoTableElementNode = this;
 			switch (repoTableElementNode.Status)
 			{
-				case SyncronizationStatus.Syncronized:
+				case SyncronizationStatus.Synchronized:
 					// A synchronized row that is not displayed exists only in the model.
 					if (repoTableElementNode.IsDisplayed)
 					{
@@ -321,7 +321,7 @@ namespace SOLNONEX.Office.Shared.Classes
 							{
 								case SyncronizationStatus.Unknown:
 									return ImageProvider.Instance.UnknownImg;
-								case SyncronizationStatus.Syncronized:
+								case SyncronizationStatus.Synchronized:
 									if (!((ITableElementNode)this).IsDisplayed)
 									{
 										return ImageProvider.Instance.OnlyInModel;

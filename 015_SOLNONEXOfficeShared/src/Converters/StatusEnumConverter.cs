@@ -16,7 +16,7 @@ namespace SOLNONEX.Office.Shared.Converters {
                     return Resources.EnumReqStatusOnlyInDoc;
                 case SyncronizationStatus.OutgoingChanges:
                     return Resources.EnumReqStatusModifInDoc;
-                case SyncronizationStatus.Syncronized:
+                case SyncronizationStatus.Synchronized:
                     return Resources.EnumReqStatusSynchronized;
                 case SyncronizationStatus.Unknown:
                     return Resources.EnumReqStatusSynchronized;

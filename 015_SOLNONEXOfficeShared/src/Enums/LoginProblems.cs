@@ -5,6 +5,8 @@ namespace SOLNONEX.Office.Shared.Enums
         None,
         HostNotFound,
         PortInaccesible,
-        RespositoryNotFound
+        RespositoryNotFound,
+        PortInvalid,
+        HostAndPortInvalid
     }
 }

@@ -10,6 +10,14 @@ namespace SOLNONEX.Office.Shared.Enums
     public enum ModelType
     {
         Offline = 0,
-        Inox = 64
+        Inox = 64,
+        None,
+        Unknown,
+        Alternative,
+        Macro,
+        Concept,
+        Reflector,
+        InnovatorGenericModel,
+        Package
     }
 }

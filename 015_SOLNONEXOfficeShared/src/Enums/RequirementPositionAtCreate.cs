@@ -7,6 +7,8 @@ namespace SOLNONEX.Office.Shared.Enums
         /// </summary>
         AsBrotherAfter = 0,
         AsBrotherBefore = 1,
-        AsChildLast = 2
+        AsChildLast = 2,
+        OverInAWordCursor,
+        OnlyInDocument
     }
 }

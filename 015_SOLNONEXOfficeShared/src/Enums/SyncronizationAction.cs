@@ -4,6 +4,11 @@ namespace SOLNONEX.Office.Shared.Enums
     {
         None,
         ReplaceLocaly,
-        ReplaceInModel
+        ReplaceInModel,
+        Add,
+        Create,
+        Update,
+        UpdateContent,
+        ForceUpdate
     }
 }

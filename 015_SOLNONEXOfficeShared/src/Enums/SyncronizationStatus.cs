@@ -3,10 +3,24 @@ namespace SOLNONEX.Office.Shared.Enums
     public enum SyncronizationStatus
     {
         Unknown,
-        Syncronized,
+        Synchronized,
         IncomingChanges,
         OutgoingChanges,
         BothChanged,
-        IsNew
+        IsNew,
+        Changed,
+        Modified,
+        NotExist,
+        Added,
+        Deleted,
+        Updated,
+        Offline,
+        OfflineNeedUpdate,
+        InNewCreation,
+        NameConflict,
+        ContentConflict,
+        OnlyNameModified,
+        ElementAtEnd,
+        ChangedOnInnovatorToRemove
     }
 }

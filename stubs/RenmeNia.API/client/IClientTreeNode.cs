@@ -7,7 +7,7 @@ namespace RenmeNia.API.client
 	public interface IClientTreeNode<T>
 	{
 		T Value { get; }
-		IEnumerable<IClientTreeNode<T>> Sons { get; }
+		IReadOnlyList<IClientTreeNode<T>> Sons { get; }
 		IClientTreeNode<T> Parent { get; }
 		IClientTreeNode<T> GetParentNode();
 	}

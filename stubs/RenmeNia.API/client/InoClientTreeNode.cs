@@ -20,7 +20,7 @@ namespace RenmeNia.API.client
 		public T Value { get; set; }
 		public InoClientTreeNode<T> Parent { get; private set; }
 		public List<InoClientTreeNode<T>> Sons { get; } = new List<InoClientTreeNode<T>>();
-		IEnumerable<IClientTreeNode<T>> IClientTreeNode<T>.Sons => Sons;
+		IReadOnlyList<IClientTreeNode<T>> IClientTreeNode<T>.Sons => Sons;
 		IClientTreeNode<T> IClientTreeNode<T>.Parent => Parent;
 		public IClientTreeNode<T> GetParentNode() => Parent;
 

@@ -11,6 +11,9 @@ namespace RenmeNia.API.client
 	/// </summary>
 	public class InoHost
 	{
+		/// <summary>The host of the INOHOST setting.</summary>
+		public InoHost() : this(null) { }
+
 		public InoHost(string inoHost)
 		{
 			InoHostStr = string.IsNullOrEmpty(inoHost) ? Configured() : inoHost.Trim();

@@ -54,8 +54,8 @@ namespace RenmeNia.API.icw2elem
 
 		public bool IsContainedInProfile => GetOwnerTransitive<MMXProfile>().Any();
 
-		/// <summary>The classification of the element: its stereotype.</summary>
-		public MM2Classification MetaClassification => Stereotype;
+		/// <summary>The classification of the element: its stereotype; a classification without one classifies itself.</summary>
+		public MM2Classification MetaClassification => Stereotype ?? this as MM2Classification;
 
 		public Type GetOclClass() => GetType();
 

@@ -7,9 +7,9 @@ namespace RenmeNia.API.icw2elem
 {
 	public static class ELM2AttributeHelper
 	{
-		/// <summary>The definition of the attribute in the model; one is added when the model has none yet.</summary>
+		/// <summary>The definition of the attribute in the model (meta data, owned by no model element); one is added when the model has none yet.</summary>
 		public static ELElement GetByVAttr(SrvContext model, K_VATTR vattr) =>
 			model.Elements.Values.OfType<MM2Attribute>().FirstOrDefault(a => a.Vattr == vattr)
-			?? model.Add(new MM2Attribute { Vattr = vattr }, model.AsExcellenceModel?.ModelRoot);
+			?? model.Add(new MM2Attribute { Vattr = vattr, Name = vattr.ToString() });
 	}
 }

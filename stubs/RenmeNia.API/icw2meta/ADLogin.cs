@@ -1,4 +1,6 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
+using System.Collections.Generic;
+using System.Linq;
 using RenmeNia.API.client;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.srv;
@@ -38,6 +40,30 @@ namespace RenmeNia.API.icw2meta
 		public string UserName => User?.Name;
 
 		public string HostDisplay => util.SystemUtils.FQHostName;
+
+		/// <summary>The roles of the logged-in user whose names match the pattern (none for the model administrator).</summary>
+		public ARG_ADMdlUserListRole GetListRole(string pattern) => MdlUser?.GetListRole(pattern) ?? new ARG_ADMdlUserListRole(new List<ADUsrRole>(), null);
+
+		/// <summary>Gives up the locks this login holds on the elements; null: on every element of the model.</summary>
+		public void UnlockCmd(IEnumerable<ADClientAble> elements)
+		{
+			if (elements != null)
+				ADLockAbleHelper.UnlockCmd(Model, elements);
+			else if (Model != null)
+				foreach (var e in Model.Elements.Values.OfType<ADLockAble>().Where(l => l.HasOwnLock).ToList())
+					e.Unlock();
+		}
+
+		/// <summary>Gives up the locks this login holds on the elements and on everything they contain.</summary>
+		public void UnlockRecursive(List<ADClientAble> elements)
+		{
+			foreach (var e in elements)
+			{
+				e.UnlockUnit();
+				foreach (var d in e.OwnedTransitive().OfType<ADLockAble>())
+					d.Unlock();
+			}
+		}
 
 		/// <summary>Changes the role of the logged-in user to another of the user's roles.</summary>
 		public void ModifyRole(string role)

@@ -29,7 +29,7 @@ namespace RenmeNia.API.icw2meta
 				StrNameNamespace = OwnerElement?.DisplayName, StrQualifiedNamespace = string.Join("::", GetOwnerTransitive<ELElement>().Select(o => o.DisplayName).Reverse()),
 				StrInfoCreate = Created.ToString("s") + " " + CreatedBy, StrInfoModify = Modified.ToString("s") + " " + ModifiedBy,
 			};
-			tab.SeqCell.Add(new ARG_TabCell { KVAttr = K_VATTR.Name, KType = K_TYPE.KT_STRING, StrName = "Name", StrValue = Name, IsReadOnly = readOnly, IsNull = Name == null });
+			tab.SeqCell.Add(new ARG_TabCell { OhCell = Context == null ? null : (MM2Attribute)ELM2AttributeHelper.GetByVAttr(Context, K_VATTR.Name), KVAttr = K_VATTR.Name, KType = K_TYPE.KT_STRING, StrName = "Name", StrValue = Name, IsReadOnly = readOnly, IsNull = Name == null });
 			var definitions = Stereotype?.GetOwnedElement<MM2TypedElement>() ?? new List<MM2TypedElement>();
 			foreach (var def in definitions.Concat(DefValues.Keys.OfType<MM2TypedElement>()).Distinct())
 			{
@@ -43,11 +43,13 @@ namespace RenmeNia.API.icw2meta
 			return tab;
 		}
 
-		/// <summary>Stores a cell's new value: under its definition, or the name for the name cell (the cell's current value objects are replaced by the text).</summary>
+		/// <summary>Stores a cell's new value: under its definition, or the attribute for an attribute cell such as the name (the cell's current value objects are replaced by the text).</summary>
 		public void TabCellModify(ELElement cell, string newValue, List<ADClientAble> currentValues)
 		{
 			if (cell == null)
 				Name = newValue;
+			else if (cell is MM2Attribute attribute && attribute.Vattr != K_VATTR.NONE)
+				SetValue(attribute.Vattr, newValue);
 			else
 				SetValue(cell, newValue);
 		}

@@ -11,7 +11,7 @@ namespace RenmeNia.API.icw2meta
 	public static class ADM2AttrModifyAbleHelper
 	{
 		/// <summary>The elements as a list, or (asTree) as a tree that follows their owners in the model.</summary>
-		public static ARG_TreeArgNameAbleSelectDlgNode GetAsTree(SrvContext context, List<ADClientAble> items, string title, bool isMany, bool isSorted, bool asTree)
+		public static ARG_TreeArgNameAbleSelectDlgNode GetAsTree(SrvContext context, List<ADClientAble> items, string title = null, bool isMany = false, bool isSorted = false, bool asTree = true)
 		{
 			items = items ?? new List<ADClientAble>();
 			var arg = new ARG_TreeArgNameAbleSelectDlgNode { Title = title, IsMany = isMany, IsSorted = isSorted, SeqAllItems = items.ToList() };
@@ -39,14 +39,14 @@ namespace RenmeNia.API.icw2meta
 		}
 
 		/// <summary>The values an attribute of the selected elements may take: the model's elements, the current selection preset.</summary>
-		public static ARG_TreeArgNameAbleSelectDlgNode GetModifyByM2AttrDlgMoreOhValues(SrvContext context, List<ADClientAble> selection, K_VATTR vattr)
+		public static ARG_TreeArgNameAbleSelectDlgNode GetModifyByM2AttrDlgMoreOhValues(SrvContext context, IEnumerable<ADClientAble> selection, K_VATTR vattr)
 		{
 			var arg = GetAsTree(context, context.Elements.Values.OfType<ADClientAble>().Where(e => !(e is ADModel)).ToList(), null, true, true, false);
 			arg.SeqOhInit = selection?.ToList() ?? new List<ADClientAble>();
 			return arg;
 		}
 
-		public static ARG_TreeArgNameAbleSelectDlgNode GetModifyByM2TypedElementDlgMoreOhValues(SrvContext context, List<ADClientAble> selection, MM2TypedElement typedElement) =>
+		public static ARG_TreeArgNameAbleSelectDlgNode GetModifyByM2TypedElementDlgMoreOhValues(SrvContext context, IEnumerable<ADClientAble> selection, MM2TypedElement typedElement) =>
 			GetModifyByM2AttrDlgMoreOhValues(context, selection, K_VATTR.NONE);
 
 		/// <summary>The template to create a new element with: there must be exactly one.</summary>

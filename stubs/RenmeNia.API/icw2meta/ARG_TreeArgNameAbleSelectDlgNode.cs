@@ -10,7 +10,7 @@ namespace RenmeNia.API.icw2meta
 	{
 		public ARG_TreeArgNameAbleSelectDlgNode() { }
 
-		public ARG_TreeArgNameAbleSelectDlgNode(InoClientTreeNode<ARG_NameAbleSelectDlgNode> tree, List<ADClientAble> seqOhInit, bool isMany, ADM2AttrModifyAble ohTreePos, K_NAMEABLE_CREATE createImpl, List<MMCreateTemplate> seqCbCreate, string title,
+		public ARG_TreeArgNameAbleSelectDlgNode(InoClientTreeNode<ARG_NameAbleSelectDlgNode> tree, List<ADClientAble> seqOhInit, bool isMany, ADClientAble ohTreePos, K_NAMEABLE_CREATE createImpl, List<MMCreateTemplate> seqCbCreate, string title,
 			List<ARG_NameAbleSelectDlgNode> list, List<ADClientAble> seqAllItems, bool isSorted, string info)
 		{
 			Tree = tree; SeqOhInit = seqOhInit; IsMany = isMany; OhTreePos = ohTreePos; CreateImpl = createImpl; SeqCbCreate = seqCbCreate; Title = title;
@@ -23,7 +23,7 @@ namespace RenmeNia.API.icw2meta
 		public string Info { get; set; }
 		public K_NAMEABLE_CREATE CreateImpl { get; set; }
 		public List<ARG_NameAbleSelectDlgNode> List { get; set; } = new List<ARG_NameAbleSelectDlgNode>();
-		public ADM2AttrModifyAble OhTreePos { get; set; }
+		public ADClientAble OhTreePos { get; set; }
 		public List<ADClientAble> SeqAllItems { get; set; } = new List<ADClientAble>();
 		public List<MMCreateTemplate> SeqCbCreate { get; set; } = new List<MMCreateTemplate>();
 		public List<ADClientAble> SeqOhInit { get; set; } = new List<ADClientAble>();

@@ -8,6 +8,8 @@ namespace RenmeNia.API.icw2meta
 	/// <summary>At least one term holds.</summary>
 	public class ARG_XFindOrTerm : ARG_XFindTerm
 	{
+		public ARG_XFindOrTerm() : this(false, null) { }
+
 		public ARG_XFindOrTerm(bool isNot, List<ARG_XFindTerm> seqTerm) : base(isNot) { SeqTerm = seqTerm ?? new List<ARG_XFindTerm>(); }
 
 		public List<ARG_XFindTerm> SeqTerm { get; set; }

@@ -1,6 +1,7 @@
 // Stand-in for the repository server's client API (RenmeNia.API), written from its callers.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RenmeNia.API.icw2elem;
 
 namespace RenmeNia.API.impl
@@ -10,6 +11,13 @@ namespace RenmeNia.API.impl
 	{
 		private static readonly Dictionary<Type, K_VOCL> Numbers = new Dictionary<Type, K_VOCL>();
 		private static readonly Dictionary<K_VOCL, Type> Types = new Dictionary<K_VOCL, Type>();
+
+		/// <summary>The number of the element class of that name (short or full); 0 where the API has no such class.</summary>
+		public static int GetVOclOf(string className)
+		{
+			var type = typeof(M2TypeHelper).Assembly.GetTypes().FirstOrDefault(t => t.Name == className || t.FullName == className);
+			return type == null ? 0 : GetVOclOf(type);
+		}
 
 		public static int GetVOclOf(Type type)
 		{

@@ -91,7 +91,7 @@ namespace RenmeNia.API.srv
 
 		public LSrvProjectData ProjectGetData(string name) => Projects.FirstOrDefault(p => string.Equals(p.Name.Trim(), name?.Trim(), StringComparison.OrdinalIgnoreCase));
 
-		public List<LSrvProjectData> ProjectGetDataList(bool onlyReachable, InoVersion version) =>
+		public List<LSrvProjectData> ProjectGetDataList(bool onlyReachable, InoVersion version = null) =>
 			Projects.Where(p => (!onlyReachable || p.IsReachable) && (version == null || p.Version.IsEqual(version, true))).ToList();
 
 		private string CurrentUser => SubscriptionUser?.Name ?? util.SystemUtils.SystemUser;

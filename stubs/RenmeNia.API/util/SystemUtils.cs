@@ -63,6 +63,14 @@ namespace RenmeNia.API.util
 			catch (Exception) { return false; }
 		}
 
+		/// <summary>Writes the stream to the file; where no file is named, to a new temporary file, whose name comes back in file.</summary>
+		public static void WriteStreamToFile(ref string file, Stream stream)
+		{
+			if (file == null)
+				file = Path.GetTempFileName();
+			WriteStreamToFile(stream, file);
+		}
+
 		public static void WriteStreamToFile(Stream stream, string fileName)
 		{
 			using (var file = File.Create(fileName))

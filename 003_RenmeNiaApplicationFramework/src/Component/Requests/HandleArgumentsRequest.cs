@@ -1,18 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using SOLNONEX;
 using RenmeNia;
 using RenmeNia.Windows;
 using RenmeNia.Util;
-using RenmeNia.Util.Text;
-using RenmeNia.Util.IO;
-using RenmeNia.Nls.Text.Intern;
-using RenmeNia.Nls.Intern;
-using RenmeNia.Util.ComponentService;
-using RenmeNia.Util.Serialize;
 using RenmeNia.ApplicationFramework;
-using RenmeNia.ApplicationFramework.Intern;
 using RenmeNia.ApplicationFramework.Public;
 
 namespace RenmeNia.ApplicationFramework.Component.Requests

@@ -1,10 +1,5 @@
 using System.Windows;
 using RenmeNia.Windows;
-using RenmeNia.Nls.Text.Intern;
-using RenmeNia.Nls.Intern;
-using RenmeNia.Util.ComponentService;
-using RenmeNia.Util.Serialize;
-using RenmeNia.ApplicationFramework.Intern;
 using RenmeNia.ApplicationFramework.Public;
 
 namespace RenmeNia.ApplicationFramework.Component.Requests

@@ -1,9 +1,7 @@
 using System.Windows;
 using ActiproSoftware.Windows.Controls;
 using ActiproSoftware.Windows.Controls.Ribbon;
-using ActiproSoftware.Windows.Controls.Ribbon.Primitives;
 using ActiproSoftware.Windows.Controls.Docking;
-using ActiproSoftware.Windows.Data;
 using RenmeNia.ApplicationFramework.Public;
 using System.Windows.Media;
 using RenmeNia.Windows.ScreenTip;
@@ -38,7 +36,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
 			// The handler is kept in a field so that Free can detach exactly this delegate from
 			// the work area.
 			_isVisibleChangedHandler = new DependencyPropertyChangedEventHandler(WorkIsVisibleChangedCb);
-			work.IsVisibleChanged += _isVisibleChangedHandler;
+			((UIElement)work).IsVisibleChanged += _isVisibleChangedHandler;
 		}
 
 		public ExtToolWindow(ModelDockSite site, string title, string toolTip, IToolWorkArea work) : this(site, title, work)
@@ -59,7 +57,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
 			CommandPool.InstallBindings(this);
 
 			_isVisibleChangedHandler = new DependencyPropertyChangedEventHandler(WorkIsVisibleChangedCb);
-			work.IsVisibleChanged += _isVisibleChangedHandler;
+			((UIElement)work).IsVisibleChanged += _isVisibleChangedHandler;
 		}
 
 		protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)

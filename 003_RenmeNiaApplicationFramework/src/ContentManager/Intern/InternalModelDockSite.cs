@@ -1,4 +1,3 @@
-using ActiproSoftware.Ribbon.Wpf;
 using ActiproSoftware.Windows.Controls.Docking;
 using ActiproSoftware.Windows.Controls.Docking.Serialization;
 using ActiproSoftware.Windows.DocumentManagement;
@@ -184,7 +183,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       }
       catch (Exception ex)
       {
-        InternalDebug.Log.WritingIniFileErrorOut(path, ex);
+        RenmeNia.Util.Log.WritingIniFileErrorOut(path, ex);
       }
     }
 
@@ -205,7 +204,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       }
       catch (Exception ex)
       {
-        InternalDebug.Log.ReadingIniFileErrorOut(path, ex);
+        RenmeNia.Util.Log.ReadingIniFileErrorOut(path, ex);
       }
       // The ribbon is enabled even when loading the layout fails.
       Ino.Ribbon.IsEnabled = true;
@@ -233,7 +232,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       }
       catch (Exception ex)
       {
-        InternalDebug.Log.WritingIniFileErrorOut(path, ex);
+        RenmeNia.Util.Log.WritingIniFileErrorOut(path, ex);
       }
     }
 
@@ -281,7 +280,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       }
       catch (Exception ex)
       {
-        InternalDebug.Log.ReadingIniFileErrorOut(path, ex);
+        RenmeNia.Util.Log.ReadingIniFileErrorOut(path, ex);
       }
       return languageLoaded;
     }
@@ -306,7 +305,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       }
       catch (Exception ex)
       {
-        InternalDebug.Log.WritingIniFileErrorOut(path, ex);
+        RenmeNia.Util.Log.WritingIniFileErrorOut(path, ex);
       }
     }
 
@@ -391,7 +390,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       }
       catch (Exception ex)
       {
-        InternalDebug.Log.ReadingIniFileErrorOut(path, ex);
+        RenmeNia.Util.Log.ReadingIniFileErrorOut(path, ex);
       }
     }
 
@@ -403,7 +402,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
     /// Server undo is allowed unless the server is multi-user and the test setting
     /// Test_NoMultiUserUndo is on.
     /// </summary>
-    private bool getIsSrvUndoAble() => this.IsLocalServer || LicenseManager.IsSingleUser() || !InternalDebug.Settings.TestSettingsTable.GetBoolValue("Test_NoMultiUserUndo");
+    private bool getIsSrvUndoAble() => this.IsLocalServer || LicenseManager.IsSingleUser() || !RenmeNia.Util.InternalDebug.Settings.TestSettingsTable.GetBoolValue("Test_NoMultiUserUndo");
 
     private void oInitialize(API.srv.Model mdl)
     {
@@ -412,12 +411,12 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
         this.Model = mdl;
         this.Login = new ModelLogin();
         this.Login.Set(mdl);
-        ModelConfig.Create((ModelDockSite) this);
+        ModelConfig.Create(this);
         ServerInfos.Initialize(mdl);
       }
       catch (Exception ex)
       {
-        InternalDebug.ExtMessageBox.Error(ex.Message);
+        RenmeNia.Util.InternalDebug.ExtMessageBox.Error(ex.Message);
       }
     }
 
@@ -568,13 +567,13 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       try
       {
         Tracer.SetComponent(requestName, componentName);
-        InternalDebug.InternalTracer.Framework.SetStartTime();
+        RenmeNia.Util.InternalDebug.InternalTracer.Framework.SetStartTime();
         component.RequestHandler(site, req);
         Tracer.SetComponent(requestName, componentName);
-        if (InternalDebug.InternalTracer.Framework.IsEnabled)
+        if (RenmeNia.Util.InternalDebug.InternalTracer.Framework.IsEnabled)
         {
           string eventName = requestName + "-Request - " + componentName;
-          InternalDebug.InternalTracer.Framework.PrintTime(eventName);
+          RenmeNia.Util.InternalDebug.InternalTracer.Framework.PrintTime(eventName);
         }
       }
       catch (Exception ex)
@@ -695,7 +694,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       this.Components.Add(component);
       long startTicks = DateTime.Now.Ticks;
       string identifier = FrameworkManager.GetIdentifier(component);
-      TracerEntry tracerEntry = InternalDebug.InternalTracer.Startup.StartSection("OpenModel-Request an " + identifier);
+      TracerEntry tracerEntry = RenmeNia.Util.InternalDebug.InternalTracer.Startup.StartSection("OpenModel-Request an " + identifier);
       this.SendRequest(identifier, RequestType.OpenModel);
       tracerEntry.Close();
       long elapsedMs = (DateTime.Now.Ticks - startTicks) / 10000L;
@@ -892,12 +891,12 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
           {
             string id = component.GetType().ToString();
             Tracer.SetComponent(messageName, id);
-            InternalDebug.InternalTracer.Framework.SetStartTime();
+            RenmeNia.Util.InternalDebug.InternalTracer.Framework.SetStartTime();
             InternalModelDockSite.CallMessageHandler(new InternalModelDockSite.MessageHandlerDelegate(messageHandable.MessageHandler), component.GetType(), msg);
-            if (InternalDebug.InternalTracer.Framework.IsEnabled)
+            if (RenmeNia.Util.InternalDebug.InternalTracer.Framework.IsEnabled)
             {
               string eventName = messageName + "-Message - " + id;
-              InternalDebug.InternalTracer.Framework.PrintTime(eventName);
+              RenmeNia.Util.InternalDebug.InternalTracer.Framework.PrintTime(eventName);
             }
           }
         }
@@ -914,12 +913,12 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
         Type t = handable.GetType();
         try
         {
-          InternalDebug.InternalTracer.Framework.SetStartTime();
+          RenmeNia.Util.InternalDebug.InternalTracer.Framework.SetStartTime();
           InternalModelDockSite.CallMessageHandler(new InternalModelDockSite.MessageHandlerDelegate(handable.MessageHandler), t, msg);
-          if (InternalDebug.InternalTracer.Framework.IsEnabled)
+          if (RenmeNia.Util.InternalDebug.InternalTracer.Framework.IsEnabled)
           {
             string eventName = string.Format("{0}-Message - Registered Control {1}", (object) messageName, (object) t);
-            InternalDebug.InternalTracer.Framework.PrintTime(eventName);
+            RenmeNia.Util.InternalDebug.InternalTracer.Framework.PrintTime(eventName);
           }
         }
         catch (Exception ex)
@@ -1080,7 +1079,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       if (documentOpenRequest.ElSet == null)
         return;
       // Opening more than 10 documents needs a Yes, except in silent performance test runs.
-      if (documentOpenRequest.ElSet.Count > 10 && !PerformanceTest.RunningSilent && AskBox.Show((System.Windows.Window) Ino.Window, InoCommands.Open.LabelTitle, NlsText.Get(NlsWin.FrameworkOpenQuestion, (object) documentOpenRequest.ElSet.Count), AskBoxType.Information, AskBoxButtons.YesNo) != AskBoxResult.Yes)
+      if (documentOpenRequest.ElSet.Count > 10 && !PerformanceTest.RunningSilent && AskBox.Show((System.Windows.Window) Ino.Window, InoCommands.Open.LabelTitle, NlsText.Get(NlsWin.FrameworkOpenQuestion, (object) documentOpenRequest.ElSet.Count), AskBoxType.Info, AskBoxButtons.YesNo) != AskBoxResult.Yes)
         return;
       foreach (ADClientAble adClientAble in documentOpenRequest.ElSet as HashSet<ADClientAble>)
       {
@@ -1148,7 +1147,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
           if (this.IsLocalServer || count == 1)
           {
             string text = NlsText.Get(NlsErr.DemoLimitsExceeded0, (object) demoLimit);
-            return new AskBoxResult?(AskBox.Show((System.Windows.Window) Ino.Window, NlsDlg.TitleAttention, text, AskBoxType.Information, AskBoxButtons.OKCancel));
+            return new AskBoxResult?(AskBox.Show((System.Windows.Window) Ino.Window, NlsDlg.TitleAttention, text, AskBoxType.Info, AskBoxButtons.OkCancel));
           }
         }
       }
@@ -1212,11 +1211,11 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       object sender,
       CanExecuteRoutedEventArgs e)
     {
-      int telegramCount = InternalDebug.InternalTracer.Framework.GetServerTelegramCount();
+      int telegramCount = RenmeNia.Util.InternalDebug.InternalTracer.Framework.GetServerTelegramCount();
       bool canExecute = action(sender, e);
       // Logs a warning when a CanExecute handler caused server traffic, measured by the change in
       // telegram count.
-      if (InternalDebug.InternalTracer.Framework.GetServerTelegramCount() > telegramCount)
+      if (RenmeNia.Util.InternalDebug.InternalTracer.Framework.GetServerTelegramCount() > telegramCount)
       {
         ExtCommand command = (ExtCommand) e.Command;
         string manifestModule = t.Assembly.ManifestModule.ToString();

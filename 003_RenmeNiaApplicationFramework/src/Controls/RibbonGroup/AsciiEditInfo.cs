@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Controls.Primitives;
 using RenmeNia.Nls;
 using RenmeNia.Util.Public;
@@ -193,6 +194,6 @@ public class AsciiEditInfo : EditInfoBase
                 ? NlsDlg.ReplaceTextPatternNotFound
                 : NlsDlg.ReplaceTextNotification,
             replCount);
-        StandardDialog.Msg.Info(nts);
+        RenmeNia.Windows.StandardDialog.Msg.Info(nts);
     }
 } // AsciiEditInfo

@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
@@ -119,6 +120,6 @@ public class RichEditInfo : EditInfoBase
 
         var nts = string.Format(msgText, patCount, replCount);
 
-        StandardDialog.Msg.Info(nts);
+        RenmeNia.Windows.StandardDialog.Msg.Info(nts);
     }
 } // RichEditInfo

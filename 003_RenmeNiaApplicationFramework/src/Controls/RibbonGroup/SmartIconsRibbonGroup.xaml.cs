@@ -77,7 +77,7 @@ namespace RenmeNia.ApplicationFramework.Controls.RibbonGroup
 		{
 			var ce = (ICheckableCommandParameter)e.Parameter;
 			var sid = (SmartIconDefinition)ce.Tag;
-			var s = new ConfigurationFile.SmartIconSet();
+			var s = new RenmeNia.Util.ConfigurationFile.SmartIconSet();
 			foreach (RibbonButton rb in this.Buttons) {
 				string id = ((SmartIconDefinition)rb.Tag).ID;
 				if (rb.IsChecked != false && sid.ID == id)

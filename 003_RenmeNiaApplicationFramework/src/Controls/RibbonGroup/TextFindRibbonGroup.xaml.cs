@@ -156,8 +156,8 @@ namespace RenmeNia.ApplicationFramework.Controls.RibbonGroup
 							if (AskBox.Show(
 								NlsMenu.EditFindPattern,
 								fwd ? NlsDlg.FindTextPatternNotFoundFwd : NlsDlg.FindTextPatternNotFoundBwd,
-								AskBoxType.None,
-								AskBoxButtons.OkCancel) == AskBoxResult.Ok) {
+								AskBoxType.Question,
+								AskBoxButtons.OkCancel) == AskBoxResult.Yes) {
 
 								// When the user confirms, the selection wraps to the document
 								// start or end and the search runs again in the same direction.
@@ -191,8 +191,8 @@ namespace RenmeNia.ApplicationFramework.Controls.RibbonGroup
 							if (AskBox.Show(
 								NlsMenu.EditFindPattern,
 								fwd ? NlsDlg.FindTextPatternNotFoundFwd : NlsDlg.FindTextPatternNotFoundBwd,
-								AskBoxType.None,
-								AskBoxButtons.OkCancel) == AskBoxResult.Ok) {
+								AskBoxType.Question,
+								AskBoxButtons.OkCancel) == AskBoxResult.Yes) {
 
 								editInfo.SelectWrapAroundStart(fwd);
 								tfrg.uxFindSplitButton.Command.Execute(null);

@@ -4,8 +4,6 @@ using System.Windows.Controls.Primitives;
 using RenmeNia.Windows.Controls.RichText;
 using RenmeNia.Windows.Controls;
 using RenmeNia.Util.Public;
-using RenmeNia.API.Public;
-using RenmeNia.Windows.Public.Controls.Browser;
 using RenmeNia.Windows.Public.Controls;
 
 namespace RenmeNia.ApplicationFramework.Controls.RibbonGroup

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Xml;
 
 namespace RenmeNia.ApplicationFramework.Find.Classes;
@@ -25,9 +27,9 @@ public abstract class FindSimpleNode : FindVoclNode
     {
         // A missing Text attribute leaves Text null. The two flags are read through
         // BoolFromAttribute.
-        var xa1 = Util.XmlHelper.GetXmlAttribute(queryNode, "Text");
-        var xa2 = Util.XmlHelper.GetXmlAttribute(queryNode, "IsCase");
-        var xa3 = Util.XmlHelper.GetXmlAttribute(queryNode, "MatchWord");
+        var xa1 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "Text");
+        var xa2 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "IsCase");
+        var xa3 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "MatchWord");
 
         Text = xa1?.Value;
         IsCase = BoolFromAttribute(xa2);

@@ -22,7 +22,7 @@ public class FindSqlNode : FindBaseNode
     public FindSqlNode(XmlNode queryNode)
         : base(queryNode)
     {
-        var xa = Util.XmlHelper.GetXmlAttribute(queryNode, "Text");
+        var xa = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "Text");
         Text = xa?.Value;
     }
 

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Xml;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;

@@ -1,3 +1,4 @@
+using System;
 using System.Xml;
 using RenmeNia.API.icw2elem;
 using RenmeNia.Util;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Xml;
 using RenmeNia.API.impl;
 
@@ -26,10 +28,10 @@ public abstract class FindVoclNode : FindBaseNode
     protected FindVoclNode(XmlNode queryNode)
         : base(queryNode)
     {
-        var xa1 = Util.XmlHelper.GetXmlAttribute(queryNode, "Vocl");
-        var xa2 = Util.XmlHelper.GetXmlAttribute(queryNode, "ExactVocl");
-        var xa3 = Util.XmlHelper.GetXmlAttribute(queryNode, "StereotypeName");
-        var xa4 = Util.XmlHelper.GetXmlAttribute(queryNode, "StereotypeUuid");
+        var xa1 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "Vocl");
+        var xa2 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "ExactVocl");
+        var xa3 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "StereotypeName");
+        var xa4 = RenmeNia.Util.XmlHelper.GetXmlAttribute(queryNode, "StereotypeUuid");
 
         // An absent or empty Vocl attribute leaves Vocl null instead of being resolved.
         Vocl = !string.IsNullOrEmpty(xa1?.Value)

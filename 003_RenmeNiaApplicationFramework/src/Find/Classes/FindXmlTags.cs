@@ -1,5 +1,4 @@
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.srv.file;
 using RenmeNia.Util.Public;
 using System;
 using System.Linq.Expressions;

@@ -36,7 +36,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
         // ====================================================================================================
         // WriteInputFile
 
-        protected override void WriteInputFile(ActionInfo info, Util.Public.ElementSet elSet)
+        protected override void WriteInputFile(ActionInfo info, RenmeNia.Util.Public.ElementSet elSet)
         {
             // The serializer picks the input file and returns its path, which GetProgramArguments
             // later passes after -Xi.
@@ -46,7 +46,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
         // ====================================================================================================
         // ReadOutputFile
 
-        protected override Util.Public.ElementSet ReadOutputFile(string filePath)
+        protected override RenmeNia.Util.Public.ElementSet ReadOutputFile(string filePath)
         {
             API.srv.excellence.ExcellenceModel mdl = Context as API.srv.excellence.ExcellenceModel;
             // read result file
@@ -65,7 +65,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
                 throw GetException(Nls.NlsText.Get(Nls.NlsErr.ErrorReadingResultFileMsg, filePath), exceptionMsg);
             }
 
-            Util.Public.ElementSet retSet = new Util.Public.ElementSet();
+            RenmeNia.Util.Public.ElementSet retSet = new RenmeNia.Util.Public.ElementSet();
 
             // A missing element list counts as an empty selection, not as a failure.
             if (elements == null)

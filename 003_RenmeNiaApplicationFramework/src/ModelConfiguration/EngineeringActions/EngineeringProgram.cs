@@ -15,7 +15,6 @@ using RenmeNia.Util;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.RegistryManager;
 
-using RenmeNia.ApplicationFramework.Properties;
 
 using System.Text.RegularExpressions;
 
@@ -84,7 +83,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
         // ====================================================================================================
         // WriteInputFile
 
-        protected override void WriteInputFile(ActionInfo info, Util.Public.ElementSet elSet)
+        protected override void WriteInputFile(ActionInfo info, RenmeNia.Util.Public.ElementSet elSet)
         {
             try
             {
@@ -183,9 +182,9 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
         // ====================================================================================================
         // ReadOutputFile
 
-        protected override Util.Public.ElementSet ReadOutputFile(string filePath)
+        protected override RenmeNia.Util.Public.ElementSet ReadOutputFile(string filePath)
         {
-            Util.Public.ElementSet retSet = new Util.Public.ElementSet();
+            RenmeNia.Util.Public.ElementSet retSet = new RenmeNia.Util.Public.ElementSet();
             try
             {
                 XmlDocument xmlDoc = new XmlDocument();

@@ -2,11 +2,10 @@ using System;
 using System.Runtime.CompilerServices;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
-using RenmeNia.ApplicationFramework.Misc.Extensions;
-using RenmeNia.ApplicationFramework.Public.Ino.Model.AsExcellenceModel;
 using RenmeNia.IconLibrary;
 using RenmeNia.Nls;
 using RenmeNia.Nls.IcwModel;
+using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Util.RegistryManager;
 using System.ComponentModel;
 using System.Windows.Media.Imaging;
@@ -202,7 +201,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.Languages
             Code = adTranslationAble.Locale.LocaleCode.ToString();
             
             if(checkModelLanguage)
-                IsModelLanguage = IdLocale.Equals(ModelRoot.ModelLocaleCode);
+                IsModelLanguage = IdLocale.Equals(Ino.Model.AsExcellenceModel.ModelRoot.ModelLocaleCode);
 
             if (!string.IsNullOrEmpty(adTranslationAble.Bitmap))
             {
@@ -230,7 +229,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.Languages
             // Sets the field directly, so no PropertyChanged is raised here. When
             // checkModelLanguage is false, the item stays marked as not the model language.
             if (checkModelLanguage)
-            _isModelLanguage = loc.Equals(ModelRoot.ModelLocaleCode);
+            _isModelLanguage = loc.Equals(Ino.Model.AsExcellenceModel.ModelRoot.ModelLocaleCode);
 
             // This constructor sets neither Code, OhLocale nor OhTrans, so they stay at their
             // defaults.

@@ -5,7 +5,6 @@ using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
 using ActiproSoftware.Windows.Controls.Ribbon.UI;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2runtime;
 using RenmeNia.API.srv;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.IconLibrary;
@@ -193,11 +192,11 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.VerifyActions
                     activeWorkArea.ExecuteCmd(sender, e);
                     // The command is passed through an "as" cast, so a command that is not an
                     // ExtCommand reaches the tracer and the error handler as null.
-                    FrameworkManager.TraceCommandExecutedMessage(e.Command as Util.Public.ExtCommand, activeWorkArea.GetType());
+                    FrameworkManager.TraceCommandExecutedMessage(e.Command as RenmeNia.Util.Public.ExtCommand, activeWorkArea.GetType());
                 }
                 catch (System.Exception ex)
                 {
-                    FrameworkManager.HandleCommandDispatcherException(ex, activeWorkArea.GetType(), "IWorkArea.ExecuteCmd", e.Command as Util.Public.ExtCommand);
+                    FrameworkManager.HandleCommandDispatcherException(ex, activeWorkArea.GetType(), "IWorkArea.ExecuteCmd", e.Command as RenmeNia.Util.Public.ExtCommand);
                 }
             }
         }

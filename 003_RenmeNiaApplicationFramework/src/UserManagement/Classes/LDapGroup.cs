@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
-using RenmeNia.ApplicationFramework.UserManagement.Dialogs;
 using RenmeNia.Util;
 
 namespace RenmeNia.ApplicationFramework.UserManagement.Classes

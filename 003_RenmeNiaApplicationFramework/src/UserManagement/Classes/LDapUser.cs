@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
 using System.Text;
-using RenmeNia.ApplicationFramework.UserManagement.Dialogs;
 using RenmeNia.Util;
 
 namespace RenmeNia.ApplicationFramework.UserManagement.Classes

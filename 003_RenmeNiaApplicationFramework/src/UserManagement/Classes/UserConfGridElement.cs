@@ -9,7 +9,8 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes
         {
             UpToDate, 
             NotUpToDate,
-            NotContained
+            NotContained,
+            Inherited
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -9,7 +9,6 @@ using System.Xml;
 using RenmeNia.API.client;
 using RenmeNia.API.srv;
 using RenmeNia.API.util;
-using RenmeNia.Core.util.Security;
 using RenmeNia.Nls;
 using RenmeNia.Util;
 using RenmeNia.Util.Sys;

@@ -26,7 +26,7 @@ namespace RenmeNia.Controls.AvalonTextEditor.Helper
                         ".wxs, .wxi, .wxl, .proj, .csproj, .vbproj, .ilproj,\n" +
                         ".booproj, .build, .xfrm, .targets, .xaml, .xpt,\n" +
                         ".xft, .map, .wsdl, .disco, .ps1xml, .nuspec)";
-                case PurposeFormat.JSON:
+                case PurposeFormat.Json:
                     return "JSON-Mode \n(.json)";
                 default:
                     return NlsDlg.NoFormat;

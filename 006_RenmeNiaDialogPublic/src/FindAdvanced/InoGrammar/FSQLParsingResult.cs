@@ -20,7 +20,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
   {
     private readonly Parser _parser;
 
-    internal Innovator.API.srv.Model InoModel { get; }
+    internal RenmeNia.API.srv.Model InoModel { get; }
 
     /// <summary>
     /// True when the text ends in a partial word and everything before the last whitespace parses.

@@ -9,7 +9,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 	using RenmeNia.API.icw2meta;
 	using RenmeNia.API.srv;
 	using RenmeNia.ApplicationFramework.Find;
-	using RenmeNia.ApplicationFramework.Find.Finder;
+	using static RenmeNia.ApplicationFramework.Find.Finder;
 	using RenmeNia.ApplicationFramework.Public;
 	using RenmeNia.Dialog.Public.FindAdvanced.Util;
 	using RenmeNia.Dialog.Public.Find;

@@ -1,3 +1,5 @@
+using RenmeNia.Dialog.Public.FindAdvanced.Util;
+
 namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 {
     internal class PreparserSearchExprToken : PreparserToken

@@ -14,7 +14,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 
             Union, Except,
 
-            SubSearch, SearchExpr, Comment,
+            SubSearch, SubSearchVar, SearchExpr, Comment,
 
             Select, Collect, Navigate, Where
         }

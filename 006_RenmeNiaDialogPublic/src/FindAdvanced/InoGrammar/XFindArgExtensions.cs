@@ -7,11 +7,7 @@ using RenmeNia.API.meta;
 using RenmeNia.API.srv;
 using RenmeNia.Dialog.Public.FindAdvanced.InoGrammar;
 using RenmeNia.Dialog.Public.FindAdvanced.Util;
-using RenmeNia.Dialog.Public.FindAdvanced.visual;
-using RenmeNia.Dialog.Public.RelEditors;
-using RenmeNia.Dialog.Public.ViewDefEditor;
 using RenmeNia.Nls;
-using RenmeNia.Profiles;
 using System;
 
 namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar

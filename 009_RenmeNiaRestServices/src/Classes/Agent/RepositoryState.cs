@@ -14,6 +14,24 @@ namespace RenmeNia.RestServices.Classes.Agent {
         DOWNLOAD_REPAIRDATA,
         REPLACE_REPOSITORY,
         INTERMEDIATE,
-        UNKNOWN
+        UNKNOWN,
+        INVALID,
+        Unusable,
+        Installing,
+        Initialized,
+        // The same states under the names the callers in RenmeNia.Util use.
+        Starting = LOAD,
+        Running = WORK,
+        RUNNING = WORK,
+        Updating = UPDATE,
+        Stopping = SHUTDOWN,
+        Stopped = STOPPED,
+        Recovering = RECOVER,
+        RecoveryRequired = RECOVERY_REQUIRED,
+        DAMAGED = RECOVERY_REQUIRED,
+        SaveRepairData = SAVE_REPAIRDATA,
+        ReplaceRepository = REPLACE_REPOSITORY,
+        Unknown = UNKNOWN,
+        UNDEFINED = UNKNOWN
     }
 }

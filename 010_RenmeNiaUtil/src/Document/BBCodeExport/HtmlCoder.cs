@@ -1,5 +1,4 @@
 using RenmeNia.Util.Document.BBCodeImport;
-using RenmeNia.Util.Nls;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,6 +7,7 @@ namespace RenmeNia.Util.MSOffice.Excel
   using System.Linq;
   using System.Text;
   using Microsoft.Office.Interop.Excel;
+  using Range = Microsoft.Office.Interop.Excel.Range;
 
   /// <summary>Excel Formula <c>Formel</c></summary>
   public class Ef

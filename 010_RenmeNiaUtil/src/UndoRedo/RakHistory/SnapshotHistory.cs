@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Threading;
 using System.Xml;
-using RenmeNia.Util.UndoRedo.RakCommands;
 using RenmeNia.Util.UndoRedo.RakNls;
 
 namespace RenmeNia.Util.UndoRedo.RakHistory

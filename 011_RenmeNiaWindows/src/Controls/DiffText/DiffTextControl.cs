@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
+using DiffMatchPatch;
 using RenmeNia.Util.TextDiff;
 
 namespace RenmeNia.Windows.Controls.DiffText {

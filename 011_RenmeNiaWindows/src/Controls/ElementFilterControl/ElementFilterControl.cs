@@ -11,7 +11,6 @@ using RenmeNia.Util;
 using RenmeNia.Util.Extensions;
 using WinMouse = System.Windows.Input.Mouse;
 using RenmeNia.Util.ScreenTip;
-using RenmeNia.Windows.Localization;
 
 namespace RenmeNia.Windows.Controls.ElementFilterControl {
 	/// <summary>
@@ -473,7 +472,7 @@ namespace RenmeNia.Windows.Controls.ElementFilterControl {
 		public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {
 			var value2 = (IElementFilterNode)value;
 			if(value2==null) return value;
-			return value2.ConvertTooltip().GetText();
+			return ScreenTipFormatter.GetText(value2.ConvertTooltip());
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) {

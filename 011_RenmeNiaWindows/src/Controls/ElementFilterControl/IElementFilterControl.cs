@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RenmeNia.Windows.Generic;
 
 namespace RenmeNia.Windows.Controls.ElementFilterControl
 {

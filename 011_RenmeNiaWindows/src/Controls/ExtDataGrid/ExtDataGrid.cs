@@ -338,7 +338,7 @@ namespace RenmeNia.Windows.Controls.ExtDataGrid
           if (_dataGridResource == null)
           {
             _dataGridResource = new ResourceDictionary();
-            _dataGridResource.Source = new Uri("pack://application:,,,/RenmeNia.Theme;component/Styles/DataGrid.xaml"); ;
+            _dataGridResource.Source = new Uri("pack://application:,,,/RenmeNia.Windows;component/Styles/DataGrid.xaml"); ;
           }
           // Line and Tooltip share the row style and differ only in the cell style.
           if (this.ExtStyle == ExtDataGridStyle.Line)

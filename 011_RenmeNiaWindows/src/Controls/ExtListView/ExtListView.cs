@@ -34,7 +34,7 @@ namespace RenmeNia.Windows.Controls.ExtListView
         private void setStyles()
         {
             var styles = new ResourceDictionary();
-            styles.Source = new Uri("pack://application:,,,/RenmeNia.Theme;component/Styles/DataGrid.xaml");
+            styles.Source = new Uri("pack://application:,,,/RenmeNia.Windows;component/Styles/DataGrid.xaml");
             if (styles != null)
             {
                 if (this.gridView != null)

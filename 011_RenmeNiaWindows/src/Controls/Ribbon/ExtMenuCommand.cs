@@ -1,4 +1,3 @@
-using RenmeNia.Util.Public.Interface;
 
 namespace RenmeNia.Windows.Controls.Ribbon
 {

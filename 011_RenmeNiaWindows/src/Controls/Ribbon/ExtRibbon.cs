@@ -1,6 +1,7 @@
 using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
+using RenmeNia.Util;
 using RenmeNia.Util.ConfigurationFile;
 using RenmeNia.Util.InternalDebug;
 using RenmeNia.Util.RegistryManager;
@@ -219,7 +220,7 @@ namespace RenmeNia.Windows.Controls.Ribbon
 
     public void oSetCreationMode(ExtRibbonGalleryCreationMode mode)
     {
-      if (mode == ExtRibbonGalleryCreationMode.Click || mode == ExtRibbonGalleryCreationMode.ClickOnce)
+      if (mode == ExtRibbonGalleryCreationMode.PointClick || mode == ExtRibbonGalleryCreationMode.RepeatedPointClick)
       {
         _GalleryCreationMode = mode;
         ActiveRibbonGallery.SelectedItem = ActiveGallery.ActiveItem;

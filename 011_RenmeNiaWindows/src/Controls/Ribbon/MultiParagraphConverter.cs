@@ -1,4 +1,3 @@
-using RenmeNia.Util.Public.Interface;
 using System;
 using System.Globalization;
 using System.Windows.Data;

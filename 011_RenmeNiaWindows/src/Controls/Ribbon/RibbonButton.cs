@@ -2,8 +2,6 @@ using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using ActiproSoftware.Windows.Controls.Ribbon.Controls.Primitives;
 using ActiproSoftware.Windows.Controls.Ribbon.UI;
-using ActiproSoftware.Windows.Media.Effects;
-using RenmeNia.Util.Public.Interface;
 using RenmeNia.Util.ScreenTip;
 using System.Windows;
 using System.Windows.Media.Effects;

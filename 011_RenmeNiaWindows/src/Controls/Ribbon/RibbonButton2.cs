@@ -1,5 +1,4 @@
 using RenmeNia.Util.Public;
-using RenmeNia.Util.Public.Interface;
 using System;
 
 namespace RenmeNia.Windows.Controls.Ribbon

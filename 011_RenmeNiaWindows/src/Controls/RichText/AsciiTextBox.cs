@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using RenmeNia.Nls;
 using RenmeNia.Util;
 using RenmeNia.Util.Command;
+using ConfigurationFile = RenmeNia.Util.ConfigurationFile;
 using RenmeNia.Windows.Controls.Ribbon;
 
 namespace RenmeNia.Windows.Controls.RichText

@@ -8,7 +8,6 @@ using RenmeNia.Windows;
 using RenmeNia.Windows.Controls;
 using RenmeNia.Util;
 using RenmeNia.Util.Public;
-using ActiproSoftware.Windows.Controls.Ribbon.Behaviors;
 using RenmeNia.Util.Extensions;
 using System.Windows.Documents;
 using RenmeNia.Util.Document;

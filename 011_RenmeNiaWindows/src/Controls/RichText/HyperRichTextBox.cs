@@ -193,7 +193,7 @@ namespace RenmeNia.Windows.Controls.RichText
                 int modificationID = 0;
                 try
                 {
-                    DragDropInfo ddi = e.GetElementDragInfo();
+                    DragDropInfo ddi = DragDropUtils.GetElementDragInfo(e);
                     ELElement elt = ddi.DragElements[0] as ELElement;
                     Point dropPosition = e.GetPosition(this);
                     TextPointer insertPosition = GetPositionFromPoint(dropPosition, true);
@@ -262,12 +262,12 @@ namespace RenmeNia.Windows.Controls.RichText
             {
                 return false;
             }
-            bool isElementDrop = e.IsValidElementDrag();
+            bool isElementDrop = DragDropUtils.IsValidElementDrag(e);
             if (!isElementDrop)
             {
                 return false;
             }
-            DragDropInfo ddi = e.GetElementDragInfo();
+            DragDropInfo ddi = DragDropUtils.GetElementDragInfo(e);
             if ((ddi != null) && (ddi.DragElements.Count == 1) && (ddi.DragElements[0] is ELUUIDAble))
             {
                 return true;

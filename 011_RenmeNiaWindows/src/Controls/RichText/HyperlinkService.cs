@@ -15,7 +15,6 @@ using RenmeNia.Util.Document;
 using RenmeNia.Util.Extensions;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Url;
-using RenmeNia.Windows.Combination;
 using RenmeNia.Windows.Controls.RichText.Dialog;
 using RenmeNia.Windows.StandardDialog;
 
@@ -253,7 +252,7 @@ namespace RenmeNia.Windows.Controls.RichText
                 _edit.BeginChange();
                 try
                 {
-                    hlink.ReplaceNavigateUri(dlg.InputText);
+                    hlink.SetAttributes(dlg.InputText);
                     if (hlink.NavigateUri != null)
                     {
                         if ((hlink.NavigateUri?.Scheme == HYPERLINK_FILE_SCHEME))

@@ -229,7 +229,7 @@ namespace RenmeNia.Windows.Controls.RichText
                         SetSelectionProperty(edit, TextElement.FontSizeProperty, 12.345);
                         TextRange range = edit.Selection;
                         ParsingCallback tCallback = ClearFormattingTravCb;
-                        DocumentParser.ParseTextRange(edit.Document, range, tCallback);
+                        DocumentParser.ParseTextRange(edit.Document, range, tCallback, null);
 
                         edit.EndChange();
                         return true;
@@ -321,8 +321,8 @@ namespace RenmeNia.Windows.Controls.RichText
                                         case ValueCommandParameterAction.Preview:
                                             if (ActivatePreviewMode(edit))
                                             {
-                                                var fs96 = fP.PreviewValue * 96.0 / 72.0;
-                                                SetSelectionFontSize(edit, fs96);
+                                                var previewFs96 = fP.PreviewValue * 96.0 / 72.0;
+                                                SetSelectionFontSize(edit, previewFs96);
                                             }
                                             break;
                                     }
@@ -438,13 +438,13 @@ namespace RenmeNia.Windows.Controls.RichText
                     e.Handled = true;
                     return true;
                 case "EditApplyDefFontFamily":
-                    ExecuteEditApplyDefFontFamily(edit, edit.FontInfo.Family);
+                    ExecuteEditApplyDefFontFamily(edit, edit.FontInfo.FFamily);
                     return true;
                 case "EditApplyDefFontSize":
-                    ExecuteEditApplyDefFontSize(edit, edit.FontInfo.Size96DPI);
+                    ExecuteEditApplyDefFontSize(edit, edit.FontInfo.FSize);
                     return true;
                 case "EditApplyDefFontFamilyAndSize":
-                    ExecuteEditApplyDefFontFamilyAndSize(edit, edit.FontInfo.Family, edit.FontInfo.Size96DPI);
+                    ExecuteEditApplyDefFontFamilyAndSize(edit, edit.FontInfo.FFamily, edit.FontInfo.FSize);
                     return true;
                 case "EditFormatPainter":
                     if (edit.FmtPainter.IsActive)
@@ -479,7 +479,7 @@ namespace RenmeNia.Windows.Controls.RichText
             edit.Selection.SetBackground(new SolidColorBrush(Color.FromArgb(254, 255, 255, 255)));
             TextRange range = edit.Selection;
             ParsingCallback tCallback = ClearBackgroundTravCb;
-            DocumentParser.ParseTextRange(edit.Document, range, tCallback);
+            DocumentParser.ParseTextRange(edit.Document, range, tCallback, null);
             edit.EndChange();
         }
 
@@ -680,7 +680,7 @@ namespace RenmeNia.Windows.Controls.RichText
 
                 if (opStart != null && opEnd != null)
                 {
-                    List<Paragraph> ps = edit.Document.GetParagraphs();
+                    List<Paragraph> ps = DocumentParser.GetParagraphs(edit.Document);
 
                     bool isFound = false;
 
@@ -708,7 +708,7 @@ namespace RenmeNia.Windows.Controls.RichText
                     SetListAndTableProperty(edit, fs);
 
                     TextRange r = new TextRange(opStart.ContentStart, opEnd.ContentEnd);
-                    DocumentParser.ParseTextRange(edit.Document, r, ClearFontAttributesTravCb);
+                    DocumentParser.ParseTextRange(edit.Document, r, ClearFontAttributesTravCb, null);
                 }
             }
             catch (Exception ex)

@@ -15,7 +15,6 @@ using Xceed.Wpf.DataGrid.Views;
 using System.Windows.Controls.Primitives;
 using RenmeNia.Windows.Controls.XceedTable.Public;
 using RenmeNia.Windows.Controls.XceedTable.ColumnTemplates.Factory;
-using RenmeNia.Windows.Ui.Controls.SidesheetContent;
 using System.Windows.Input;
 using RenmeNia.Core.Logging;
 using System.Threading;
@@ -132,7 +131,7 @@ namespace RenmeNia.Windows.Controls.XceedTable
             PreviewKeyDown += PreviewKeyDownCb;
 
             ResourceDictionary vertScrollBarResource = new ResourceDictionary();
-            vertScrollBarResource.Source = new Uri("pack://application:,,,/RenmeNia.Theme;component/Styles/ScrollBar.xaml");
+            vertScrollBarResource.Source = new Uri("pack://application:,,,/RenmeNia.Windows;component/Styles/ScrollBar.xaml");
             Resources.MergedDictionaries.Add(vertScrollBarResource);
 
         }

@@ -11,7 +11,6 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using System.Windows.Threading;
 using RenmeNia.Util;
-using RenmeNia.Util.KeyboardUtil;
 
 namespace RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop
 {
@@ -212,7 +211,7 @@ namespace RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop
             if (!_isDragDropStarted && Keyboard.FocusedElement is DependencyObject)
             {
                 DependencyObject focusedElement = (DependencyObject) Keyboard.FocusedElement;
-                if (focusedElement != MultiSelectorControl && !focusedElement.IsVisualAncestor(MultiSelectorControl))
+                if (focusedElement != MultiSelectorControl && !ElementNavigator.IsVisualAncestor(focusedElement, MultiSelectorControl))
                     return;
                 _isDragDropStarted = true;
                 try
@@ -534,7 +533,7 @@ namespace RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop
             if (!MultiSelectorControlHandler.StopEdit())
                 return;
             // Ctrl-clicks never arm a drag.
-            if(!KeyUtil.IsControlKeyDown())
+            if(!KeyboardHelper.IsCtrlKeyDown)
             {
                 _lastMouseLeftButton = e.GetPosition(MultiSelectorControl);
                 _dragPrepaired = true;
@@ -584,7 +583,7 @@ namespace RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop
                     }
                     // A cell is focused only when it belongs to the clicked row's item; otherwise
                     // focus goes to the row.
-                    DataGridCell cell = (e.OriginalSource as DependencyObject).TryFindVisualParent<DataGridCell>();
+                    DataGridCell cell = ElementNavigator.TryFindVisualParent<DataGridCell>(e.OriginalSource as DependencyObject);
                     if (cell != null && cell.DataContext == currentItem)
                     {
                         FocusHelper.Set(cell);
@@ -704,7 +703,7 @@ namespace RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop
                     e.Handled = true;
                     if(currentIdx > 0)
                     {
-                        ScrollViewer scrollViewer = (row as DependencyObject).TryFindVisualParent<ScrollViewer>();
+                        ScrollViewer scrollViewer = ElementNavigator.TryFindVisualParent<ScrollViewer>(row as DependencyObject);
                         if (scrollViewer == null)
                             return;
                         // ViewportHeight is used as a row count, which holds only under item-based
@@ -725,7 +724,7 @@ namespace RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop
                         int last = MultiSelectorControl.Items.Count - 1;
                         if (currentIdx >= 0 && currentIdx < last)
                         {
-                            ScrollViewer scrollViewer = (row as DependencyObject).TryFindVisualParent<ScrollViewer>();
+                            ScrollViewer scrollViewer = ElementNavigator.TryFindVisualParent<ScrollViewer>(row as DependencyObject);
                             if (scrollViewer == null)
                                 return;
                             int idx = Math.Min(last, (int) (currentIdx + scrollViewer.ViewportHeight - 1));

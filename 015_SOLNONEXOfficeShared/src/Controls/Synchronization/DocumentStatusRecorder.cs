@@ -424,7 +424,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 				}
 			}
 			foreach (var element in _elementsList) {
-				if (element.Element != null && element.Parent == null) {
+				if (element.Element != null && element.Parent == null && element != rootNode) {
 					element.Parent = rootNode;
 					if (!rootNode.Sons.Contains(element)) {
 						rootNode.Sons.Add(element);
@@ -625,7 +625,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 							if (node.CellExists(cellName)) {
 								var currCellValueInDocument = node.GetCell(cellName).Value;
 								if ((string.IsNullOrEmpty(currCellValueInDocument) && !string.IsNullOrEmpty(cellValue)) || (!string.IsNullOrEmpty(currCellValueInDocument) && !currCellValueInDocument.Equals(cellValue))) {
-									if (item.Value.LastStatus == SyncronizationStatus.Syncronized) {
+									if (item.Value.LastStatus == SyncronizationStatus.Synchronized) {
 										item.Value.LastStatus = SyncronizationStatus.IncomingChanges;
 									}
 									if (node.CellExists(cellName)) {
@@ -640,21 +640,21 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 
 						try {
 							SerializableSecondLayerElement repositoryData = item.Value;
-							if (repositoryData.RootStatus != SyncronizationStatus.Syncronized && repositoryData.LastStatus == SyncronizationStatus.Syncronized)
+							if (repositoryData.RootStatus != SyncronizationStatus.Synchronized && repositoryData.LastStatus == SyncronizationStatus.Synchronized)
 							{
 								if (IsElementSyncWithCache(currentElementNode) == true)
 								{
-									repositoryData.RootStatus = SyncronizationStatus.Syncronized;
+									repositoryData.RootStatus = SyncronizationStatus.Synchronized;
 								}
 							}
 
 							repositoryData.LastStatus = GetCorrectedLastRepositoryStatus(currentElementNode, repositoryData.LastStatus);
 							currentElementNode.UpdateFromServer = true;
 							currentElementNode.LastRepositoryStatus = repositoryData.LastStatus;
-							SyncronizationStatus statusInDoc = repositoryData.RootStatus == SyncronizationStatus.Syncronized ? currentElementNode.Status : repositoryData.RootStatus;
+							SyncronizationStatus statusInDoc = repositoryData.RootStatus == SyncronizationStatus.Synchronized ? currentElementNode.Status : repositoryData.RootStatus;
 							currentElementNode.Status = GetCombinedStatus(statusInDoc, repositoryData.LastStatus);
 							switch (currentElementNode.Status) {
-								case (SyncronizationStatus.Syncronized):
+								case (SyncronizationStatus.Synchronized):
 									currentElementNode.SyncrAction = SyncronizationAction.None;
 									break;
 								case (SyncronizationStatus.IncomingChanges):
@@ -876,7 +876,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 				value.IsNull = attribute.Value.IsNull;
 				value.IsReadOnly = attribute.Value.IsReadOnly;
 				element.Cells.Add(attribute.Key, value);
-				if (attribute.Value.Type == TYPE.Enum || attribute.Value.Type == TYPE.Boolean) {
+				if (attribute.Value.Type == TYPE.Enumeration || attribute.Value.Type == TYPE.Boolean) {
 					value.PossibleValues = attribute.Value.PossibleValues;
 					value.Value = attribute.Value.PossibleValues[0];
 				}

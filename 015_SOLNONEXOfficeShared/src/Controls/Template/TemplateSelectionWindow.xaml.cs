@@ -88,7 +88,7 @@ namespace SOLNONEX.Office.Shared.Controls.Template {
 
         #endregion  [-- Windows --]
 
-        private void ComboBox_Initialized(object sender, EventArgs e) {
+        private void ComboBox_Initialized(object sender, System.EventArgs e) {
             try {
                 ((ComboBox)sender).SelectedIndex = 0;
 

@@ -1,8 +1,9 @@
 namespace SOLNONEX.Office.IR4E
 {
-    using Innovator.API.icw2elem;
+    using RenmeNia.API.icw2elem;
     using JanusView.Controls;
     using Microsoft.Office.Interop.Excel;
+    using Range = Microsoft.Office.Interop.Excel.Range;
     using Microsoft.Office.Tools.Ribbon;
     using Office.Editor;
     using Shared.ApplicationLog;
@@ -25,7 +26,8 @@ namespace SOLNONEX.Office.IR4E
     using Utils.Data.Models;
     using Utils.Helpers;
     using CustomWindow = Windows.CustomWindow;
-    using ThreadExecutor = IR4E.Thread.ThreadExecutor;
+    using ThreadExecutor = IR4W.Thread.ThreadExecutor;
+    using ExcelHelpers = Utils.Helpers.ExcelHelpers;
 
     public partial class ExcelInnovatorRibbon : Microsoft.Office.Tools.Ribbon.RibbonBase, Microsoft.Office.Tools.Ribbon.OfficeRibbon, Microsoft.Office.Tools.Ribbon.RibbonComponent, System.ComponentModel.IComponent, IDisposable
     {
@@ -450,7 +452,7 @@ namespace SOLNONEX.Office.IR4E
         {
             bool globalSetting = true;
             bool autoMode = false;
-            SyncronizationAction automaticAction = SyncronizationAction.UpdateDocument;
+            SyncronizationAction automaticAction = SyncronizationAction.ReplaceLocaly;
 
             // syncStatus is returned in the same order as roots, and every later loop relies on
             // index i in syncStatus referring to roots[i]. Any insertion or removal must be done
@@ -475,7 +477,7 @@ namespace SOLNONEX.Office.IR4E
             {
                 if (this.HasParentMissing(roots, roots[count]))
                 {
-                    syncStatus[count] = SyncronizationStatus.Unchanged;
+                    syncStatus[count] = SyncronizationStatus.Synchronized;
                 }
             }
 
@@ -491,17 +493,17 @@ namespace SOLNONEX.Office.IR4E
                     // is dropped silently. If it is shown, it is only marked
                     // ChangedOnInnovatorToRemove on the node and its status is neutralised to
                     // Unchanged, so no automatic action is applied to it in this pass.
-                    if (roots[i].Status == SyncronizationStatus.Unchanged && roots[i].IsDisplayed == false)
+                    if (roots[i].Status == SyncronizationStatus.Synchronized && roots[i].IsDisplayed == false)
                     {
                         roots.RemoveTableElement(roots[i]);
                         syncStatus.RemoveAt(i);
                     }
                     else
                     {
-                        if (roots[i].Status == SyncronizationStatus.Unchanged)
+                        if (roots[i].Status == SyncronizationStatus.Synchronized)
                         {
                             roots[i].Status = SyncronizationStatus.ChangedOnInnovatorToRemove;
-                            syncStatus[i] = SyncronizationStatus.Unchanged;
+                            syncStatus[i] = SyncronizationStatus.Synchronized;
                         }
 
                         i++;
@@ -519,8 +521,8 @@ namespace SOLNONEX.Office.IR4E
             {
                 for (int count = 0; count < roots.Count; count++)
                 {
-                    if (syncStatus[count] != SyncronizationStatus.Unchanged &&
-                        syncStatus[count] != SyncronizationStatus.Undefined)
+                    if (syncStatus[count] != SyncronizationStatus.Synchronized &&
+                        syncStatus[count] != SyncronizationStatus.Unknown)
                     {
                         roots[count].SyncrAction = automaticAction;
                     }
@@ -533,20 +535,20 @@ namespace SOLNONEX.Office.IR4E
                 // is the same mapping as GetDefaultActionForElement.
                 for (int count = 0; count < roots.Count; count++)
                 {
-                    if (syncStatus[count] != SyncronizationStatus.Undefined)
+                    if (syncStatus[count] != SyncronizationStatus.Unknown)
                     {
-                        if (syncStatus[count] == SyncronizationStatus.ChangedOnDocument ||
+                        if (syncStatus[count] == SyncronizationStatus.OutgoingChanges ||
                             syncStatus[count] == SyncronizationStatus.ChangedOnInnovatorToRemove)
                         {
-                            roots[count].SyncrAction = SyncronizationAction.UpdateInnovator;
+                            roots[count].SyncrAction = SyncronizationAction.ReplaceInModel;
                         }
-                        else if (syncStatus[count] == SyncronizationStatus.ChangedOnServer)
+                        else if (syncStatus[count] == SyncronizationStatus.IncomingChanges)
                         {
-                            roots[count].SyncrAction = SyncronizationAction.UpdateDocument;
+                            roots[count].SyncrAction = SyncronizationAction.ReplaceLocaly;
                         }
-                        else if (syncStatus[count] == SyncronizationStatus.ConflictData)
+                        else if (syncStatus[count] == SyncronizationStatus.BothChanged)
                         {
-                            roots[count].SyncrAction = SyncronizationAction.UpdateInnovator;
+                            roots[count].SyncrAction = SyncronizationAction.ReplaceInModel;
                         }
                     }
                 }
@@ -562,7 +564,7 @@ namespace SOLNONEX.Office.IR4E
         /// </summary>
         public bool CheckForServerError(Exception ex)
         {
-            if (ex.GetType() == typeof(Innovator.API.srv.SrvErrorException))
+            if (ex.GetType() == typeof(RenmeNia.API.srv.SrvErrorException))
             {
                 Windows.WindowManager.ShowError(Resources.OtherLoginSessionLost, MessageBoxButton.OK,
                     Resources.MessageTitleLoading);
@@ -672,20 +674,20 @@ namespace SOLNONEX.Office.IR4E
         {
             bool globalSetting = false;
             bool autoMode = false;
-            SyncronizationAction automaticAction = SyncronizationAction.Unspecified;
+            SyncronizationAction automaticAction = SyncronizationAction.None;
             if (syncModel.GlobalSettings)
             {
                 globalSetting = true;
                 // The options are checked in this order, so if more than one flag were set,
                 // UpdateDocument wins over automatic mode, and automatic mode over
                 // UpdateInnovator.
-                if (syncModel.SyncUpdateDocument) automaticAction = SyncronizationAction.UpdateDocument;
+                if (syncModel.SyncUpdateDocument) automaticAction = SyncronizationAction.ReplaceLocaly;
                 else if (syncModel.SyncUpdateAuto)
                 {
                     autoMode = true;
-                    automaticAction = SyncronizationAction.Unspecified;
+                    automaticAction = SyncronizationAction.None;
                 }
-                else if (syncModel.SyncUpdateInnovator) automaticAction = SyncronizationAction.UpdateInnovator;
+                else if (syncModel.SyncUpdateInnovator) automaticAction = SyncronizationAction.ReplaceInModel;
             }
 
             List<ITableElement> automaticElements = new List<ITableElement>();
@@ -707,7 +709,7 @@ namespace SOLNONEX.Office.IR4E
             {
                 if (this.HasParentMissing(roots, roots[count]))
                 {
-                    syncStatus[count] = SyncronizationStatus.Unchanged;
+                    syncStatus[count] = SyncronizationStatus.Synchronized;
                 }
             }
 
@@ -716,17 +718,17 @@ namespace SOLNONEX.Office.IR4E
             {
                 if (syncStatus[i] == SyncronizationStatus.ChangedOnInnovatorToRemove)
                 {
-                    if (roots[i].Status == SyncronizationStatus.Unchanged && roots[i].IsDisplayed == false)
+                    if (roots[i].Status == SyncronizationStatus.Synchronized && roots[i].IsDisplayed == false)
                     {
                         roots.RemoveTableElement(roots[i]);
                         syncStatus.RemoveAt(i);
                     }
                     else
                     {
-                        if (roots[i].Status == SyncronizationStatus.Unchanged)
+                        if (roots[i].Status == SyncronizationStatus.Synchronized)
                         {
                             roots[i].Status = SyncronizationStatus.ChangedOnInnovatorToRemove;
-                            syncStatus[i] = SyncronizationStatus.Unchanged;
+                            syncStatus[i] = SyncronizationStatus.Synchronized;
                         }
 
                         i++;
@@ -742,7 +744,7 @@ namespace SOLNONEX.Office.IR4E
             {
                 for (int count = 0; count < roots.Count; count++)
                 {
-                    if (syncStatus[count] != SyncronizationStatus.Unchanged && syncStatus[count] != SyncronizationStatus.Undefined)
+                    if (syncStatus[count] != SyncronizationStatus.Synchronized && syncStatus[count] != SyncronizationStatus.Unknown)
                     {
                         roots[count].SyncrAction = automaticAction;
                     }
@@ -752,19 +754,19 @@ namespace SOLNONEX.Office.IR4E
             {
                 for (int count = 0; count < roots.Count; count++)
                 {
-                    if (syncStatus[count] != SyncronizationStatus.Undefined)
+                    if (syncStatus[count] != SyncronizationStatus.Unknown)
                     {
-                        if (syncStatus[count] == SyncronizationStatus.ChangedOnDocument || syncStatus[count] == SyncronizationStatus.ChangedOnInnovatorToRemove)
+                        if (syncStatus[count] == SyncronizationStatus.OutgoingChanges || syncStatus[count] == SyncronizationStatus.ChangedOnInnovatorToRemove)
                         {
-                            roots[count].SyncrAction = SyncronizationAction.UpdateInnovator;
+                            roots[count].SyncrAction = SyncronizationAction.ReplaceInModel;
                         }
-                        else if (syncStatus[count] == SyncronizationStatus.ChangedOnServer)
+                        else if (syncStatus[count] == SyncronizationStatus.IncomingChanges)
                         {
-                            roots[count].SyncrAction = SyncronizationAction.UpdateDocument;
+                            roots[count].SyncrAction = SyncronizationAction.ReplaceLocaly;
                         }
-                        else if (syncStatus[count] == SyncronizationStatus.ConflictData)
+                        else if (syncStatus[count] == SyncronizationStatus.BothChanged)
                         {
-                            roots[count].SyncrAction = SyncronizationAction.UpdateInnovator;
+                            roots[count].SyncrAction = SyncronizationAction.ReplaceInModel;
                         }
                     }
                 }
@@ -814,21 +816,21 @@ namespace SOLNONEX.Office.IR4E
         /// </summary>
         private SyncronizationAction? GetDefaultActionForElement(SyncronizationStatus status)
         {
-            if (status == SyncronizationStatus.Undefined)
+            if (status == SyncronizationStatus.Unknown)
             {
                 return null;
             }
-            else if (status == SyncronizationStatus.ChangedOnDocument || status == SyncronizationStatus.ChangedOnInnovatorToRemove)
+            else if (status == SyncronizationStatus.OutgoingChanges || status == SyncronizationStatus.ChangedOnInnovatorToRemove)
             {
-                return SyncronizationAction.UpdateInnovator;
+                return SyncronizationAction.ReplaceInModel;
             }
-            else if (status == SyncronizationStatus.ChangedOnServer)
+            else if (status == SyncronizationStatus.IncomingChanges)
             {
-                return SyncronizationAction.UpdateDocument;
+                return SyncronizationAction.ReplaceLocaly;
             }
-            else if (status == SyncronizationStatus.ConflictData)
+            else if (status == SyncronizationStatus.BothChanged)
             {
-                return SyncronizationAction.UpdateInnovator;
+                return SyncronizationAction.ReplaceInModel;
             }
 
             return null;
@@ -854,7 +856,7 @@ namespace SOLNONEX.Office.IR4E
                     {
                         // Unspecified as the user's choice means automatic mode, so the per-status
                         // default applies. Any other value is applied as is.
-                        if (automaticAction.Value == SyncronizationAction.Unspecified)
+                        if (automaticAction.Value == SyncronizationAction.None)
                         {
                             SyncronizationAction? newAction = GetDefaultActionForElement(syncStatus[indexOfBrother]);
                             if (newAction.HasValue)
@@ -867,9 +869,9 @@ namespace SOLNONEX.Office.IR4E
                             brother.SyncrAction = automaticAction.Value;
                         }
                     }
-                    else if (syncStatus[indexOfBrother] == SyncronizationStatus.ChangedOnServer && brother.SyncrAction == SyncronizationAction.Unspecified)
+                    else if (syncStatus[indexOfBrother] == SyncronizationStatus.IncomingChanges && brother.SyncrAction == SyncronizationAction.None)
                     {
-                        brother.SyncrAction = SyncronizationAction.UpdateDocument;
+                        brother.SyncrAction = SyncronizationAction.ReplaceLocaly;
                     }
                 }
             }
@@ -957,7 +959,7 @@ namespace SOLNONEX.Office.IR4E
 
                 // Counts every status other than Unchanged, including Undefined, so Undefined
                 // entries alone still enter the synchronisation loop.
-                int notExistingChangesCount = syncStatus.Where(p => p != SyncronizationStatus.Unchanged).Count();
+                int notExistingChangesCount = syncStatus.Where(p => p != SyncronizationStatus.Synchronized).Count();
 
                 if (notExistingChangesCount > 0)
                 {
@@ -980,7 +982,7 @@ namespace SOLNONEX.Office.IR4E
                             // element had an action.
                             if (status == SyncronizationStatus.ChangedOnInnovatorToRemove &&
                                 syncResult.GetValueOrDefault() ||
-                                !result.HasValue && typeOfAction != SyncronizationAction.Unspecified)
+                                !result.HasValue && typeOfAction != SyncronizationAction.None)
                             {
                                 UpdateTheStatusOfTheBrothers(roots, roots[count], syncStatus, defaultActionSetByUser, currentModel);
                             }
@@ -989,10 +991,10 @@ namespace SOLNONEX.Office.IR4E
                             // conflict. The element is queued once per UUID for the conflict
                             // editor, and syncResult is set to null so the detail row below is
                             // recorded as not successful.
-                            if (syncResult == false && status != SyncronizationStatus.Unchanged &&
-                                typeOfAction != SyncronizationAction.Unspecified)
+                            if (syncResult == false && status != SyncronizationStatus.Synchronized &&
+                                typeOfAction != SyncronizationAction.None)
                             {
-                                status = SyncronizationStatus.ConflictData;
+                                status = SyncronizationStatus.BothChanged;
 
                                 if (requirementsWithConflicts.Where(p => p.Element.UUID.Equals(roots[count].Element.UUID)).Count() == 0)
                                 {
@@ -1006,9 +1008,9 @@ namespace SOLNONEX.Office.IR4E
                             // Only elements that had something to do appear in the details; an
                             // element without a name cell gets a null name, and an empty name is
                             // replaced by the placeholder text.
-                            if (status != SyncronizationStatus.Unchanged &&
-                                status != SyncronizationStatus.Undefined &&
-                                typeOfAction != SyncronizationAction.Unspecified)
+                            if (status != SyncronizationStatus.Synchronized &&
+                                status != SyncronizationStatus.Unknown &&
+                                typeOfAction != SyncronizationAction.None)
                             {
                                 string uuid = roots[count].Element.UUID;
                                 string reqName = null;
@@ -1375,9 +1377,9 @@ namespace SOLNONEX.Office.IR4E
                                     ITableElementNode chosenTableElementNode = LoggedInModels.Instance[model].Roots
                                         .FirstOrDefault(p => p.Element.Equals(e.originalLocalVersion));
 
-                                    chosenTableElementNode.SyncrAction = SyncronizationAction.UpdateInnovator;
+                                    chosenTableElementNode.SyncrAction = SyncronizationAction.ReplaceInModel;
                                     this.ValidateTableElementNodeAndSynchronize(chosenTableElementNode, model);
-                                    chosenTableElementNode.LastRepositoryStatus = SyncronizationStatus.Unchanged;
+                                    chosenTableElementNode.LastRepositoryStatus = SyncronizationStatus.Synchronized;
                                 }
                                 catch (Exception ex)
                                 {
@@ -1463,9 +1465,9 @@ namespace SOLNONEX.Office.IR4E
                 ITableElementNode chosenTableElementNode = LoggedInModels.Instance[model].Roots
                     .FirstOrDefault(p => p.Element.Equals(e.originalLocalVersion));
 
-                chosenTableElementNode.SyncrAction = SyncronizationAction.UpdateInnovator;
+                chosenTableElementNode.SyncrAction = SyncronizationAction.ReplaceInModel;
                 this.ValidateTableElementNodeAndSynchronize(chosenTableElementNode, model);
-                chosenTableElementNode.LastRepositoryStatus = SyncronizationStatus.Unchanged;
+                chosenTableElementNode.LastRepositoryStatus = SyncronizationStatus.Synchronized;
             }
             catch (Exception ex)
             {

@@ -9,23 +9,16 @@ using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Ribbon;
 using SOLNONEX.Office.ApplicationController;
-using SOLNONEX.Office.ApplicationController.Configuration;
 using SOLNONEX.Office.Editor;
 using SOLNONEX.Office.IR4W.Utils;
 using SOLNONEX.Office.IR4W.Windows;
 using SOLNONEX.Office.JanusView;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.Enums;
-using SOLNONEX.Office.Shared.Enums.Rule;
 using SOLNONEX.Office.Shared.Interfaces;
 using SOLNONEX.Office.Shared.Internationalization;
-using SOLNONEX.Office.Shared.NewRequirement;
-using SOLNONEX.Office.Shared.PropertyValueFilter;
 using SOLNONEX.Office.TreeListView;
-using SOLNONEX.Office.WordController;
 using RenmeNia.Util;
-using SOLNONEX.Office.Shared.Tracelink;
-using SOLNONEX.Office.Shared.AddInSettings;
 using SOLNONEX.Office.Shared.ApplicationLog;
 
 namespace SOLNONEX.Office.IR4W
@@ -42,7 +35,7 @@ namespace SOLNONEX.Office.IR4W
         /// <summary>
         /// Contains the ribbon button to configure the AddIns settings
         /// </summary>
-        private Microsoft.Office.Tools.Ribbon.RibbonButton buttonRibbonEinstellungen;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonRibbonEinstellungen;
 
         /// <summary>
         /// Its label is a single space.

@@ -2,10 +2,6 @@ using Microsoft.Office.Interop.Word;
 using Microsoft.Office.Tools.Ribbon;
 using RenmeNia.API.icw2elem;
 using SOLNONEX.Office.ApplicationController.Classes;
-using SOLNONEX.Office.ApplicationController.Enums;
-using SOLNONEX.Office.ApplicationController.Managers;
-using SOLNONEX.Office.ApplicationController.VstoInterfaces;
-using SOLNONEX.Office.IR4W.DataAccess;
 using SOLNONEX.Office.IR4W.Utils;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.ApplicationLog;
@@ -21,16 +17,11 @@ using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows;
 using Microsoft.VisualStudio.Tools.Applications.Runtime;
-using SOLNONEX.Office.ApplicationController.Utility;
-using SOLNONEX.Office.Shared.Utilities;
 using Button = Microsoft.Office.Tools.Ribbon.RibbonButton;
 using CheckBox = Microsoft.Office.Tools.Ribbon.RibbonCheckBox;
 using Cursors = System.Windows.Input.Cursors;
 using Image = System.Drawing.Image;
-using MessageBox = SOLNONEX.Office.IR4W.Utils.MessageBox;
 using Microsoft.Office.Core;
-using SOLNONEX.Office.Shared.Helper;
-using VstoRibbon = SOLNONEX.Office.ApplicationController.VstoInterfaces.VstoRibbon;
 
 namespace SOLNONEX.Office.IR4W
 {

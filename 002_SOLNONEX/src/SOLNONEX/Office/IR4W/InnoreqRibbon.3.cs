@@ -20,19 +20,13 @@ namespace SOLNONEX.Office.IR4W
     using SOLNONEX.Office.Shared;
     using SOLNONEX.Office.Shared.ApplicationLog;
     using SOLNONEX.Office.IR4W.UserControls;
-    using SOLNONEX.Office.IR4W.UserControls.Settings;
-    using SOLNONEX.Office.ApplicationController.Documents;
-    using SOLNONEX.Office.Shared.Models;
-    using Innovator.Windows;
-    using Innovator.Client;
-    using SOLNONEX.Office.ApplicationController.Controller;
-    using SOLNONEX.Office.ApplicationController.Extended;
+    using static SOLNONEX.Office.IR4W.UserControls.Settings;
     using System.Windows.Input;
     using Microsoft.Office.Core;
     using Windows;
     using Office.Shared;
-    using Office.Shared.Localizer.Localizer;
     using ContentControl = Microsoft.Office.Interop.Word.ContentControl;
+    using Range = Microsoft.Office.Interop.Word.Range;
 #pragma warning restore 1591
 
     /// <summary>

@@ -4,30 +4,22 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Word;
+using Range = Microsoft.Office.Interop.Word.Range;
 using Microsoft.Office.Tools.Ribbon;
 using SOLNONEX.Office.ApplicationController.Classes;
-using SOLNONEX.Office.ApplicationController.Controls.ExportController;
-using SOLNONEX.Office.ApplicationController.MsWord;
 using SOLNONEX.Office.Editor;
-using SOLNONEX.Office.Editor.Configuration;
-using SOLNONEX.Office.IR4W.Forms;
 using SOLNONEX.Office.IR4W.Utils;
 using SOLNONEX.Office.IR4W.Windows;
 using SOLNONEX.Office.IR4W.UserControls;
 using SOLNONEX.Office.IR4W.UserControls.ViewModels;
-using SOLNONEX.Office.IR4W.Attachments;
-using RenmeNia.Util.Core;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
 using SOLNONEX.Office.Shared.Internationalization;
-using SOLNONEX.Office.Shared.UserControls;
-using SOLNONEX.Office.Shared.Controls.Events;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
 using Microsoft.Extensions.Configuration;
-using SOLNONEX.Office.Shared.Controls.LoginManager;
 
 namespace SOLNONEX.Office.IR4W
 {
@@ -102,7 +94,7 @@ namespace SOLNONEX.Office.IR4W
                     // A requirement that is still new and was never synchronised is removed from
                     // the XML as well. Any other requirement only leaves the document and is
                     // marked as not displayed, so it stays in the cache.
-                    if (_innoProperties != null && _innoProperties.Status == SyncronizationStatus.NewRequirement && _innoProperties.Element != null)
+                    if (_innoProperties != null && _innoProperties.Status == SyncronizationStatus.IsNew && _innoProperties.Element != null)
                     {
                         ContentControl cc = Globals.ThisAddIn.GetContentControlByID(session, tempIDOfControl);
                         if (cc != null)
@@ -504,7 +496,7 @@ namespace SOLNONEX.Office.IR4W
                     }
                 }
                 ITableElementNode el = session.TaskPane.Settings.CachedModels[session.TaskPane.Janus.LoggedInModel].Roots.FirstOrDefault(p => p.Element.Equals(e.originalLocalVersion));
-                el.SyncrAction = SyncronizationAction.UpdateInnovator;
+                el.SyncrAction = SyncronizationAction.ReplaceInModel;
                 SynchronizationManager.ValidateTableElementNodeAndSynchronize(session.ApplicationController, el);
                 el.LastRepositoryStatus = SyncronizationStatus.Synchronized;
             }
@@ -637,7 +629,7 @@ namespace SOLNONEX.Office.IR4W
                 }
                 else if (syncModel.SyncUpdateInnovator)
                 {
-                    actionTobeApplied = SyncronizationAction.UpdateInnovator;
+                    actionTobeApplied = SyncronizationAction.ReplaceInModel;
                 }
             }
             List<ITableElement> tableElements = new List<ITableElement>();
@@ -664,7 +656,7 @@ namespace SOLNONEX.Office.IR4W
             // its node.
             for (int i = 0; i < listOfStatus.Count;)
             {
-                if (listOfStatus[i] == SyncronizationStatus.NewRequirement)
+                if (listOfStatus[i] == SyncronizationStatus.IsNew)
                 {
                     // A node reported as new by the repository that is locally Synchronized and
                     // not displayed is dropped from the cache entirely. If it is still displayed,
@@ -679,7 +671,7 @@ namespace SOLNONEX.Office.IR4W
                     {
                         if (roots[i].Status == SyncronizationStatus.Synchronized)
                         {
-                            roots[i].Status = SyncronizationStatus.NewRequirement;
+                            roots[i].Status = SyncronizationStatus.IsNew;
                             listOfStatus[i] = SyncronizationStatus.Synchronized;
                         }
                         i++;
@@ -698,7 +690,7 @@ namespace SOLNONEX.Office.IR4W
             {
                 for (int i = 0; i < roots.Count; i++)
                 {
-                    if (listOfStatus[i] != SyncronizationStatus.Synchronized && listOfStatus[i] != SyncronizationStatus.OK)
+                    if (listOfStatus[i] != SyncronizationStatus.Synchronized && listOfStatus[i] != SyncronizationStatus.Synchronized)
                     {
                         roots[i].SyncrAction = actionTobeApplied;
                     }
@@ -724,13 +716,13 @@ namespace SOLNONEX.Office.IR4W
         /// </summary>
         private SyncronizationAction? GetDefaultActionForElement(SyncronizationStatus status)
         {
-            if (status == SyncronizationStatus.OK)
+            if (status == SyncronizationStatus.Synchronized)
             {
                 return null; //We don't change anything
             }
-            else if (status == SyncronizationStatus.NewRequirement || status == SyncronizationStatus.ContentConflict)
+            else if (status == SyncronizationStatus.IsNew || status == SyncronizationStatus.ContentConflict)
             {
-                return SyncronizationAction.UpdateInnovator; //We update the repository
+                return SyncronizationAction.ReplaceInModel; //We update the repository
             }
             else if (status == SyncronizationStatus.OnlyNameModified)
             {
@@ -738,7 +730,7 @@ namespace SOLNONEX.Office.IR4W
             }
             else if (status == SyncronizationStatus.NameConflict)
             {
-                return SyncronizationAction.UpdateInnovator; //We update the repository
+                return SyncronizationAction.ReplaceInModel; //We update the repository
             }
             return null; //We don't know what we have regardless of the conflict type
         }

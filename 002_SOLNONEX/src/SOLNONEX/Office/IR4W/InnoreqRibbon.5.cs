@@ -216,7 +216,7 @@ namespace SOLNONEX.Office.IR4W
         {
             foreach (ITableElementNode brother in GetAllBrothersAndTheirChilds(roots, node))
             {
-                if (brother.Status == SyncronizationStatus.New)
+                if (brother.Status == SyncronizationStatus.IsNew)
                 {
                     continue;
                 }
@@ -238,9 +238,9 @@ namespace SOLNONEX.Office.IR4W
                         brother.SyncrAction = automaticAction.Value;
                     }
                 }
-                else if (syncStatus[index] == SyncronizationStatus.ModifiedLocally && brother.SyncrAction == SyncronizationAction.None)
+                else if (syncStatus[index] == SyncronizationStatus.OutgoingChanges && brother.SyncrAction == SyncronizationAction.None)
                 {
-                    brother.SyncrAction = SyncronizationAction.UpdateRepository;
+                    brother.SyncrAction = SyncronizationAction.ReplaceInModel;
                 }
             }
         }
@@ -334,7 +334,7 @@ namespace SOLNONEX.Office.IR4W
                     // The && binds tighter than ||. Siblings are refreshed either after a new
                     // element synchronizes successfully, or when no result was given and the
                     // element had an action.
-                    if (status == SyncronizationStatus.New && synchronized.GetValueOrDefault() || !result.HasValue && action != SyncronizationAction.None)
+                    if (status == SyncronizationStatus.IsNew && synchronized.GetValueOrDefault() || !result.HasValue && action != SyncronizationAction.None)
                     {
                         UpdateTheStatusOfTheBrothers(session, roots, roots[i], statuses, automaticAction);
                     }
@@ -345,7 +345,7 @@ namespace SOLNONEX.Office.IR4W
                     // final outcome.
                     if (synchronized == false && status != SyncronizationStatus.Synchronized && action != SyncronizationAction.None)
                     {
-                        status = SyncronizationStatus.Conflict;
+                        status = SyncronizationStatus.BothChanged;
                         if (!conflicts.Any(p => p.Element.UUID.Equals(roots[i].Element.UUID)))
                         {
                             conflicts.Add(roots[i]);

@@ -14,9 +14,7 @@ using RenmeNia.API.srv;
 using RenmeNia.API.icw2elem;
 using SOLNONEX.Office.Shared.Internationalization;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
-using SOLNONEX.Office.IR4W.UserControls.Settings;
-using SOLNONEX.Office.IR4W.Utils.Repository;
-using RenmeNia.API.icw2frm;
+using static SOLNONEX.Office.IR4W.UserControls.Settings;
 using SOLNONEX.Office.JanusView.Controls;
 using System.Windows;
 using SOLNONEX.Office.ApplicationController.Classes;
@@ -29,20 +27,17 @@ using RenmeNia.Util.Server;
 using System.Windows.Xps.Packaging;
 using Word = Microsoft.Office.Interop.Word;
 using System.Xml.XPath;
-using SOLNONEX.Office.IR4W.Utils.QueryCommon;
 using SOLNONEX.Office.IR4W.Utils;
 using Application = Microsoft.Office.Interop.Word.Application;
 using ApplicationException = System.ApplicationException;
 using SOLNONEX.Office.IR4W.Utils.Conversion;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Core;
-using SOLNONEX.Office.IR4W.APPCustomClasses;
-using SOLNONEX.Office.Editor.OfficeTemplates;
-using static SOLNONEX.Office.IR4W.Globals.ThisAddIn;
+using static SOLNONEX.Office.IR4W.ThisAddIn;
 using System.Windows.Forms;
 using RenmeNia.Dialog.Public;
 using RenmeNia.Util;
-using SOLNONEX.Office.Shared.DocumentSplitAndMerge;
+using Model = RenmeNia.API.srv.Model;
 
 
 namespace SOLNONEX.Office.IR4W
@@ -78,7 +73,7 @@ namespace SOLNONEX.Office.IR4W
                 NamespaceSelection selectionWindow = new NamespaceSelection();
                 selectionWindow.ShowInTaskBar = true;
                 // show the anchor selection window
-                selectionWindow.SelectSingle(model.AsExcellenceModel.ModelRoot, label, NamespacePurpose.PickFromList, ListUtil.Filter<ELElement>(containers), condition);
+                selectionWindow.SelectSingle(model.AsExcellenceModel.ModelRoot, label, NamespacePurpose.ContainerFromList, ListUtil.Filter<ELElement>(containers), condition);
 
                 // When the dialog is confirmed but nothing is selected, neither branch breaks, so
                 // the dialog is simply shown again.
@@ -274,7 +269,7 @@ namespace SOLNONEX.Office.IR4W
                     // and restore the view state.
                     if (fullRefresh && StereotypesChangeHelper.Instance.SearchForStereotypeChanges(session, session.TaskPane.Janus.LoggedInModel) == true)
                     {
-                        session.TaskPane.Settings.ForcefullRefresh(session,session.TaskPane.Janus.LoggedInModel);
+                        session.TaskPane.Settings.ForcefullRefresh(session,session.TaskPane.Janus.LoggedInModel, true);
                         stopLoading = false;
                         return true;
                     }               
@@ -747,7 +742,7 @@ namespace SOLNONEX.Office.IR4W
                     {
                         // For a brother position the found node is used as the sibling, and its
                         // own parent becomes the parent.
-                        if (position == RequirementPositionAtCreate.AsSon)
+                        if (position == RequirementPositionAtCreate.AsChildLast)
                         {
                             brotherNod = null;
                         }
@@ -855,7 +850,7 @@ namespace SOLNONEX.Office.IR4W
                         {
                             if (resultNode.Parent.Sons.Count > 0)
                             {
-                                position = RequirementPositionAtCreate.AsSon;
+                                position = RequirementPositionAtCreate.AsChildLast;
                             }
   
                         }
@@ -919,11 +914,11 @@ namespace SOLNONEX.Office.IR4W
 
 
                 }
-                else if (position == RequirementPositionAtCreate.AsSon || (position == RequirementPositionAtCreate.AsBrotherAfter && brotherNod != null && brotherNod.Sons.Count == 0) || (brotherNod == null))
+                else if (position == RequirementPositionAtCreate.AsChildLast || (position == RequirementPositionAtCreate.AsBrotherAfter && brotherNod != null && brotherNod.Sons.Count == 0) || (brotherNod == null))
                 {
                     // For AsSon, the first existing son is used as the sibling, so the later
                     // insert uses the sibling path.
-                    if (position == RequirementPositionAtCreate.AsSon)
+                    if (position == RequirementPositionAtCreate.AsChildLast)
                     {
                         brotherNod = parentNode.Sons.Count > 0 ? parentNode.Sons.First() : brotherNod;
                     }

@@ -5,10 +5,11 @@ using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Markup;
 using Microsoft.Office.Interop.Word;
+using Range = Microsoft.Office.Interop.Word.Range;
 using Microsoft.Office.Tools.Ribbon;
 using SOLNONEX.Office.ApplicationController.Classes;
-using SOLNONEX.Office.IR4W.Globals;
-using SOLNONEX.Office.IR4W.UserControls.Settings;
+using static SOLNONEX.Office.IR4W.Globals;
+using static SOLNONEX.Office.IR4W.UserControls.Settings;
 using SOLNONEX.Office.IR4W.Utils;
 using SOLNONEX.Office.IR4W.Utils.Conversion;
 using SOLNONEX.Office.Shared;
@@ -19,6 +20,7 @@ using SOLNONEX.Office.Shared.Converters;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
 using SOLNONEX.Office.Shared.Internationalization;
+using TableCell = SOLNONEX.Office.Shared.Classes.TableCell;
 
 
 namespace SOLNONEX.Office.IR4W
@@ -81,7 +83,7 @@ namespace SOLNONEX.Office.IR4W
         /// </summary>
         public ITableElementNode InsertOfflineRequirement(PlugInClone session, string type, Range InsertionRange)
         {
-            return AddOfflineRequirement(session, RequirementPositionAtCreate.After, type, InsertionRange);
+            return AddOfflineRequirement(session, RequirementPositionAtCreate.AsBrotherAfter, type, InsertionRange);
         }
 
 
@@ -133,11 +135,11 @@ namespace SOLNONEX.Office.IR4W
                 string templateName = comboBoxRibbonNewReqTemplate.Text;
                 if (session.TaskPane.Janus.LoggedInModel.ModelType == ModelType.Offline)
                 {
-                    AddOfflineRequirement(session, RequirementPositionAtCreate.After, templateName, r);
+                    AddOfflineRequirement(session, RequirementPositionAtCreate.AsBrotherAfter, templateName, r);
                 }
                 else
                 {
-                    CreateNewRequirement(session, RequirementPositionAtCreate.After, insertingInTable);
+                    CreateNewRequirement(session, RequirementPositionAtCreate.AsBrotherAfter, insertingInTable);
                 }
             }
             catch (Exception ex)
@@ -190,7 +192,7 @@ namespace SOLNONEX.Office.IR4W
             }
             catch (Exception ex)
             {
-                ApplicationLog.ApplicationLogManager.AddInError_Ribbon(ex, false);
+                ApplicationLogManager.AddInError_Ribbon(ex, false);
             }
         }
 
@@ -229,12 +231,12 @@ namespace SOLNONEX.Office.IR4W
                 if (session.TaskPane.Janus.LoggedInModel.ModelType == ModelType.Offline)
                 {
                     string templateName = comboBoxRibbonNewReqTemplate.Text;
-                    AddOfflineRequirement(session, RequirementPositionAtCreate.Before, templateName, r);
+                    AddOfflineRequirement(session, RequirementPositionAtCreate.AsBrotherBefore, templateName, r);
                 }
                 else
                 {
                     CreateNewRequirement(session,
-                                         RequirementPositionAtCreate.Before,
+                                         RequirementPositionAtCreate.AsBrotherBefore,
                                          insertingInTable);
                 }
             }
@@ -369,7 +371,7 @@ namespace SOLNONEX.Office.IR4W
                 // If the lookup fails, a generic warning still goes out, so the false result is
                 // never silent unless messages are silenced.
                 WindowManager.ShowWarning(Resources.OtherDoNotInsertInWord, messageTitle, MessageBoxButton.OK, AreMessagesSilenced);
-                ApplicationLog.ApplicationLogManager.AddInError_Document(ex, false);
+                ApplicationLogManager.AddInError_Document(ex, false);
             }
             return false;
         }
@@ -393,7 +395,7 @@ namespace SOLNONEX.Office.IR4W
 
                 if (contentControl != null)
                 {
-                    int Id = contentControl.ID;
+                    string Id = contentControl.ID;
                     ITableElementNode newParent = null;
                     ITableElementNode elementNode = null;
 
@@ -417,7 +419,7 @@ namespace SOLNONEX.Office.IR4W
                     }
 
                     string flowDocumentString = null;
-                    ITableCell cell = offlineNode.Element.Cells.Values.FirstOrDefault(p => p.Type == TYPE.FLOWDOCUMENT);
+                    ITableCell cell = offlineNode.Element.Cells.Values.FirstOrDefault(p => p.Type == TYPE.FlowText);
                     if (cell != null)
                     {
                         flowDocumentString = cell.Value;
@@ -514,7 +516,7 @@ namespace SOLNONEX.Office.IR4W
                 ThisAddIn.SearchForParent(session, ThisAddIn.Application.Selection.Range, out parentUUID, out positionSelected );
                 // An empty position from the search means the cursor is inside the parent, so the
                 // item is made a child. Otherwise it becomes a sibling after.
-                RequirementPositionAtCreate positionAtCreate = String.IsNullOrEmpty(positionSelected) ? RequirementPositionAtCreate.OverInAWordCursor : RequirementPositionAtCreate.After;
+                RequirementPositionAtCreate positionAtCreate = String.IsNullOrEmpty(positionSelected) ? RequirementPositionAtCreate.OverInAWordCursor : RequirementPositionAtCreate.AsBrotherAfter;
 
                 if (!parentUUID.Equals(""))
                 {
@@ -610,21 +612,21 @@ namespace SOLNONEX.Office.IR4W
                         offset = -1;
                         elementNode = CreateNewTableElementNodeOnlyInDocument(session, parentElement, stereotypeUUIDOfNewRequirement, false);
                         break;
-                    case RequirementPositionAtCreate.After:
+                    case RequirementPositionAtCreate.AsBrotherAfter:
                         // After: offset is the sibling count, for example 3 siblings give 3, which
                         // appends at the end. Before: offset is the parent's own index among its
                         // siblings.
                         offset = parentElement.Parent.Sons.Count;
                         elementNode = CreateNewTableElementNodeOnlyInDocument(session, parentElement, stereotypeUUIDOfNewRequirement, true);
                         break;
-                    case RequirementPositionAtCreate.Before:
+                    case RequirementPositionAtCreate.AsBrotherBefore:
                         offset = parentElement.Parent.Sons.IndexOf(parentElement);
                         elementNode = CreateNewTableElementNodeOnlyInDocument(session, parentElement, stereotypeUUIDOfNewRequirement, true);
                         break;
                 }
                 if (positionAtCreate != RequirementPositionAtCreate.OverInAWordCursor)
                 {
-                    session.TaskPane.Settings._AddNewRequirementToRoots(session, elementNode, parentElement, offset, positionAtCreate == RequirementPositionAtCreate.After);
+                    session.TaskPane.Settings._AddNewRequirementToRoots(session, elementNode, parentElement, offset, positionAtCreate == RequirementPositionAtCreate.AsBrotherAfter);
                 }
                 else
                 {
@@ -749,7 +751,7 @@ namespace SOLNONEX.Office.IR4W
                 element.Cells[pair.Key].IsReadOnly = pair.Value.IsReadOnly;
                 // Only pick-list cells copy their possible values and default value from the
                 // stereotype.
-                if (pair.Value.Type == TYPE.PICKLIST || pair.Value.Type == TYPE.PICKMULTILIST)
+                if (pair.Value.Type == TYPE.PickList || pair.Value.Type == TYPE.PickMultiList)
                 {
                     element.Cells[pair.Key].PossibleValues = pair.Value.PossibleValues;
                     element.Cells[pair.Key].Value = pair.Value.Value;

@@ -2,7 +2,6 @@ using RenmeNia.API;
 using RenmeNia.API.icw2elem;
 using RenmeNia.Dialog.Public;
 using SOLNONEX.Office.IR4W.Utils;
-using SOLNONEX.Office.IR4W.Utils.Interface;
 using SOLNONEX.Office.IR4W.Utils.WordModels;
 using SOLNONEX.Office.IR4W.Windows;
 using SOLNONEX.Office.Shared;
@@ -13,10 +12,8 @@ using SOLNONEX.Office.Shared.Converters;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Internationalization;
 using SOLNONEX.Office.Shared.Interfaces;
-using SOLNONEX.Office.Shared.Models;
 using SOLNONEX.Office.ApplicationController.Classes;
 using System.Windows.Forms;
-using SOLNONEX.Office.IR4W.Controllers;
 
 using System;
 using System.Collections.Generic;
@@ -26,8 +23,6 @@ using System.Windows;
 using System.Windows.Documents;
 using RenmeNia.Util;
 using SOLNONEX.Office.IR4W.Utils.Conversion;
-using SOLNONEX.Office.Shared.LifecycleAndPhases;
-using SOLNONEX.Office.IR4W.Utils.PropagateLocks.Event;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace SOLNONEX.Office.IR4W
@@ -356,7 +351,7 @@ namespace SOLNONEX.Office.IR4W
 
                             break;
                         }
-                    case RequirementPositionAtCreate.AddAsPeer:
+                    case RequirementPositionAtCreate.AsBrotherAfter:
                         {
                             // A peer goes right after the node among its siblings, while AddAbove
                             // takes the node's own index and pushes the node down.
@@ -365,7 +360,7 @@ namespace SOLNONEX.Office.IR4W
                             newNode = CreateNewTableElementNodeOnlyInDocument(session, node, selectedTemplateKey, true);
                             break;
                         }
-                    case RequirementPositionAtCreate.AddAbove:
+                    case RequirementPositionAtCreate.AsBrotherBefore:
                         {
                             insertIndex = node.Parent.Sons.IndexOf(node);
                             brotherUUID = node.Element.UUID;
@@ -447,7 +442,7 @@ namespace SOLNONEX.Office.IR4W
                     {
 
 
-                        session.TaskPane.Settings._AddNewRequirementToRoots(session, newNode, node, insertIndex, position != RequirementPositionAtCreate.AddAbove);
+                        session.TaskPane.Settings._AddNewRequirementToRoots(session, newNode, node, insertIndex, position != RequirementPositionAtCreate.AsBrotherBefore);
                     }
                     else
                     {
@@ -456,7 +451,7 @@ namespace SOLNONEX.Office.IR4W
                 }
                 else
                 {
-                    session.TaskPane.Settings._AddNewRequirementToRoots(session, newNode, node, insertIndex, position != RequirementPositionAtCreate.AddAbove);
+                    session.TaskPane.Settings._AddNewRequirementToRoots(session, newNode, node, insertIndex, position != RequirementPositionAtCreate.AsBrotherBefore);
                 }
 
 
@@ -476,7 +471,7 @@ namespace SOLNONEX.Office.IR4W
                         {
                             // In these cases the new control goes at the original selection start,
                             // because there is no placed child to position after.
-                            if (position == RequirementPositionAtCreate.OnlyInDocument || (position == RequirementPositionAtCreate.AddAsPeer && (node.Sons.Count == 0 || node.Sons.Select(p => p.IsDisplayed).Count() == 0)))
+                            if (position == RequirementPositionAtCreate.OnlyInDocument || (position == RequirementPositionAtCreate.AsBrotherAfter && (node.Sons.Count == 0 || node.Sons.Select(p => p.IsDisplayed).Count() == 0)))
                             {
                                 callerRange = range;
                                 BuildingBlockTemplate selectedTemplateValue = GetTemplate(session, selectedTemplate, selectedTemplateKey);
@@ -673,7 +668,7 @@ namespace SOLNONEX.Office.IR4W
         /// </summary>
         private Microsoft.Office.Interop.Word.Range GetNewInsertionRange(PlugInClone session, Microsoft.Office.Interop.Word.Range insertionRange, RequirementPositionAtCreate position, string brotherUUID, ITableElementNode elementNode)
         {
-            if (position == RequirementPositionAtCreate.AddAbove)
+            if (position == RequirementPositionAtCreate.AsBrotherBefore)
             {
                 Microsoft.Office.Interop.Word.ContentControl cc = Globals.ThisAddIn.GetContentControlByUUID(session, brotherUUID);
                 if (cc != null)
@@ -706,7 +701,7 @@ namespace SOLNONEX.Office.IR4W
                     // moved one before the first table's start.
                     if (range.Tables.Count > 0)
                     {
-                        if (position == RequirementPositionAtCreate.AddAbove)
+                        if (position == RequirementPositionAtCreate.AsBrotherBefore)
                         {
                             int Start_Row = range.Tables[1].Range.Start - 1;
                             int End_Row = range.Tables[1].Range.Start - 1;
@@ -724,7 +719,7 @@ namespace SOLNONEX.Office.IR4W
                     return range;
                 }
             }
-            else if (position == RequirementPositionAtCreate.AddAsPeer)
+            else if (position == RequirementPositionAtCreate.AsBrotherAfter)
             {
                 Microsoft.Office.Interop.Word.ContentControl cc = Globals.ThisAddIn.GetContentControlByUUID(session, brotherUUID);
                 if (cc != null)
@@ -736,7 +731,7 @@ namespace SOLNONEX.Office.IR4W
                     {
                         if (modifiedRange.Tables.Count > 0)
                         {
-                            if (position == RequirementPositionAtCreate.AddAbove)
+                            if (position == RequirementPositionAtCreate.AsBrotherBefore)
                             {
                                 int Start_Row = modifiedRange.Tables[1].Range.Start - 1;
                                 int End_Row = modifiedRange.Tables[1].Range.Start - 1;
@@ -765,7 +760,7 @@ namespace SOLNONEX.Office.IR4W
                     {
                         if (modifiedRange.Tables.Count > 0)
                         {
-                            if (position == RequirementPositionAtCreate.AddAbove)
+                            if (position == RequirementPositionAtCreate.AsBrotherBefore)
                             {
                                 int Start_Row = modifiedRange.Tables[1].Range.Start - 1;
                                 int End_Row = modifiedRange.Tables[1].Range.Start - 1;
@@ -786,7 +781,7 @@ namespace SOLNONEX.Office.IR4W
             }
             if (insertionRange.Tables.Count > 0)
             {
-                if (position == RequirementPositionAtCreate.AddAbove)
+                if (position == RequirementPositionAtCreate.AsBrotherBefore)
                 {
                     int Start_Row = insertionRange.Tables[1].Range.Start - 1;
                     int End_Row = insertionRange.Tables[1].Range.Start - 1;

@@ -38,7 +38,7 @@ namespace SOLNONEX.Office.IR4W
 				// applied to both views only when the dialog is confirmed. The session is saved
 				// whatever the dialog result. When offline, only the offline column set is
 				// offered.
-				if (actSession.TaskPane.Janus.LoggedInModel != null && actSession.TaskPane.Janus.LoggedInModel.ModelType != ModelType.NONE)
+				if (actSession.TaskPane.Janus.LoggedInModel != null && actSession.TaskPane.Janus.LoggedInModel.ModelType != ModelType.None)
 				{
 					actSession.TaskPane.Settings.ColumnsDefined.InitializeDefaultValues(actSession, actSession.TaskPane.Settings.CachedModels[actSession.TaskPane.Janus.LoggedInModel].Roots.Labels);
 					CustomWindow customWindow = new CustomWindow(actSession.TaskPane.Settings.ColumnsDefined, Resources.ColumnsDefineSettings);

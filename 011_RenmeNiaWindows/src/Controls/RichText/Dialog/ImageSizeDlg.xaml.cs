@@ -4,6 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using ActiproSoftware.Windows.Controls.Editors;
 using RenmeNia.Util;
+using RenmeNia.Util.UndoRedo.RakHistory;
 
 namespace RenmeNia.Windows.Controls.RichText.Dialog
 {

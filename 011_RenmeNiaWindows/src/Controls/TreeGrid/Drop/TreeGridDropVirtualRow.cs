@@ -26,7 +26,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Drop
 		{
 			get { return _newPath; }
 		}
-		public void InitNewPath(IEnumerable<ITreeGridNode> source)
+		public void InitNewPath(IEnumerable<ITreeGridNode> source = null)
 		{
 			// A null source gives an empty path, never null.
 			if (source == null)

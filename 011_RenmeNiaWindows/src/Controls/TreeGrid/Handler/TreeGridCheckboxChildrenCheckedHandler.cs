@@ -9,6 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Media;
+using RenmeNia.Util.DataBindingConverters;
 using RenmeNia.Windows.Controls.TreeGrid.Converter;
 using RenmeNia.Windows.Controls.TreeGrid.Events;
 

@@ -561,7 +561,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
       if (AsITreeGridCheckHandler.SameForCheckingHandler.GetKey(node).Equals(AsITreeGridCheckHandler.SameForCheckingHandler.GetKey(referenceNode)))
         result.Add(node);
 
-      foreach (var child in node.AllChildren)
+      foreach (ITreeGridNodeInternal child in node.AllChildren)
         CollectSameForChecking(child, referenceNode, result);
     }
 
@@ -596,7 +596,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
       }
 
       // Recursively process all descendants
-      foreach (var child in node.AllChildren)
+      foreach (ITreeGridNodeInternal child in node.AllChildren)
         CollectSameForChecking(child, nodes, result);
     }
 
@@ -646,7 +646,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
 			StartCheckChanging();
       try
       {
-        foreach (var child in branchRoot.AllChildren)
+        foreach (ITreeGridNodeInternal child in branchRoot.AllChildren)
         {
           // Setting only on a real change avoids a HandleIsCheckedChanged call for nodes already
           // in the target state.
@@ -707,7 +707,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
     private bool CheckOnlyChildren(ITreeGridNodeInternal node, ITreeGridNodeInternal toCheck)
     {
       var checkedNodeInBranch = false;
-      foreach (var child in node.AllChildren)
+      foreach (ITreeGridNodeInternal child in node.AllChildren)
       {
         CheckOnlyNode(child, toCheck);
         // Overwritten on each loop pass, so the result reflects only the last child's branch.

@@ -1,5 +1,4 @@
 using RenmeNia.Util;
-using RenmeNia.Windows.Controls.Innovator;
 using RenmeNia.Windows.Utilities.MultiSelectorDragAndDrop;
 using System.Collections.Generic;
 using System.Windows.Controls;

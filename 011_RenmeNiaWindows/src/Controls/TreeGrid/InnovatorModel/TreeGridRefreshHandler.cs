@@ -103,9 +103,8 @@ namespace RenmeNia.Windows.Controls.TreeGrid.InnovatorModel
                 Tree.Root.InternalITreeGridRootNode.StopExpandedChanging();
             }
 
-            // Run after expanding so the nodes at the saved position exist; doExpand is false
-            // because expanding was done above.
-            PositionHandler.RestorePosition(doExpand:false);
+            // Run after expanding so the nodes at the saved position exist; focus is not taken.
+            PositionHandler.RestorePosition(catchFocus: false);
 
             if (WasSelectedKey != null)
             {

@@ -61,7 +61,7 @@ namespace SOLNONEX.Office.JanusView
 
         public GridEX GridEX { get; private set; }
 
-        public enum HierarchicalType { List = 1, Tree = 2 };
+        public enum HierarchicalType { List = 1, Tree = 2, TreeWithUUID = Tree, AlwaysShowAndExpand = Tree };
 
         public JanusTree()
         {

@@ -1,8 +1,6 @@
 using RenmeNia.API.icw2elem;
 using SOLNONEX.Office.ApplicationController;
 using SOLNONEX.Office.ApplicationController.Classes;
-using SOLNONEX.Office.Excel;
-using SOLNONEX.Office.IR4E.Dialogs;
 using SOLNONEX.Office.IR4E.Utils.ComHelper;
 using SOLNONEX.Office.IR4E.Utils.Data;
 using SOLNONEX.Office.IR4E.Utils.Helpers;
@@ -11,9 +9,7 @@ using SOLNONEX.Office.IR4E.Windows;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Enums;
-using SOLNONEX.Office.Shared.EventHandler;
 using SOLNONEX.Office.Shared.Interfaces;
-using SOLNONEX.Office.Shared.WebService.WebService;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -25,6 +21,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Application = Microsoft.Office.Interop.Excel.Application;
+using ExcelHelpers = SOLNONEX.Office.IR4E.Utils.Helpers.ExcelHelpers;
 
 namespace SOLNONEX.Office.IR4E.UserPanels
 {

@@ -33,7 +33,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
             }
 
 
-            ApplicationController.Instance.SetTabControl(tabControl);
+            ApplicationController.ApplicationController.Instance.SetTabControl(tabControl);
         }
 
         public ITableElementNode ElementBeingMoved

@@ -15,11 +15,9 @@ using SOLNONEX.Office.IR4E.Windows;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Interfaces;
-using SOLNONEX.Office.Shared.WorkSheetUtilities;
 
 using SOLNONEX.Office.Shared.Internationalization;
 using Resources = SOLNONEX.Office.Shared.Internationalization.Resources;
-using SOLNONEX.Office.Shared.Constants;
 
 using System.Windows.Input;
 using System.Windows;
@@ -39,12 +37,8 @@ using SOLNONEX.Office.IR4E.Utils.Helpers;
 using SOLNONEX.Office.IR4E.Utils.Data;
 
 
-using SOLNONEX.Office.IR4E.Utils.HelperClasses;
 using SOLNONEX.Office.ApplicationController;
-using ProcessMouse = SOLNONEX.Office.Shared.MouseHelper.ProcessMouse;
 using SOLNONEX.Office.Shared.Exceptions;
-using SOLNONEX.Office.IR4E.Utils.Settings;
-using RenmeNia.Dialog.Public.Types;
 using Office = Microsoft.Office.Interop.Excel;
 
 namespace SOLNONEX.Office.IR4E.UserPanels
@@ -490,7 +484,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                             UserName = row.UserName,
                             XmlTag = row.XmlTag,
                         };
-                        LoginProblems problems = LoginProblems.NoProblem;
+                        LoginProblems problems = LoginProblems.None;
                         if (row.Status == SessionStatus.IsLoggedOut)
                         {
                             problems = _appController.IsConnectionInformationValid(row.RepositoryName);
@@ -503,7 +497,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                         taskNav.Settings.labelDetailsPort.Background = Brushes.Transparent;
                         taskNav.Settings.labelDetailsHost.Background = Brushes.Transparent;
                         taskNav.Settings.labelDetailsRepository.Background = Brushes.Transparent;
-                        if (problems != LoginProblems.NoProblem)
+                        if (problems != LoginProblems.None)
                         {
                             if (problems == LoginProblems.HostAndPortInvalid)
                             {

@@ -6,13 +6,11 @@ using Microsoft.Office.Tools.Excel;
 using RenmeNia.Util.RegistryManager;
 using SOLNONEX.Office.IR4E.Utils.Conversion;
 using SOLNONEX.Office.IR4E.Utils.Helpers;
-using SOLNONEX.Office.IR4E.Utils.Innovator;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
-using SOLNONEX.Office.Shared.Properties;
 // ReSharper disable NonReadonlyMemberInGetHashCode
 
 namespace SOLNONEX.Office.IR4E.Utils
@@ -453,7 +451,7 @@ namespace SOLNONEX.Office.IR4E.Utils
             }
             catch (Exception ex)
             {
-                ex.ProcessError();
+                ApplicationLogManager.ProcessError(ex);
             }
         }
 
@@ -535,7 +533,7 @@ namespace SOLNONEX.Office.IR4E.Utils
             }
             catch (Exception ex)
             {
-                ex.ProcessError();
+                ApplicationLogManager.ProcessError(ex);
             }
         }
         #endregion

@@ -7,7 +7,7 @@ using System.Linq;
 using SOLNONEX.Office.ApplicationController;
 using SOLNONEX.Office.ApplicationController.Classes;
 using SOLNONEX.Office.IR4E.UserPanels;
-using SOLNONEX.Office.IR4E.UserPanels.Settings;
+using static SOLNONEX.Office.IR4E.UserPanels.Settings;
 using SOLNONEX.Office.IR4E.Utils.Helpers;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Interfaces;

@@ -11,7 +11,6 @@ namespace SOLNONEX.Office.IR4W.UserControls
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Windows.Threading;
-    using RenmeNia.Windows.Helpers;
     using RenmeNia.Util.RegistryManager;
 
     using Utils;

@@ -1,6 +1,5 @@
 using Microsoft.Office.Interop.Word;
 using SOLNONEX.Office.ApplicationController.Classes;
-using SOLNONEX.Office.IR4W.BL;
 using SOLNONEX.Office.IR4W.Utils;
 using SOLNONEX.Office.IR4W.Windows;
 using SOLNONEX.Office.Shared.ApplicationLog;

@@ -31,7 +31,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using System.Xml;
-using SOLNONEX.Office.Shared.Icons;
 using SOLNONEX.Office.Editor;
 using ActiproSoftware.Windows.Media;
 using Brushes = System.Windows.Media.Brushes;
@@ -463,9 +462,9 @@ namespace SOLNONEX.Office.IR4W.UserControls
                         CachedModels[e.Model].Roots = e.AllTableElements;
                         Fill(session, e.Model);
                     });
-                    if (Thread.CurrentThread.GetApartmentState() == ApartmentState.MTA)
+                    if (System.Threading.Thread.CurrentThread.GetApartmentState() == ApartmentState.MTA)
                     {
-                        var thread = new Thread(safeAction.Invoke);
+                        var thread = new System.Threading.Thread(safeAction.Invoke);
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.Start();
                     }
@@ -496,9 +495,9 @@ namespace SOLNONEX.Office.IR4W.UserControls
 
                         UpdateStereotypeList(session, e.Model, e.AllStereotypes, true);
                     });
-                    if (Thread.CurrentThread.GetApartmentState() == ApartmentState.MTA)
+                    if (System.Threading.Thread.CurrentThread.GetApartmentState() == ApartmentState.MTA)
                     {
-                        var thread = new Thread(safeAction.Invoke);
+                        var thread = new System.Threading.Thread(safeAction.Invoke);
                         thread.SetApartmentState(ApartmentState.STA);
                         thread.Start();
                     }
@@ -1586,17 +1585,17 @@ namespace SOLNONEX.Office.IR4W.UserControls
                                 node.Status =
                                     session.ApplicationController.GetCombinedSyncStatus(node.Status !=
                                                                                             SyncronizationStatus.
-                                                                                                LocallyNew
+                                                                                                IsNew
                                                                                             ? SyncronizationStatus.Modified
                                                                                             : SyncronizationStatus.
-                                                                                                  LocallyNew,
+                                                                                                  IsNew,
                                                                                             node.LastRepositoryStatus);
                             }
                         }
                         else
                         {
                             node.Status =
-                                session.ApplicationController.GetCombinedSyncStatus(SyncronizationStatus.LocallyNew,
+                                session.ApplicationController.GetCombinedSyncStatus(SyncronizationStatus.IsNew,
                                                                                         node.LastRepositoryStatus);
                         }
                     }
@@ -1829,7 +1828,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
                             currentModelName = CurrentModelSettings.Model.Name;
                             currentRepository = CurrentModelSettings.Model.Repository;
                         }
-                        var wdog = new Innovator.Dialog.Public.Login.LogWindow(LicenseManager.Instance.LicenseServer, currentModelName, currentRepository) { ShowInTaskbar = true, ResizeMode = ResizeMode.NoResize };
+                        var wdog = new RenmeNia.Dialog.Public.Login.LogWindow(LicenseManager.Instance.LicenseServer, currentModelName, currentRepository) { ShowInTaskbar = true, ResizeMode = ResizeMode.NoResize };
                         wdog.ShowDialog();
                         if (wdog.DialogResult == true)
                         {
@@ -1934,7 +1933,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
             catch (Exception ex)
             {
                 DiscardModelLoading(originSession, e.AddedItems[0] as IModel);
-                if(ex.InnerException != null && ex.InnerException is Innovator.API.srv.protocol.LicSrvErrorException)
+                if(ex.InnerException != null && ex.InnerException is RenmeNia.API.srv.protocol.LicSrvErrorException)
                     WindowManager.ShowError(ex.Message, Strings.SettingsBtnLogIn, MessageBoxButton.OK);
                 
                 ApplicationLogManager.AddInError_TaskPane("Settings", ex);
@@ -1967,7 +1966,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
                 if (btn != null)
                 {
                     LicenseHelper.RegisterLicense();
-                    Innovator.Dialog.Public.Login.LogWindow wdog;
+                    RenmeNia.Dialog.Public.Login.LogWindow wdog;
                     using (new OverrideCursor(Cursors.Wait))
                     {
                         string modelName = null;
@@ -1985,7 +1984,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
                             repository = currentLoginData.RepositoryName;
                         }
 
-                        wdog = new Innovator.Dialog.Public.Login.LogWindow(LicenseManager.Instance.LicenseServer, modelName, repository) { ShowInTaskbar = true, ResizeMode = ResizeMode.NoResize };
+                        wdog = new RenmeNia.Dialog.Public.Login.LogWindow(LicenseManager.Instance.LicenseServer, modelName, repository) { ShowInTaskbar = true, ResizeMode = ResizeMode.NoResize };
 
                     }
 
@@ -2080,14 +2079,14 @@ namespace SOLNONEX.Office.IR4W.UserControls
                     }
                 }
             }
-            catch (Innovator.API.net.InoNetException ex)
+            catch (RenmeNia.API.net.InoNetException ex)
             {
                 WindowManager.ShowError(ex.Message, Strings.SettingsBtnLogIn, MessageBoxButton.OK);
                 ApplicationLogManager.AddInError_TaskPane("Settings", ex);
             }
             catch (Exception ex)
             {
-                if (ex.InnerException != null && ex.InnerException.GetType().Equals(typeof(Innovator.API.srv.protocol.LicSrvErrorException)))
+                if (ex.InnerException != null && ex.InnerException.GetType().Equals(typeof(RenmeNia.API.srv.protocol.LicSrvErrorException)))
                 {
                     WindowManager.ShowError(ex.Message, 
                         Strings.SettingsBtnLogIn, MessageBoxButton.OK);
@@ -2113,7 +2112,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
             var users = session.ApplicationController.GetAllUsers(logginSession.RepositoryName, logginSession.ModelName, logginSession.ModelType);
             var logins = session.ApplicationController.GetCurrentLogins(logginSession.RepositoryName, logginSession.ModelName, logginSession.ModelType);
             // Optimization for windows user
-            var currentHostOnly = logins.Where(o => o.HostDisplay != null && o.HostDisplay.Contains(Innovator.API.util.SystemUtils.FQHostName)).ToList();
+            var currentHostOnly = logins.Where(o => o.HostDisplay != null && o.HostDisplay.Contains(RenmeNia.API.util.SystemUtils.FQHostName)).ToList();
             if (currentHostOnly.Count > 0)
             {
                 users.Clear();
@@ -2155,7 +2154,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
         private void ListView_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
 
-            var token = Innovator.Util.Windows.MouseCursor.RegisterUntimedBusyObject(this);
+            var token = RenmeNia.Util.Windows.MouseCursor.RegisterUntimedBusyObject(this);
 
             try
             {
@@ -2241,7 +2240,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
             }
             finally
             {
-                Innovator.Util.Windows.MouseCursor.UnregisterUntimedBusyObject(token);
+                RenmeNia.Util.Windows.MouseCursor.UnregisterUntimedBusyObject(token);
             }
         }
 
@@ -2503,7 +2502,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
 
                     var cache = new ModelCacheElement(model) { Roots = new TableElementNodeList() };
 
-                    var node = new TableElementNode((ITableElement)null, (ITableElementNode)null, false);
+                    var node = new TableElementNode((ITableElement)null, (ITableElementNode)null, false, null);
                     cache.Roots.Add(node);
                     
                     CachedModels.Add(model, cache);

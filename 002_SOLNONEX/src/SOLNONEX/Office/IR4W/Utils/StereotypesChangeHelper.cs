@@ -1,6 +1,6 @@
 using RenmeNia.API.icw2elem;
 using SOLNONEX.Office.ApplicationController.Classes;
-using SOLNONEX.Office.IR4W.UserControls.Settings;
+using static SOLNONEX.Office.IR4W.UserControls.Settings;
 using SOLNONEX.Office.IR4W.Windows;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Enums;
@@ -59,7 +59,7 @@ namespace SOLNONEX.Office.IR4W.Utils
                     // set. Equal counts plus every old value found in the new list means
                     // unchanged, so a reorder alone is not reported. The cached values are updated
                     // right away, without asking the user.
-                    if (cell.PossibleValues != null && newCell.PossibleValues != null && (cell.Type == TYPE.ENUMERATION || cell.Type == TYPE.ENUMERATIONMULTI)
+                    if (cell.PossibleValues != null && newCell.PossibleValues != null && (cell.Type == TYPE.Enumeration || cell.Type == TYPE.EnumerationMulti)
                         && (cell.PossibleValues.Count != newCell.PossibleValues.Count
                         || cell.PossibleValues.FirstOrDefault(p => !newCell.PossibleValues.Contains(p)) != null))
                     {
@@ -93,7 +93,7 @@ namespace SOLNONEX.Office.IR4W.Utils
                 case System.Windows.MessageBoxResult.No:
                     // On No, allowReload keeps its value, so a Yes given for an earlier stereotype
                     // still applies to later ones.
-                    Globals.Ribbons.InnoreqRibbon.ChangeValueOfRibbonControl(session, Globals.Ribbons.InnoreqRibbon.buttonRibbonSynchronizeRequirements.Id, null, null, false);
+                    Globals.Ribbons.InnoreqRibbon.ChangeValueOfRibbonControl(session, Globals.Ribbons.InnoreqRibbon.buttonRibbonSynchronizeRequirements.Id, null, null, false, null, null, Globals.Ribbons.InnoreqRibbon.buttonRibbonSynchronizeRequirements.GetType().ToString());
                     return;
             }
         }
@@ -181,8 +181,7 @@ namespace SOLNONEX.Office.IR4W.Utils
                 // Stereotypes are only ever added to the cached list here, never removed.
                 if (addedStereotypes.Count > 0)
                 {
-                    ((SOLNONEX.Office.IR4W.UserControls.Settings.ModelSettings)session.TaskPane.Settings).
-                        UpdateStereotypeList(session, model, addedStereotypes, false);
+                    session.TaskPane.Settings.UpdateStereotypeList(session, model, addedStereotypes, false);
                 }
 
                 #endregion Resolve new added stereotypes
@@ -265,13 +264,13 @@ namespace SOLNONEX.Office.IR4W.Utils
             {
                 switch (cellType.Value)
                 {
-                    case TYPE.ENUMERATION:
-                    case TYPE.ENUMERATIONMULTI:
+                    case TYPE.Enumeration:
+                    case TYPE.EnumerationMulti:
                         return WdContentControlType.wdContentControlComboBox;
-                    case TYPE.LINK:
+                    case TYPE.Link:
                         return WdContentControlType.wdContentControlBuildingBlockGallery;
-                    case TYPE.TEXT:
-                    case TYPE.MEMO:
+                    case TYPE.String:
+                    case TYPE.Memo:
                         return WdContentControlType.wdContentControlRichText;
                     default:
                         return null;
@@ -382,7 +381,7 @@ namespace SOLNONEX.Office.IR4W.Utils
                                                 control.Delete(true);
                                                 continue;
                                             }
-                                            if (control.Type == GetAssociatedType(TYPE.ENUMERATION))
+                                            if (control.Type == GetAssociatedType(TYPE.Enumeration))
                                             {
                                                 string cellIdentifier = stereotypeToChange.GetCellIdentifier(tag);
                                                 var list = stereotypeToChange.Cells[cellIdentifier].PossibleValues;

@@ -24,7 +24,7 @@ namespace SOLNONEX.Office.IR4W.Utils
             Mouse.OverrideCursor = Cursors.Wait;
             // The work thread uses the add-in culture so messages are formatted in the add-in's
             // language.
-            Thread.CurrentThread.CurrentCulture = Internationalization.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = Internationalization.CurrentCulture;
 
             try
             {

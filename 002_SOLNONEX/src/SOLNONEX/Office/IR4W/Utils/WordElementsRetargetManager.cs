@@ -1,4 +1,3 @@
-using RenmeNia.API.Interface;
 using SOLNONEX.Office.Shared.Internationalization;
 using SOLNONEX.Office.Shared.Interfaces;
 using SOLNONEX.Office.Shared.ApplicationLog;

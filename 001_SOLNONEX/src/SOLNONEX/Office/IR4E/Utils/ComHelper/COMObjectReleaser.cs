@@ -3,6 +3,7 @@ namespace SOLNONEX.Office.IR4E.Utils.ComHelper
     using System;
     using System.Collections.Generic;
     using Microsoft.Office.Interop.Excel;
+    using Range = Microsoft.Office.Interop.Excel.Range;
 
     /// <summary>
     /// Class handles releasing of a large number of objects in a single instruction.

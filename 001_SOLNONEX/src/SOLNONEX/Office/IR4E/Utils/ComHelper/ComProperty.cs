@@ -2,6 +2,7 @@ namespace SOLNONEX.Office.IR4E.Utils.ComHelper
 {
     using System;
     using Microsoft.Office.Interop.Excel;
+    using Range = Microsoft.Office.Interop.Excel.Range;
 
     /// <summary>
     /// Class provides COM object manipulation mainly with reflection.

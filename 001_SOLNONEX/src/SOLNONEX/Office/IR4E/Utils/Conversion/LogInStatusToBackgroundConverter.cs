@@ -14,7 +14,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Conversion
             // Save the image in your MemoryStream
             switch (loginStatus)
             {
-                case SessionStatus.Open:
+                case SessionStatus.IsLoggedOut:
                     Resource1.NotLoggedIn.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Png);
                     return Conversion(memoryStream);
                 case SessionStatus.IsLoggedIn:

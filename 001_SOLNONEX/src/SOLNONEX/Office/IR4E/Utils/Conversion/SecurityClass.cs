@@ -49,7 +49,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Conversion
             }
             catch (Exception ex)
             {
-                ApplicationLogManager.ProcessError(ex, showMessageBox: false);
+                ApplicationLogManager.ProcessError(ex, null, false);
             }
             finally
             {
@@ -101,7 +101,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Conversion
             }
             catch (Exception ex)
             {
-                ApplicationLogManager.ProcessError(ex, showMessageBox: false);
+                ApplicationLogManager.ProcessError(ex, null, false);
             }
             finally
             {

@@ -37,7 +37,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
         /// Cells starts empty and is filled by ManagedObjectCell, whose constructor adds itself to
         /// its parent's list.
         /// </summary>
-        public AnchorObject(string uuid, Range rangeStart, Range rangeEnd, IModel model, bool tableFormat,Range tableRange)
+        public AnchorObject(string uuid, Range rangeStart, Range rangeEnd, IModel model, bool tableFormat,Range tableRange = null)
         {
             Model = model;
             RangeEnd = rangeEnd;

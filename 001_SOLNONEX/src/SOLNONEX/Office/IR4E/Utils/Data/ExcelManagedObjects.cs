@@ -238,7 +238,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
         /// An empty or null cell name only checks that the uuid is present; any exception while
         /// matching cells is treated as not in the document.
         /// </summary>
-        public bool IsInDocument(string uuid, string cellName)
+        public bool IsInDocument(string uuid, string cellName = null)
         {
             try
             {

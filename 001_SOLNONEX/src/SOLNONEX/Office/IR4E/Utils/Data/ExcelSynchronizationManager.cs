@@ -1,4 +1,5 @@
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
 using SOLNONEX.Office.Shared.EventArgs;
 using SOLNONEX.Office.Shared.Interfaces;

@@ -1,4 +1,5 @@
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using System;
 using SOLNONEX.Office.IR4E.Utils.Helpers;
 

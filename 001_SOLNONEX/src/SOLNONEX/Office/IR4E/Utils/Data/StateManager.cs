@@ -16,6 +16,7 @@ using SOLNONEX.Office.IR4E.Utils.FlowConversion;
 using SOLNONEX.Office.Shared.FlowDocumentRelated;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using Office = Microsoft.Office.Core;
+using ExcelHelpers = SOLNONEX.Office.IR4E.Utils.Helpers.ExcelHelpers;
 
 namespace SOLNONEX.Office.IR4E.Utils.Data
 {
@@ -689,7 +690,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                                     new ManagedObject(rootNodeTable.Element.UUID, bbt, rootNodeTable.ElementStereotype.Uuid, 
                                     ExcelCOMMethods.Instance.GetRange(range, 1, 1), 
                                     ExcelCOMMethods.Instance.GetRange(range, 1, ExcelCOMMethods.Instance.GetColumnsCount(range)), 
-                                    ExcelManagedObjects.Instance(sheet)[rootNode.Element.UUID].AnchorObject));
+                                    ExcelManagedObjects.Instance(sheet)[rootNode.Element.UUID].AnchorObject as Shared.Interfaces.ExcelInterfaces.IAnchor));
 
 
                                 foreach (XmlNode cellNode in itemNode.FirstChild.ChildNodes)

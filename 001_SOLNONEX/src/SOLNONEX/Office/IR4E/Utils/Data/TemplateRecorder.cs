@@ -13,7 +13,6 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
     using Range = Microsoft.Office.Interop.Excel.Range;
 
     using SOLNONEX.Office.IR4E.Utils.Helpers;
-    using Ribbons;
 
     /// <summary>
     /// This class is ctreated as a kind of fast storage for inserting the new buildingblock data when re- Synchronizing.

@@ -1,6 +1,7 @@
 using System;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using SOLNONEX.Office.IR4E.Utils.Helpers;

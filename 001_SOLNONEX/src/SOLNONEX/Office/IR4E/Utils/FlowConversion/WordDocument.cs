@@ -4,6 +4,7 @@ using System.Windows.Documents;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Word;
+using Range = Microsoft.Office.Interop.Word.Range;
 
 namespace SOLNONEX.Office.IR4E.Utils.FlowConversion
 {

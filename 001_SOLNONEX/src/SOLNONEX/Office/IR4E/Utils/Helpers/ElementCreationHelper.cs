@@ -1,6 +1,3 @@
-using RenmeNia.Util.Core;
-using SOLNONEX.Office.IR4E.Code;
-using SOLNONEX.Office.IR4E.Code.TableElement;
 using SOLNONEX.Office.IR4E.Utils.Data;
 using SOLNONEX.Office.IR4E.Utils.Data.Models;
 using SOLNONEX.Office.Shared.ApplicationLog;
@@ -244,7 +241,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             newNode.Parent = parent;
             // Marked as new with an add action so that synchronization creates it rather than
             // updating an existing one.
-            newNode.Status = SyncronizationStatus.New;
+            newNode.Status = SyncronizationStatus.IsNew;
             newNode.SyncrAction = SyncronizationAction.Add;
             // Each new element gets a fresh GUID so it can be told apart before it has been
             // synchronized.

@@ -79,7 +79,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             {
                 if (FlowDocumentConverter.IsFlowFormat(cell.Value))
                 {
-                    var fld = FlowDocumentConverter.ExtractFlowDocumentFromXAML(cell.Value);
+                    var fld = FlowDocumentConverter.ExtractFlowDocumentFromXAML(cell.Value, false);
                     _flowDocumentConverter.FlowDocumentToWordConversion(range, fld, wrapText);
                     return;
                 }

@@ -11,31 +11,20 @@ using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Interfaces;
 using RenmeNia.API.srv;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2.auth;
 using RenmeNia.API.srv.protocol;
-using RenmeNia.API.srv.net.http;
+using RenmeNia.API.srv.excellence;
 using RenmeNia.API.util;
 using RenmeNia.API;
 using System.ComponentModel;
 using ICWUtilIfc = RenmeNia.API.util.IIWUtil3;
-using RenmeNia.Dialog.Public.Layout;
-using RenmeNia.API.icw2ifc;
-using SOLNONEX.Office.Framework.Helpers;
 using SOLNONEX.Office.IR4E.UserPanels;
 using SOLNONEX.Office.IR4E.Utils.Data;
 using SOLNONEX.Office.IR4E.Windows;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.Exceptions;
 using SOLNONEX.Office.Shared.Internationalization;
-using SOLNONEX.Office.Shared.Managers.NetworkManager;
-using SOLNONEX.Office.Shared.Managers.UpdateManager;
-using SOLNONEX.Office.Shared.Managers.Util;
 using System.IO;
-using RenmeNia.Windows.Dialog;
 using System.Windows.Documents;
-using SOLNONEX.Office.IR4E.Utils.Data.Constants;
-using RenmeNia.Windows.StandardDialog.MsgIco.Stop;
-using RenmeNia.Windows.StandardDialog.MsgIco.Information;
 
 
 namespace SOLNONEX.Office.IR4E.Utils.Helpers
@@ -48,7 +37,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
         /// <summary>
         /// Handler to hold application controller       
         /// </summary>        
-        private static readonly ApplicationController APP_CONTROLLER = AppControllerHandlers.Instance.AppController;
+        private static readonly ApplicationController.ApplicationController APP_CONTROLLER = AppControllerHandlers.Instance.AppController;
         /// <summary>
         /// Holds singleton instance.
         /// </summary>        

@@ -1,29 +1,15 @@
 using Microsoft.Office.Interop.Excel;
 using SOLNONEX.Office.IR4E.Utils.Data;
-using SOLNONEX.Office.IR4E.Utils.Data.Events;
 using SOLNONEX.Office.IR4E.Utils.Helpers.ExcelHelpers;
-using SOLNONEX.Office.IR4E.Utils.Helpers.Shape;
-using SOLNONEX.Office.IR4E.Utils.Interface.Helper;
-using SOLNONEX.Office.IR4E.Utils.Interface.TableObject;
 using SOLNONEX.Office.IR4E.UserPanels;
 using SOLNONEX.Office.IR4E.Windows;
-using SOLNONEX.Office.IR4E.Windows.Anchor;
-using SOLNONEX.Office.IR4E.Windows.BBT;
 using SOLNONEX.Office.Shared.ApplicationLog;
-using SOLNONEX.Office.Shared.Extensions;
 using SOLNONEX.Office.Shared.Interfaces;
 using SOLNONEX.Office.Shared.Internationalization;
 using SOLNONEX.Office.Shared.Interfaces.ExcelInterfaces;
-using SOLNONEX.Office.Shared.Interfaces.Synchronization;
-using SOLNONEX.Office.Shared.JanusControls.TaskPane;
-using SOLNONEX.Office.IR4E.Windows.Requirement;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
 using SOLNONEX.Office.Shared.Controls.Template;
 using SOLNONEX.Office.Shared.Classes;
-using SOLNONEX.Office.IR4E.Utils.Data.OfficeInhibition;
-using SOLNONEX.Office.Shared.Classes.Tree;
-using ElementComparerResult = SOLNONEX.Office.IR4E.Utils.Data.OfficeInhibition.ElementComparerResult;
-using SOLNONEX.Office.IR4E.Utils.Helpers.Shape.ShapeProps;
 using SOLNONEX.Office.Shared.Controls;
 using System;
 using System.Collections.Generic;
@@ -543,7 +529,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                 return null;
             }
 
-            TemplateSelectionWindow selectionWindow = new TemplateSelectionWindow(true);
+            TemplateSelectionWindow selectionWindow = new TemplateSelectionWindow(true, null, null);
             selectionWindow.Templates = new System.Collections.ObjectModel.ObservableCollection<string>(templatesTemp);
             CustomWindow window = new CustomWindow(selectionWindow, Resources.OtherChangeTemplateWindowTitle);
 
@@ -934,8 +920,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                 select.SelectSingle(
                     cModel.AsExcellenceModel.ModelRoot,
                     caption,
-                    RenmeNia.Dialog.Public.NamespaceSelection.NamespacePurpose.ReferenceAnchor,
-                    RenmeNia.Util.Server.ListUtil.Filter<RenmeNia.API.icw2elem.ELElement>(avilableElements),
+                    RenmeNia.Dialog.Public.NamespaceSelection.NamespacePurpose.ContainerFromList,
+                    RenmeNia.Util.ListUtil.Filter<RenmeNia.API.icw2elem.ELElement>(avilableElements),
                     fileFilter);
                 if (select.DialogResult == false)
                 {
@@ -943,9 +929,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                 }
 
                 // A dialog confirmed without a selection falls through and reopens the dialog.
-                if (select.SelectedElement != null)
+                if (select.SingleResult != null)
                 {
-                    var neededUuid = select.SelectedElement.UUID;
+                    var neededUuid = select.SingleResult.Element.UUID;
                     // The chosen container is looked up in the model roots first, then among the
                     // task pane's current containers.
                     if (LoggedInModels.Instance[model].Roots.ContainsUUID(neededUuid))
@@ -1296,7 +1282,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             return Instance.InsertRequirement(node, model, sBbt, anchor);
         }
 
-        public Microsoft.Office.Interop.Excel.Range InsertRequirement(ITableElementNode node, IAnchor anchor, string enforcedTemplate)
+        public Microsoft.Office.Interop.Excel.Range InsertRequirement(ITableElementNode node, IAnchor anchor, string enforcedTemplate = null)
         {
             if (node != null && node.Element.Model != null)
             {

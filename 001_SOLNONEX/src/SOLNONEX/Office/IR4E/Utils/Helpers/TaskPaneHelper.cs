@@ -11,25 +11,18 @@ using SOLNONEX.Office.IR4E.Utils.Data;
 using SOLNONEX.Office.IR4E.Utils.Data.Models;
 using SOLNONEX.Office.IR4E.UserPanels;
 using SOLNONEX.Office.JanusView;
-using SOLNONEX.Office.JanusView.JanusTree;
-using SOLNONEX.Office.JanusView.JanusGrid;
 using SOLNONEX.Office.Shared;
+using static SOLNONEX.Office.JanusView.JanusTree;
 using SOLNONEX.Office.Shared.ApplicationLog;
-using SOLNONEX.Office.Shared.BaseClasses;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Internationalization;
-using SOLNONEX.Office.Shared.Internationalization.Classes;
 using SOLNONEX.Office.Shared.Interfaces;
-using SOLNONEX.Office.Shared.Plugins;
 using System.IO;
 using ExcelTools = Microsoft.Office.Tools.Excel;
 using SOLNONEX.Office.Shared.EventArgs;
-using SOLNONEX.Office.IR4E.Editor.Exchange;
 using System.Windows;
 using Microsoft.Office.Interop.Excel;
-using SOLNONEX.Office.IR4E.Editor.Helpers;
-using OfficeHelper;
 using System.Drawing;
 
 
@@ -609,7 +602,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             {
                 // Only elements with status New are taken out of the tree. Any other status is
                 // just hidden, and a LocalChange element also has its entry deleted from the XML.
-                if (elementToRemove.Status != SyncronizationStatus.New)
+                if (elementToRemove.Status != SyncronizationStatus.IsNew)
                 {
                     elementToRemove.IsDisplayed = false;
                     if (elementToRemove.Status == SyncronizationStatus.LocalChange)

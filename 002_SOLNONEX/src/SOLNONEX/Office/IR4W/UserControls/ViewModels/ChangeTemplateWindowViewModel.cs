@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Input;
 using System.Windows.Controls;
 using RenmeNia.Util;
-using SOLNONEX.Office.IR4W.Classes;
 using SOLNONEX.Office.IR4W.Utils;
 using SOLNONEX.Office.Shared.Interfaces;
 using SOLNONEX.Office.Shared.ApplicationLog;

@@ -8,13 +8,11 @@ using System.Windows.Data;
 using System.Windows.Documents;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using System.IO;
-using SOLNONEX.Office.Shared.Util;
 using Word = Microsoft.Office.Interop.Word;
 using SOLNONEX.Office.Shared.Internationalization;
 using System.Windows.Media.Imaging;
 using SOLNONEX.Office.Shared.ClipboardUtils;
 using System.IO.Compression;
-using SOLNONEX.Office.Shared.Security;
 using System.Security.Cryptography;
 
 namespace SOLNONEX.Office.IR4W.Utils.Conversion
@@ -328,7 +326,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
 
             switch (status)
             {
-                case SessionStatus.NotLoggedIn: // Not Logged In
+                case SessionStatus.IsLoggedOut: // Not Logged In
                     Resource1.NotLoggedIn.Save(msImage, System.Drawing.Imaging.ImageFormat.Png);
                     return Conversion(msImage);
 
@@ -361,7 +359,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
             var status = (SessionStatus)value;
             switch (status)
             {
-                case SessionStatus.NotLoggedIn:
+                case SessionStatus.IsLoggedOut:
                     return Resources.LogInStatusConverterOut;
                 case SessionStatus.IsLoggedIn:
                     return Resources.LogInStatusConverterIn;

@@ -1,4 +1,3 @@
-using RenmeNia.API.Interface;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Classes;
@@ -35,15 +34,15 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
         public NewWordElementModel(PlugInClone session, ITableElementNode connectedElementNode, RequirementPositionAtCreate initialPosition,
             string template,
             bool isOffline) : this(session, connectedElementNode, template, string.IsNullOrEmpty(template), isOffline,
-            new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.Before, RequirementPositionAtCreate.After, RequirementPositionAtCreate.Inside },
+            new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.AsBrotherBefore, RequirementPositionAtCreate.AsBrotherAfter, RequirementPositionAtCreate.AsChildLast },
             initialPosition)
         {
         }
 
         public NewWordElementModel(PlugInClone session, ITableElementNode connectedElementNode, string template, bool isAnchor) :
             this(session, connectedElementNode, template, isAnchor, false,
-            new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.Inside },
-            RequirementPositionAtCreate.Inside)
+            new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.AsChildLast },
+            RequirementPositionAtCreate.AsChildLast)
         {
         }
 
@@ -134,7 +133,7 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
 
             // For Before and After positions the parent is one level up, so the templates come
             // from that parent.
-            var parentElement = SelectedElementPosition.Position == RequirementPositionAtCreate.Inside ? ConnectedElementNode.Element : ConnectedElementNode.Parent.Element;
+            var parentElement = SelectedElementPosition.Position == RequirementPositionAtCreate.AsChildLast ? ConnectedElementNode.Element : ConnectedElementNode.Parent.Element;
             var templates = Globals.Ribbons.InnoreqRibbon.GetCreationTemplates(CurrentSession, parentElement);
             if (!Globals.Ribbons.InnoreqRibbon.ValidateIfTemplatesAreGood(CurrentSession, CurrentModel, templates, Resources.MessageTitleNewRequirement, parentElement, false))
             {

@@ -6,14 +6,13 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Documents;
 using System.Windows.Markup;
-using static SOLNONEX.Office.IR4W.Utils.XmlManager;
-using SOLNONEX.Office.IR4W.Globals;
+using static SOLNONEX.Office.IR4W.Globals;
 using Globals = SOLNONEX.Office.IR4W.Globals;
 using SOLNONEX.Office.IR4W.Utils.Conversion;
 using System.Xml;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
-using TableElement = SOLNONEX.Office.Shared.TableElement;
+using TableElement = SOLNONEX.Office.Shared.Classes.TableElement;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
 
 namespace SOLNONEX.Office.IR4W.Utils.WordModels
@@ -126,7 +125,7 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
             return validStereotype.Uuid + ">" + controlDetails[1];
         }
 
-        private List<string> GetControlDetails(ContentControl control)
+        internal static List<string> GetControlDetails(ContentControl control)
         {
             List<string> controlDetails = new List<string> { "", "" };
 
@@ -191,7 +190,7 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
                                     control.Range.Text.Equals(cell.Value)) //No changes need to be made
                                     continue;
 
-                                if (cell.Type == TYPE.RICHTEXT)
+                                if (cell.Type == TYPE.RichText)
                                 {
                                     string value;
                                     if (cell.Value == null)

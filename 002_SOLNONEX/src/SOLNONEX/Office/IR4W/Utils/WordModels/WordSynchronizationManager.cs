@@ -2,16 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using Microsoft.Office.Interop.Word;
-using SOLNONEX.Office.IR4W.Globals;
-using SOLNONEX.Office.IR4W.Utils.Controls;
+using static SOLNONEX.Office.IR4W.Globals;
 using SOLNONEX.Office.Shared.ApplicationLog;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
 using SOLNONEX.Office.Shared.EventArgs;
 using SOLNONEX.Office.Shared.Interfaces;
-using ApplicationController = SOLNONEX.Office.Shared.ApplicationController;
+using ApplicationController = SOLNONEX.Office.ApplicationController.ApplicationController;
 using Globals = SOLNONEX.Office.IR4W.Globals;
 using GridEX = Janus.Windows.GridEX.GridEX;
-using Janus.Windows.GridEX.EditControls;
 
 namespace SOLNONEX.Office.IR4W.Utils.WordModels
 {
@@ -77,7 +75,7 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
                 if (newElement.Element.CellExists(childControl.Tag))
                 {
                     ITableCell newCell = (ITableCell)newElement.Element.GetCell(childControl.Tag);
-                    if (newCell.Type == Shared.Enums.TYPE.RICHTEXT)
+                    if (newCell.Type == Shared.Enums.TYPE.RichText)
                     {
                         if (!childControl.Range.Text.Equals(childControl.PlaceholderText.Value))
                         {

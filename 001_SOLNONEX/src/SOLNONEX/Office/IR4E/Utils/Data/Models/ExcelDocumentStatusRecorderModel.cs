@@ -1,5 +1,6 @@
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using RenmeNia.Util;
 using SOLNONEX.Office.Shared;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
@@ -13,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ListObject = Microsoft.Office.Interop.Excel.ListObject;
+using ExcelHelpers = SOLNONEX.Office.IR4E.Utils.Helpers.ExcelHelpers;
 
 namespace SOLNONEX.Office.IR4E.Utils.Data.Models
 {
@@ -49,8 +51,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Data.Models
             Worksheet currentSheet,
             IModel model,
             IAppController appController,
-            EventHandler<ValueUpdatedEventArgs> cellValueChanged,
-            Dictionary<string, ITableElementNode> onlyInDocumentList)
+            EventHandler<ValueUpdatedEventArgs> cellValueChanged = null,
+            Dictionary<string, ITableElementNode> onlyInDocumentList = null)
             : base(
                   model,
                   LoggedInModels.Instance[model].Roots,

@@ -16,7 +16,6 @@ namespace SOLNONEX.Office.IR4E.Utils.Data.Models
     using SOLNONEX.Office.Shared.Interfaces.BaseInterfaces;
     using SOLNONEX.Office.Shared.Internationalization;
 
-    using Ribbons;
 
     /// <summary>
     /// Represents the synchronizing within excel

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using Microsoft.Office.Interop.Excel;
+using Range = Microsoft.Office.Interop.Excel.Range;
 using SOLNONEX.Office.IR4E.Utils.FlowConversion;
 
 namespace SOLNONEX.Office.IR4E.Utils.Helpers.ExcelHelpers

@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace RenmeNia.Controls.CtrlArgXTextRep
+{
+    /// <summary>
+    /// The panel whose text a CtrlArgXTextBoxAdorner edits.
+    /// </summary>
+    public class CtrlArgXTextRepBox : StackPanel
+    {
+    }
+}

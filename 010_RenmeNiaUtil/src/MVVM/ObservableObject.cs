@@ -1,0 +1,9 @@
+namespace RenmeNia.Util.MVVM
+{
+    /// <summary>
+    /// Base of observable view models
+    /// </summary>
+    public class ObservableObject : NotifyPropertyChanged
+    {
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml;
+using RenmeNia.API.client;
+using RenmeNia.API.icw2elem;
+using RenmeNia.API.srv;
+using RenmeNia.Util.Bus;
+using RenmeNia.Util.ConfigurationFile;
+using RenmeNia.Util.ConfigurationFile.LogIniFile;
+using Xunit;
+
+namespace RenmeNia.Util.Tests
+{
+    public class JobTests
+    {
+        static JobTests()
+        {
+            RenmeNia.Core.Services.StaticServices.InitDefault();
+        }
+
+        [Fact]
+        public void EveryCommandOfInoCommandsIsInTheDictionary()
+        {
+            // InoCommands (WPF types) doesn't load under Mono: its keys are read from its source text
+            var source = File.ReadAllText(Path.Combine(SourceDir, "Command", "InoCommands.cs"));
+            var keys = Regex.Matches(source, "CommandManager\\.Get\\(\"([^\"]+)\"\\)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            var dict = new XmlDocument();
+            dict.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cmddict.xaml"));
+            var commands = dict.DocumentElement.ChildNodes.OfType<XmlElement>()
+                .ToDictionary(e => e.GetAttribute("Key", "http://schemas.microsoft.com/winfx/2006/xaml"));
+
+            Assert.Equal(675, keys.Count);
+            Assert.All(keys, key => Assert.True(commands.ContainsKey(key), key));
+            var redo = commands["CmdKeyRedo"];
+            Assert.Equal("Redo", redo.GetAttribute("Identifier"));
+            Assert.Equal("{x:Static nls:NlsMenu.Redo}", redo.GetAttribute("LabelTitle"));
+            Assert.Equal("c Y", redo.GetAttribute("ShortcutText"));
+            // without a text in NlsMenu the label is the identifier
+            Assert.Equal("Undo", commands["CmdKeyUndo"].GetAttribute("LabelTitle"));
+        }
+
+        private static string SourceDir
+        {
+            get
+            {
+                var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!Directory.Exists(Path.Combine(dir.FullName, "010_RenmeNiaUtil")))
+                    dir = dir.Parent;
+                return Path.Combine(dir.FullName, "010_RenmeNiaUtil", "src");
+            }
+        }
+
+        [Fact]
+        public void SavedPathIsLoadedBackWhileItExists()
+        {
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "UtilTestsPath")).FullName;
+            ConfigFile.SavePath("TestExport", dir);
+            Assert.Equal(dir, ConfigFile.LoadPath("TestExport", "default"));
+
+            Directory.Delete(dir);
+            Assert.Equal("default", ConfigFile.LoadPath("TestExport", "default"));
+        }
+
+        // Recording a login (LogIniFile.RecentLoginListUpdate with a login) updates the jump list of WPF, which doesn't load under Mono.
+        [Fact]
+        public void ModelWithoutLoginIsNotRecorded()
+        {
+            var server = LicenseServer.GetLicenseServer().AddServer("RepUtil2", "127.0.0.1", 12345);
+            server.RepositoryAdminLogin();
+            Assert.Null(LogIniFile.RecentLoginListUpdate(server.CreateModel("NoLogin", K_ADMODEL.Excellence)));
+        }
+
+        [Fact]
+        public void LicenceServerRefusesTheRegistration()
+        {
+            var manager = LicenseManager.Instance;
+
+            Assert.ThrowsAny<Exception>(() => manager.LicenseServerRegister(null, InoProgram.ProgType.PMAdv, LicenseServer.License.PM));
+            Assert.False(manager.IsLicenseValid(new System.Collections.Generic.List<LicenseServer.License> { LicenseServer.License.PM }));
+        }
+
+        [Fact]
+        public void BusWithoutServerStaysUnconnected()
+        {
+            var bus = BusConnection.Get(new InoHost("127.0.0.1.1"), true);
+
+            Assert.False(bus.IsConnected);
+            Assert.Null(bus.Subscribe("inoagent.>", msg => { }));
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System.IO;
+using Microsoft.Office.Tools.Ribbon;
+using SOLNONEX.Office.IR4E.Utils.Data;
+using SOLNONEX.Office.IR4E.Utils.Helpers;
+using SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher;
+using Xunit;
+using Excel = Microsoft.Office.Interop.Excel;
+
+namespace SOLNONEX.Office.IR4E.Tests
+{
+    /// <summary>
+    /// Excel with the add-in loaded as the host loads it. The add-in keeps its sheet bookkeeping in
+    /// singletons, so one Excel serves all tests, as in a real session.
+    /// </summary>
+    public sealed class ExcelWithAddIn
+    {
+        public ExcelWithAddIn()
+        {
+            Excel = new Excel.Application();
+            Excel.Workbooks.Add();
+            AddIn = new ThisAddIn(new Microsoft.Office.Tools.Excel.ApplicationFactory(), Excel);
+            var ribbons = AddIn.CreateRibbonObjects();
+            AddIn.OnStartup();
+            foreach (RibbonBase ribbon in ribbons)
+                ribbon.PerformLoad();
+            // What the ribbon's Connect click does first; the rest of that click opens the WPF task pane.
+            AddIn.InitializeAddIn();
+        }
+
+        public Excel.Application Excel { get; }
+
+        public ThisAddIn AddIn { get; }
+    }
+
+    public class AddInEventTests : IClassFixture<ExcelWithAddIn>
+    {
+        private readonly ExcelWithAddIn _host;
+
+        public AddInEventTests(ExcelWithAddIn host)
+        {
+            _host = host;
+        }
+
+        [Fact]
+        public void SavingUnderANewNameKeepsTheSheetsObjects()
+        {
+            Excel.Workbook workbook = _host.Excel.Workbooks.Add();
+            Excel.Worksheet sheet = workbook.ActiveSheet;
+            var managed = ExcelManagedObjects.Instance(sheet);
+            string file = Path.Combine(Path.GetTempPath(), "IR4E-" + System.Guid.NewGuid() + ".xlsx");
+
+            workbook.SaveAs(file);
+
+            Assert.Same(managed, ExcelManagedObjects.Instance(sheet));
+            Assert.Contains(file + "?" + sheet.Name, ExcelSheetNameWatcher.Instance.SheetNames);
+        }
+
+        [Fact]
+        public void RenamingASheetKeepsItsObjects()
+        {
+            Excel.Workbook workbook = _host.Excel.Workbooks.Add();
+            Excel.Worksheet sheet = workbook.ActiveSheet;
+            var managed = ExcelManagedObjects.Instance(sheet);
+
+            sheet.Name = "Renamed" + workbook.Name;
+
+            Assert.Same(managed, ExcelManagedObjects.Instance(sheet));
+        }
+
+        [Fact]
+        public void ClosingAWorkbookForgetsItsSheets()
+        {
+            Excel.Workbook workbook = _host.Excel.Workbooks.Add();
+            ExcelSheetNameWatcher.Instance.CheckForNameChanges();
+            Assert.Contains(ExcelSheetNameWatcher.Instance.SheetNames, n => n.StartsWith(workbook.FullName + "?"));
+
+            workbook.Close(false);
+
+            Assert.DoesNotContain(ExcelSheetNameWatcher.Instance.SheetNames, n => n.StartsWith(workbook.FullName + "?"));
+        }
+
+        [Fact]
+        public void SelectingCellsMovesTheAddInsSelection()
+        {
+            Excel.Workbook workbook = _host.Excel.Workbooks.Add();
+            Excel.Worksheet sheet = workbook.ActiveSheet;
+            int raised = 0;
+            System.EventHandler<ExcelSelectionChangedEventArgs> count = (s, e) => raised++;
+            ExcelSelection.Instance.SelectionChanged += count;
+            try
+            {
+                sheet.Range["H12:J14"].Select();
+                sheet.Range["H12"].Select();
+
+                Assert.Equal(12, ExcelSelection.Instance.SelectionStart.Row);
+                Assert.Equal(8, ExcelSelection.Instance.SelectionStart.Column);
+                Assert.Equal(1, raised);
+            }
+            finally
+            {
+                ExcelSelection.Instance.SelectionChanged -= count;
+            }
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System.Linq;
+using Microsoft.Office.Tools.Ribbon;
+using SOLNONEX.Office.IR4W;
+using Xunit;
+using Word = Microsoft.Office.Interop.Word;
+
+namespace SOLNONEX.Office.IR4W.Tests
+{
+    /// <summary>
+    /// Word with the add-in loaded as the host loads it: add-in, ribbon, Startup. The ribbon's
+    /// Load is not raised: it resets the application controller, which holds a WPF control and
+    /// does not load under Mono; nor does a document's session (PlugInClone holds the WPF task
+    /// pane), so the jobs that go through a session are not tested here. One Word serves all tests.
+    /// </summary>
+    public sealed class WordWithAddIn
+    {
+        public WordWithAddIn()
+        {
+            Word = new Word.Application();
+            Word.Documents.Add();
+            AddIn = new ThisAddIn(new Microsoft.Office.Tools.Word.ApplicationFactory(), Word);
+            Ribbon = (RibbonBase)AddIn.CreateRibbonObjects().Single();
+            AddIn.OnStartup();
+        }
+
+        public Word.Application Word { get; }
+
+        public ThisAddIn AddIn { get; }
+
+        public RibbonBase Ribbon { get; }
+
+        public RibbonControl Control(string name) => Ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).Single(c => c.Name == name);
+    }
+
+    public class WordAddInTests : IClassFixture<WordWithAddIn>
+    {
+        private readonly WordWithAddIn _host;
+
+        public WordAddInTests(WordWithAddIn host)
+        {
+            _host = host;
+        }
+
+        [Fact]
+        public void RequirementsAreInsertedAsNameOrAsTextNeverBoth()
+        {
+            var asName = (RibbonToggleButton)_host.Control("buttonAsName");
+            var asText = (RibbonToggleButton)_host.Control("buttonAsText");
+
+            asText.PerformClick();
+            asName.PerformClick();
+            Assert.True(((InnoreqRibbon)_host.Ribbon).UseTextAsName);
+            Assert.False(asText.Checked);
+
+            asText.PerformClick();
+            Assert.False(((InnoreqRibbon)_host.Ribbon).UseTextAsName);
+            Assert.True(asText.Checked);
+        }
+
+        [Fact]
+        public void ADocumentKeepsItsUuidAndAnotherDocumentGetsItsOwn()
+        {
+            var first = _host.Word.Documents.Add();
+            Assert.Null(_host.AddIn.GetUUIDOfDocument(first, false));
+            var uuid = _host.AddIn.GetUUIDOfDocument(first, true);
+
+            var second = _host.Word.Documents.Add();
+            var other = _host.AddIn.GetUUIDOfDocument(second, true);
+            first.Activate();
+
+            Assert.Equal(uuid, _host.AddIn.GetUUIDOfDocument());
+            Assert.Equal(uuid, _host.AddIn.GetUUIDOfDocument(first, true));
+            Assert.NotEqual(uuid, other);
+        }
+
+        [Theory]
+        [InlineData("<w:alias w:val=\"Name\"/><w:tag w:val=\"Name\"/>", true)]
+        [InlineData("<w:alias w:val=\"Name\"/><w:tag w:val=\"FlowText\"/>", false)]
+        [InlineData("<w:alias w:val=\"Name\"/>", false)]
+        [InlineData("", false)]
+        public void ATemplateIsValidOnlyWhenEachFieldKeepsItsTag(string text, bool valid)
+        {
+            Assert.Equal(valid, ((InnoreqRibbon)_host.Ribbon).TemplateValidation(text));
+        }
+    }
+}
