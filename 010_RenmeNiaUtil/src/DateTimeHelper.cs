@@ -16,10 +16,5 @@ namespace RenmeNia.Util
             var local = DateTimeOffset.FromUnixTimeMilliseconds(utcMilliseconds).LocalDateTime;
             return InoDateTime.GetDateDisplayString(local) + " " + (withSeconds ? InoDateTime.GetLongTimeDisplayString(local) : InoDateTime.GetShortTimeDisplayString(local));
         }
-
-        public static string GetDateTimeStringFromUtc(DateTime utc, bool withSeconds)
-        {
-            return GetDateTimeStringFromUtc(new DateTimeOffset(DateTime.SpecifyKind(utc, DateTimeKind.Utc)).ToUnixTimeMilliseconds(), withSeconds);
-        }
     }
 }

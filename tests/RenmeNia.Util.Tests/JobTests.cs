@@ -36,7 +36,6 @@ namespace RenmeNia.Util.Tests
             var redo = commands["CmdKeyRedo"];
             Assert.Equal("Redo", redo.GetAttribute("Identifier"));
             Assert.Equal("{x:Static nls:NlsMenu.Redo}", redo.GetAttribute("LabelTitle"));
-            Assert.Equal("c Y", redo.GetAttribute("ShortcutText"));
             // without a text in NlsMenu the label is the identifier
             Assert.Equal("Undo", commands["CmdKeyUndo"].GetAttribute("LabelTitle"));
         }

@@ -423,8 +423,8 @@ namespace RenmeNia.ApplicationFramework.Repository
 
       // The yes/no question is always asked here, even after the user list was confirmed.
       var result = AskBox.Show(Application.Current.MainWindow, NlsMenu.RepShutdown,
-        rep.IsVersionModel ? NlsDlg.Shutdown2Version : NlsDlg.Shutdown2, AskBoxType.YesNo,
-        AskBoxButtons.No);
+        rep.IsVersionModel ? NlsDlg.Shutdown2Version : NlsDlg.Shutdown2, AskBoxType.Question,
+        AskBoxButtons.YesNo);
       if (result == AskBoxResult.No)
         return false;
 

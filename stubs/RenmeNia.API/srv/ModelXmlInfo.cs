@@ -11,9 +11,11 @@ namespace RenmeNia.API.srv
 		public string VersionDescription { get; set; }
 		public string ParentVersionUUID { get; set; }
 		public string CreatedBy { get; set; }
-		public DateTime CreatedAt { get; set; } = DateTime.Now;
+		/// <summary>UTC milliseconds since 1970, as the agent gives them.</summary>
+		public long CreatedAt { get; set; } = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		public string StartedBy { get; set; }
-		public DateTime StartedAt { get; set; }
+		/// <summary>UTC milliseconds since 1970; 0 while the version model has not been started.</summary>
+		public long StartedAt { get; set; }
 		public string XmlInfo { get; set; }
 	}
 }

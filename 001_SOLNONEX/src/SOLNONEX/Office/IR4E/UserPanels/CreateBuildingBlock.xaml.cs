@@ -145,7 +145,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
             // Picture, header and undefined cells are left out because they cannot be dropped as
             // labels or values.
             var dtoStereotypeItemList = stereotype.Cells
-                .Where(o => !(o.Value.Type == TYPE.PICTURE || o.Value.Type == TYPE.HEADER || o.Value.Type == TYPE.UNDEFINED))
+                .Where(o => !(o.Value.Type == TYPE.Picture || o.Value.Type == TYPE.Header || o.Value.Type == TYPE.Unspecified))
                 .Select(o => o.Value).ToList();
 
             SelectedTemplateStereotypeProperties = new System.Collections.ObjectModel.ObservableCollection<ITableCell>(dtoStereotypeItemList);

@@ -74,7 +74,7 @@ namespace SOLNONEX.Office.IR4E.Utils
         public override int GetHashCode()
         {
             // Uses the same fields as Equals, so equal instances hash alike. For example, "srv" +
-            // 80 + "R" + "M" + INNOPACKAGE hashes the string "srv80RMINNOPACKAGE". Changing the
+            // 80 + "R" + "M" + Package hashes the string "srv80RMPackage". Changing the
             // model name or type changes the hash, so avoid doing that while the instance sits in
             // a hashed collection.
             return (Host + Port + RepositoryName + ModelName + ModelType).GetHashCode();
@@ -203,11 +203,11 @@ namespace SOLNONEX.Office.IR4E.Utils
         {
             get
             {
-                // Without a model, the type reads as INNOONLINEMODEL. The ModelName and ModelType
+                // Without a model, the type reads as Inox. The ModelName and ModelType
                 // setters have no effect until a model is assigned.
                 if (_model == null)
                 {
-                    return ModelType.INNOONLINEMODEL;
+                    return ModelType.Inox;
                 }
                 return _model.ModelType;
             }
@@ -355,8 +355,8 @@ namespace SOLNONEX.Office.IR4E.Utils
                             string repName = "";
                             string modelName = "";
                             // Without a readable modelType node, the stored part is treated as
-                            // INNOPACKAGE, which is the same default that loading uses.
-                            ModelType modelType = ModelType.INNOPACKAGE;
+                            // Package, which is the same default that loading uses.
+                            ModelType modelType = ModelType.Package;
                             Microsoft.Office.Core.CustomXMLNode node = null;
                             Microsoft.Office.Core.CustomXMLNode roleNode = null;
                             foreach (Microsoft.Office.Core.CustomXMLNode childNode in part.DocumentElement
@@ -471,9 +471,9 @@ namespace SOLNONEX.Office.IR4E.Utils
                 foreach (Microsoft.Office.Core.CustomXMLPart part in workBook.CustomXMLParts)
                     if (part.DocumentElement.BaseName.StartsWith("LogginData"))
                     {
-                        // Defaults apply when a node is missing: an empty name and INNOPACKAGE.
+                        // Defaults apply when a node is missing: an empty name and Package.
                         // The repository is copied into the model below as well as into loginData.
-                        IModel model = new Model("", ModelType.INNOPACKAGE, "");
+                        IModel model = new Model("", ModelType.Package, "");
                         var loginData = new LogInDataInSettings();
 
                         foreach (Microsoft.Office.Core.CustomXMLNode childNode in part.DocumentElement.ChildNodes)

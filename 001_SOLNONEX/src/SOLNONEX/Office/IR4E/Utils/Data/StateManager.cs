@@ -101,7 +101,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                         // Rich text is stored as XAML. When it parses, it is converted into the
                         // range. Otherwise the raw value, or an empty string, is written to the
                         // monitored cell's range.
-                        if (propTableCell.Type == TYPE.Rich_Text)
+                        if (propTableCell.Type == TYPE.RichText)
                         {
                             var flowDoc = FlowDocumentConverter.ExtractFlowDocumentFromXAML(propTableCell.Value, false);
                             if (flowDoc != null)

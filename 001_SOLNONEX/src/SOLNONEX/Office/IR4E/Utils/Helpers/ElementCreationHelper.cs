@@ -63,7 +63,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                 // Create the element
                 ITableElementNode newElement = CreateNewTableElementNodeOnlyInDocument(modelNewElement.ConnectedElementNode,
                                                                            modelNewElement.SelectedTemplate.StereotypeUuid,
-                                                                           modelNewElement.SelectedElementPosition.Position != RequirementPositionAtCreate.Last);
+                                                                           modelNewElement.SelectedElementPosition.Position != RequirementPositionAtCreate.AsChildLast);
 
                 // Check if the element was correctly created
                 if (newElement == null)
@@ -136,7 +136,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                                                                     enforcedStereotypeUuid);
                     // Under an anchor the new element always goes last, whatever position the
                     // caller passed.
-                    position = RequirementPositionAtCreate.Last;
+                    position = RequirementPositionAtCreate.AsChildLast;
                 }
 
                 CustomWindow newElementWindow = new CustomWindow(newElementViewToUse, Resources.OtherNewReqTitle);
@@ -268,7 +268,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                 // Any other position inserts nothing but still returns true.
                 switch (position)
                 {
-                    case RequirementPositionAtCreate.Last:
+                    case RequirementPositionAtCreate.AsChildLast:
                         // With existing sons, the new element goes right after the last son in the
                         // roots list. Otherwise it goes right after the connection node. If the
                         // node is not in the roots list, IndexOf gives -1 and the index becomes 0.
@@ -284,14 +284,14 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                         TaskPaneHelper.Instance.AddNewRequirementToRoots(elementToAdd, indexInModel, nearestDocumentElement.Sons.Count, null, true, model, sheet);
                         break;
 
-                    case RequirementPositionAtCreate.After:
+                    case RequirementPositionAtCreate.AsBrotherAfter:
                         // Insert right after the neighbour among the parent's sons. A neighbour at
                         // index 2 gives index 3.
                         indexInModel = parent.Sons.IndexOf(nearestDocumentElement) + 1;
                         TaskPaneHelper.Instance.AddNewRequirementToRoots(elementToAdd, nearestDocumentElement, indexInModel, true, model, sheet);
                         break;
 
-                    case RequirementPositionAtCreate.Before:
+                    case RequirementPositionAtCreate.AsBrotherBefore:
                         // Math.Max keeps the index at 0 or above when the neighbour is not found
                         // and IndexOf returns -1.
                         indexInModel = Math.Max(0, parent.Sons.IndexOf(nearestDocumentElement));

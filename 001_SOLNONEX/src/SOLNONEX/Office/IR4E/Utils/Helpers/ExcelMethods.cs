@@ -75,7 +75,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
         /// </summary>
         public void SetValue(Excel.Range range, ITableCell cell, bool wrapText)
         {
-            if (cell.Type == Shared.Enums.TYPE.RICHTEXT)
+            if (cell.Type == Shared.Enums.TYPE.RichText)
             {
                 if (FlowDocumentConverter.IsFlowFormat(cell.Value))
                 {

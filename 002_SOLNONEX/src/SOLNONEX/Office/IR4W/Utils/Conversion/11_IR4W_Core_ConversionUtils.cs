@@ -61,7 +61,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
             }
             catch (Exception exc)
             {
-                ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                ApplicationLogManager.AddInError_Document(exc, false);
             }
             return false;
         }
@@ -104,7 +104,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
             }
             catch (Exception exc)
             {
-                ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                ApplicationLogManager.AddInError_Document(exc, false);
             }
             finally
             {
@@ -183,7 +183,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
                     }
                     catch (Exception exc)
                     {
-                        ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                        ApplicationLogManager.AddInError_Document(exc, false);
                         
                         // fallback on empty paste and try again
                         try
@@ -221,7 +221,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
             }
             catch (Exception exc)
             {
-                ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                ApplicationLogManager.AddInError_Document(exc, false);
             }
             finally
             {
@@ -247,7 +247,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
             }
             catch(Exception exc)
             {
-                ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                ApplicationLogManager.AddInError_Document(exc, false);
             }
 
             RichTextBox sampleText = new RichTextBox();
@@ -269,7 +269,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
                 }
                 catch (Exception exc)
                 {
-                    ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                    ApplicationLogManager.AddInError_Document(exc, false);
                 }
 
                 if (sampleText.Document != null && 
@@ -292,14 +292,14 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
             }
             catch (Exception exc)
             {
-                ApplicationLogManager.AddInError_Document(exc, showErrorMessage: false);
+                ApplicationLogManager.AddInError_Document(exc, false);
                 try
                 {
                     _mClipboardHelper.RestoreClipboardContents();
                 }
                 catch (Exception exc2)
                 {
-                    ApplicationLogManager.AddInError_Document(exc2, showErrorMessage: false);
+                    ApplicationLogManager.AddInError_Document(exc2, false);
                 }
                 if (sampleText.Document != null && sampleText.Document.ContentStart.GetOffsetToPosition(sampleText.Document.ContentEnd) < 3)
                 {

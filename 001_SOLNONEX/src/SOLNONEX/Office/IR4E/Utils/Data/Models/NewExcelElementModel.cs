@@ -45,7 +45,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data.Models
         /// <param name="enforcedStereotypeUuid">if set; only templates with this stereotypeUuid is allowed otherwise all possible stereotypes and templates are allowed</param>
         public NewExcelElementModel(ITableElementNode connectedElementNode, RequirementPositionAtCreate initialPosition, string enforcedTemplate, string enforcedStereotypeUuid)
             : this(connectedElementNode, enforcedTemplate, string.IsNullOrEmpty(enforcedTemplate),
-                    new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.CreateAtUp, RequirementPositionAtCreate.CreateAtDown, RequirementPositionAtCreate.CreateAsChild },
+                    new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.AsBrotherBefore, RequirementPositionAtCreate.AsBrotherAfter, RequirementPositionAtCreate.AsChildLast },
                     initialPosition, enforcedStereotypeUuid)
         { }
         /// <summary>
@@ -57,8 +57,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Data.Models
         /// <param name="enforcedStereotypeUuid">enforced stereotype from anchor</param>
         public NewExcelElementModel(ITableElementNode connectedElementNode, string enforcedTemplate, bool isAnchor, string enforcedStereotypeUuid)
             : this(connectedElementNode, enforcedTemplate, isAnchor,
-                    new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.CreateAsChild },
-                    RequirementPositionAtCreate.CreateAsChild, enforcedStereotypeUuid)
+                    new List<RequirementPositionAtCreate>() { RequirementPositionAtCreate.AsChildLast },
+                    RequirementPositionAtCreate.AsChildLast, enforcedStereotypeUuid)
         { }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data.Models
 
             IModel currentModel = TaskPaneHelper.Instance.GetCurrentCache.Model;
 
-            ITableElementNode currentParentNode = SelectedElementPosition.Position == RequirementPositionAtCreate.CreateAsChild ?
+            ITableElementNode currentParentNode = SelectedElementPosition.Position == RequirementPositionAtCreate.AsChildLast ?
                 ConnectedElementNode : ConnectedElementNode.Parent;
 
             List<KeyValuePair<string, string>> creationTemplates;
