@@ -14,6 +14,16 @@ namespace RenmeNia.Util
             Invoke(DispatcherPriority.ApplicationIdle, action);
         }
 
+        public static void Loaded(Delegate action)
+        {
+            Invoke(DispatcherPriority.Loaded, action);
+        }
+
+        public static void Render(Delegate action)
+        {
+            Invoke(DispatcherPriority.Render, action);
+        }
+
         public static void Normal(Delegate action)
         {
             Invoke(DispatcherPriority.Normal, action);

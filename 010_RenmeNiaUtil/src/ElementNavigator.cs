@@ -225,12 +225,21 @@ namespace RenmeNia.Util
                         break;
 
                     case ElementNavigatorMode.FullDown:
+                    case ElementNavigatorMode.LoadedTemplates:
+                    case ElementNavigatorMode.ClosedPopups:
 
                         if (child is T)
                         {
                             ret.Add(child as T);
                         }
                         ret.AddRange(TryFindVisualChildren<T>(child, mode));
+                        // the content of a closed popup is not in the visual tree
+                        if (mode == ElementNavigatorMode.ClosedPopups && child is System.Windows.Controls.Primitives.Popup popup && popup.Child != null)
+                        {
+                            if (popup.Child is T)
+                                ret.Add(popup.Child as T);
+                            ret.AddRange(TryFindVisualChildren<T>(popup.Child, mode));
+                        }
                         break;
 
                     default:

@@ -48,5 +48,11 @@ namespace RenmeNia.Util
             var task = System.Threading.Tasks.Task.Run(() => File.Exists(path));
             return task.Wait(timeoutMs) && task.Result;
         }
+
+        /// <summary> opens Explorer on the folder, or on the folder of the file with the file selected </summary>
+        public static void ShowInExplorer(string path, bool isDir)
+        {
+            System.Diagnostics.Process.Start("explorer.exe", isDir ? "\"" + path + "\"" : "/select,\"" + path + "\"");
+        }
     }
 }

@@ -10,7 +10,7 @@ namespace RenmeNia.Util.Server
         string NodeSymbol { get; }
         bool HasAccess { get; }
         K_LOCKSTATUS KLockStatus { get; }
-        bool IsReference { get; }
+        bool IsReference { get; set; }
         bool IsMultipleCalled { get; }
         bool IsService { get; }
     }
