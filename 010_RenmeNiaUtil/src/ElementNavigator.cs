@@ -198,7 +198,7 @@ namespace RenmeNia.Util
             return null;
         }
 
-        public static List<T> TryFindVisualChildren<T>(DependencyObject parent, ElementNavigatorMode mode) where T : DependencyObject
+        public static List<T> TryFindVisualChildren<T>(this DependencyObject parent, ElementNavigatorMode mode) where T : DependencyObject
         {
             List<T> ret = new List<T>();
             for (int i = 0; i < VisualTreeHelper.GetChildrenCount(parent); i++)
@@ -517,7 +517,7 @@ namespace RenmeNia.Util
 
         [System.Diagnostics.DebuggerNonUserCode]
         [System.CodeDom.Compiler.GeneratedCode("Innovator", "10.1")]
-        public static T TryFindVisualParent<T>(System.Windows.DependencyObject child) where T : System.Windows.DependencyObject
+        public static T TryFindVisualParent<T>(this System.Windows.DependencyObject child) where T : System.Windows.DependencyObject
         {
             return sTryFindVisualParent<T>(child);
         }

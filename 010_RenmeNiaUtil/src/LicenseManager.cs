@@ -37,6 +37,29 @@ namespace RenmeNia.Util
             return licenseServer.IsDemo;
         }
 
+        /// <summary> the demo licence of the program's licence server </summary>
+        public static bool IsDemo()
+        {
+            return IsDemo(Instance.LicenseServer);
+        }
+
+        /// <summary> a single-user licence: the program is registered and the licence server knows one user only </summary>
+        public static bool IsSingleUser()
+        {
+            return Instance.LicenseServer.IsRegistered && Instance.LicenseServer.GetUserList().Count == 1;
+        }
+
+        /// <summary> the licence server's address (INOHOST) as the settings hold it </summary>
+        public static string RegistryINOHOST => RenmeNia.Util.RegistryManager.RegistryManager.INOHOST;
+
+        /// <summary> the licence is a subscription: a user of the subscription service is logged in </summary>
+        public static bool IsSubscription => Instance.LicenseServer.SubscriptionUser != null;
+
+        /// <summary> the read-only edition was chosen: nothing may be changed </summary>
+        public bool IsLicenseReadOnly => Edition == LicenseEdition.NoneAndReadOnly;
+
+        public bool IsInformationArchitectExtended => Edition == LicenseEdition.InformationArchitect;
+
         /// <summary> true when the program is registered and the server grants every licence </summary>
         public bool IsLicenseValid(List<LicenseServer.License> licenses)
         {

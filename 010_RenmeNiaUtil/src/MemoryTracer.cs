@@ -24,7 +24,7 @@ namespace RenmeNia.Util
       get { return _tracer ?? (_tracer = new MemoryTracer()); }
     }
 
-    public static void Print (Location location)
+    public static void Print (Location location = Location.Refresh)
     {
       // Returns before creating the singleton or any timer, so a disabled trace costs nothing.
       if (!Tracer.Get("Memory").IsEnabled)
@@ -89,7 +89,8 @@ namespace RenmeNia.Util
       Refresh,
       WindowOpened,
       WindowClosed,
-      GarbageCollection
+      GarbageCollection,
+      CommandDone
     }
   }
 }

@@ -117,7 +117,7 @@ namespace RenmeNia.Util
     }
 
     /// <summary> first direct child element with this name, or null </summary>
-    public static XmlElement GetXmlChildElement (XmlNode parent, string name)
+    public static XmlElement GetXmlChildElement (this XmlNode parent, string name)
     {
       return GetXmlChildElements(parent, name).FirstOrDefault();
     }

@@ -117,5 +117,52 @@ namespace RenmeNia.Util.Tests
             Assert.Null(AttributedDotParser.Instance.Parse(""));
             Assert.Throws<InvalidDataException>(() => AttributedDotParser.Instance.Parse(Dot.Replace("height=0.5,", "")));
         }
+
+        [Fact]
+        public void PackedFilesKeepTheArchiveComment()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                string file = Path.Combine(dir, "model.ir");
+                File.WriteAllText(file, "content");
+                string zipFile = Path.Combine(dir, "model.zip");
+                File.WriteAllText(zipFile, "an older file is replaced");
+                using (var zip = Zip.ZipStorer.Create(zipFile, "11.2.3"))
+                    zip.AddFile(Zip.ZipStorer.Compression.Deflate, file, "\\model.ir");
+
+                using (var zip = Zip.ZipStorer.Open(zipFile, FileAccess.Read))
+                {
+                    Assert.Equal("11.2.3", zip.Comment);
+                    var entry = zip.ReadCentralDir().Single();
+                    Assert.Equal("model.ir", entry.FilenameInZip);
+                    zip.ExtractFile(entry, Path.Combine(dir, "out.ir"));
+                }
+                Assert.Equal("content", File.ReadAllText(Path.Combine(dir, "out.ir")));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void ReadOnlyLicenceMakesTheLoginReadOnly()
+        {
+            var login = new ModelLogin();
+            Assert.False(login.IsReadOnly(ROMode.SaveModel, true));
+            Assert.True(login.IsReadOnly(ROMode.NoLogin));
+
+            LicenseManager.Instance.Edition = LicenseEdition.NoneAndReadOnly;
+            try
+            {
+                Assert.True(login.IsReadOnly(ROMode.SaveModel, true));
+            }
+            finally
+            {
+                LicenseManager.Instance.Edition = LicenseEdition.None;
+            }
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager
 				{
 					// Searches the visual tree of Ino.Window, not necessarily this instance. Only
 					// the toolbar named PART_QATAbove is taken.
-					foreach (var child in ElementNavigator.TryFindVisualChildren<QuickAccessToolBar>(Ino.Window, ElementNavigatorMode.Descendants))
+					foreach (var child in ElementNavigator.TryFindVisualChildren<QuickAccessToolBar>(Ino.Window, ElementNavigatorMode.FullDown))
 					{
 						if (child.Name == "PART_QATAbove")
 						{

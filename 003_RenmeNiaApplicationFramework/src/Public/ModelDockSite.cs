@@ -241,7 +241,7 @@ namespace RenmeNia.ApplicationFramework.Public
 		private ADClientAble GetElementFromUuid(string identifier)
 		{
 			InnoUrl innoUrl = new InnoUrl(identifier);
-			return InnoUrl.FindByUuid(Model, innoUrl) as ADClientAble;
+			return InnoUrl.FindByUuid(Model, innoUrl.Uuid) as ADClientAble;
 		}
 
 		private Control oCreateToolWindow(string caption, ImageSource image, IToolWorkArea content) {

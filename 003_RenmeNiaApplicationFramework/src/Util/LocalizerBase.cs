@@ -197,7 +197,7 @@ namespace RenmeNia.ApplicationFramework.Util
                 {
                     // Searches the visual tree of the window, so it only finds buttons once the
                     // template has been applied; call it after the window is loaded.
-                    var list = ElementNavigator.TryFindVisualChildren<Button>(win, ElementNavigatorMode.Tree);
+                    var list = ElementNavigator.TryFindVisualChildren<Button>(win, ElementNavigatorMode.FullDown);
 
                     var dic = new Dictionary<string, string>
                     {

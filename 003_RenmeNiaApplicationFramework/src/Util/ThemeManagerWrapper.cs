@@ -74,7 +74,7 @@ namespace RenmeNia.ApplicationFramework.Util
                 {
                     // Only paths whose brush is non-transparent are repainted, so shapes left
                     // invisible on purpose stay invisible.
-                    foreach (Path qatcbp in qatcb.TryFindVisualChildren<Path>(ElementNavigatorMode.Descendents))
+                    foreach (Path qatcbp in qatcb.TryFindVisualChildren<Path>(ElementNavigatorMode.FullDown))
                     {
                         if (!IsTransparentColor(qatcbp.Stroke))
                             qatcbp.Stroke = new SolidColorBrush(color);
@@ -120,7 +120,7 @@ namespace RenmeNia.ApplicationFramework.Util
                 if (ob != null)
                 {
                     Color color = Color.FromRgb(0, 0, 0);
-                    foreach (Path p in ob.TryFindVisualChildren<Path>(ElementNavigatorMode.Descendents))
+                    foreach (Path p in ob.TryFindVisualChildren<Path>(ElementNavigatorMode.FullDown))
                     {
                         if (!IsTransparentColor(p.Stroke))
                             p.Stroke = new SolidColorBrush(color);
@@ -130,7 +130,7 @@ namespace RenmeNia.ApplicationFramework.Util
                 }
 
                 // Separtor ausblenden, um QAT unterhalb des Ribbons sauber aussehen zu lassen
-                IEnumerable<ActiproSoftware.Windows.Controls.Ribbon.Controls.Separator> ribbonSeparators = Ino.Window.QAT.TryFindVisualChildren<ActiproSoftware.Windows.Controls.Ribbon.Controls.Separator>(ElementNavigatorMode.Descendents);
+                IEnumerable<ActiproSoftware.Windows.Controls.Ribbon.Controls.Separator> ribbonSeparators = Ino.Window.QAT.TryFindVisualChildren<ActiproSoftware.Windows.Controls.Ribbon.Controls.Separator>(ElementNavigatorMode.FullDown);
                 foreach (ActiproSoftware.Windows.Controls.Ribbon.Controls.Separator ribbonSeparator in ribbonSeparators)
                     ribbonSeparator.Visibility = Visibility.Collapsed;
             }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using RenmeNia.API.icw2elem;
-using RenmeNia.API.icw2ui;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
 using RenmeNia.ApplicationFramework.Find.Classes;
@@ -145,8 +144,8 @@ namespace RenmeNia.Dialog.Public.Find
             foreach (XmlNode node in queryNode)
             {
                 var propNode = new FindPropertyArgumentNode(node);
-                var namesNodeLst = node.GetXmlChildElements("Names");
-                var vattrNodeLst = node.GetXmlChildElements("Vattrs");
+                var namesNodeLst = XmlHelper.GetXmlChildElements(node, "Names");
+                var vattrNodeLst = XmlHelper.GetXmlChildElements(node, "Vattrs");
                 var value = propNode.Value;
 
                 // Child elements with neither Names nor Vattrs add no terms.
@@ -158,7 +157,7 @@ namespace RenmeNia.Dialog.Public.Find
                     // Only the first Names element is read; any further ones are ignored.
                     foreach (XmlNode nameNode in namesNodeLst[0])
                     {
-                        var propertyAttrNode = nameNode.GetXmlAttribute("Name");
+                        var propertyAttrNode = XmlHelper.GetXmlAttribute(nameNode, "Name");
                         if (propertyAttrNode == null)
                             continue;
 
@@ -191,7 +190,7 @@ namespace RenmeNia.Dialog.Public.Find
                     {
                         // The Name attribute must hold an integer. A missing attribute or
                         // non-numeric text throws.
-                        var vattr = (K_VATTR)Int32.Parse(vattrNode.GetXmlAttribute("Name").Value);
+                        var vattr = (K_VATTR)Int32.Parse(XmlHelper.GetXmlAttribute(vattrNode, "Name").Value);
 
                         var xmlValue = value;
                         if (propNode.Km3 == K_M3TYPE.km3Boolean)

@@ -290,7 +290,7 @@ namespace RenmeNia.Dialog.Public.Login
             }
             catch (Exception exc)
             {
-                InternalDebug.Log.ReadingIniFileErrorOut(fileName, exc);
+                RenmeNia.Util.Log.ReadingIniFileErrorOut(fileName, exc);
             }
         }
 
@@ -335,7 +335,7 @@ namespace RenmeNia.Dialog.Public.Login
             }
             catch (Exception exc)
             {
-                InternalDebug.Log.ReadingIniFileErrorOut(fileName, exc);
+                RenmeNia.Util.Log.ReadingIniFileErrorOut(fileName, exc);
             }
         }
 

@@ -20,6 +20,7 @@ using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Dialog.Public.Login.ModelData;
 using RenmeNia.Nls;
 using RenmeNia.Util;
+using LicenseManager = RenmeNia.Util.LicenseManager;
 using RenmeNia.Util.ConfigurationFile.LogIniFile;
 using RenmeNia.Util.Extensions;
 using RenmeNia.Util.Versioning;
@@ -29,11 +30,6 @@ using RenmeNia.Windows;
 using RenmeNia.Windows.Adorners;
 using RenmeNia.Windows.Controls.TreeGrid;
 using RenmeNia.Windows.StandardDialog;
-using RenmeNia.Windows.X_Win8_Shell_Controls.BreadCrumbControl;
-using RenmeNia.Windows.X_Win8_Shell_Controls.Helper;
-using RenmeNia.Windows.X_Win8_Shell_Controls.SegmentedControl;
-using RenmeNia.Windows.X_Win8_Shell_Controls.Triggers;
-using RenmeNia.Windows.X_Win8_Shell_Controls.Win8Shell;
 
 namespace RenmeNia.Dialog.Public.Login
 {
@@ -1515,7 +1511,7 @@ namespace RenmeNia.Dialog.Public.Login
 				// With one project that was refreshed less than 10 seconds ago and a control not
 				// yet visible, the reload is skipped. Setting LicSrv resets the time to 0, which
 				// forces the reload.
-				if (!_firstVisible && _prjDataList.Count == 1 && _lastRefreshTime.Seconds() < 10) // same project will be refreshed in this time
+				if (!_firstVisible && _prjDataList.Count == 1 && TimeDiff.Seconds(_lastRefreshTime) < 10) // same project will be refreshed in this time
 					return;
 
 				// With no project at all, the own license server is used.

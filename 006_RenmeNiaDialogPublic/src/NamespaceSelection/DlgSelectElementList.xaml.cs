@@ -11,6 +11,7 @@ using RenmeNia.API.client;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.ApplicationFramework.Public;
+using RenmeNia.Util;
 using RenmeNia.Util.Server;
 using RenmeNia.Windows;
 using RenmeNia.Windows.Controls;
@@ -121,7 +122,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
 					{
 						if (elem.IsContainedInProfile)
 						{
-							idList.Add(elem);
+							idList.Add((ADClientAble)elem);
 						}
 					}
 					if (idList.Count > 0)

@@ -16,6 +16,7 @@ using RenmeNia.API.srv;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Nls;
 using RenmeNia.Util.FrameworkWrapper;
+using RenmeNia.Util;
 using RenmeNia.Util.Public;
 using RenmeNia.Util.Server;
 using RenmeNia.Windows;

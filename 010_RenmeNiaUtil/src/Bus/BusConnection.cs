@@ -102,6 +102,12 @@ namespace RenmeNia.Util.Bus
             _nats.PublishAsync(subject, data).AsTask().Wait();
         }
 
+        /// <summary> sends the message as a JSON text to the subject </summary>
+        public void Publish(string subject, object data)
+        {
+            Publish(subject, RestSharp.SimpleJson.SerializeObject(data));
+        }
+
         public static void CloseAll()
         {
             List<BusConnection> all;

@@ -44,5 +44,21 @@ namespace RenmeNia.Util.Bus
         public class InosrvStopped : InosrvData
         {
         }
+
+        /// <summary> a debug message to the programs on the bus </summary>
+        public class DebugData
+        {
+            public string message;
+        }
+
+        /// <summary> message to the SVG viewer: the model, the diagram (uuid), a text and the language </summary>
+        public class InnoSvgData
+        {
+            public string repositoryName;
+            public string modelName;
+            public string uuidOfElement;
+            public string message;
+            public int locale;
+        }
     }
 }

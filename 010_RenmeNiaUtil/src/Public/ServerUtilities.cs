@@ -92,6 +92,12 @@ namespace RenmeNia.Util.Public
             return elements.Select(e => lists[e][view].OfType<TOut>().FirstOrDefault()).ToList();
         }
 
+        /// <summary> the elements of type T that the view relates to the elements of the set </summary>
+        public static ElementSet GetElementSet<T>(SrvContext context, ElementSet elements, K_VW2 view) where T : ELElement
+        {
+            return new ElementSet(GetElementViewLists(context, elements.ToList(), view).Values.SelectMany(v => v[view]).OfType<T>());
+        }
+
         private static object FirstValue(ARG_Info info)
         {
             if (info == null)

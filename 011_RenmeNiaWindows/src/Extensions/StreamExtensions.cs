@@ -20,5 +20,14 @@ namespace RenmeNia.Util.Extensions
                 return memory.ToArray();
             }
         }
+
+        /// <summary> writes the whole content of the stream, from its start where it can seek, to the file </summary>
+        public static void ToFile(this Stream stream, string path)
+        {
+            if (stream.CanSeek)
+                stream.Position = 0;
+            using (var file = File.Create(path))
+                stream.CopyTo(file);
+        }
     }
 }

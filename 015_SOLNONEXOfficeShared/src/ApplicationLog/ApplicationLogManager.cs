@@ -45,6 +45,10 @@ namespace SOLNONEX.Office.Shared.ApplicationLog
         {
             Trace(message);
         }        
+        public static void AddDebug(object sender, string message)
+        {
+            Trace(sender?.GetType().Name + ": " + message);
+        }
 
         public static void AddInError_Ribbon(Exception ex, bool showing = true)
         {

@@ -33,13 +33,15 @@ namespace RenmeNia.API.icw2meta
 			return i;
 		}
 
-		/// <summary>The nodes below the root (the model root where none is given): its owned elements, expanded down where the mode asks for a path.</summary>
+		/// <summary>The nodes below the root (the model root where none is given): its owned elements, expanded down where the mode asks for a path;
+		/// for an external list (EXTERN_LIST) the given elements (openIds), in their order.</summary>
 		public static ARG_XBrowserOut GetXBrowser(SrvContext context, K_CLIENT_LOCATION location, K_TREE_FILLMODE mode,
 			bool b1, bool b2, bool b3, bool b4, bool b5, bool b6, bool b7, bool b8, bool b9,
-			object colourLabel, object role, ADClientAble root, object filter, object openIds)
+			object colourLabel, object role, ADClientAble root, object filter, object openIds, ARG_XBrowserFilter xFilter = null)
 		{
 			ELElement start = root ?? (ELElement)context.AsExcellenceModel?.ModelRoot;
-			var elements = start == null ? context.Elements.Values.AsEnumerable() : mode == K_TREE_FILLMODE.TREE_FILLMODE_EXPANDED || mode == K_TREE_FILLMODE.XPATH ? start.OwnedTransitive() : start.Owned;
+			var elements = location == K_CLIENT_LOCATION.EXTERN_LIST && openIds is IEnumerable<ELElement> given ? given
+				: start == null ? context.Elements.Values.AsEnumerable() : mode == K_TREE_FILLMODE.TREE_FILLMODE_EXPANDED || mode == K_TREE_FILLMODE.XPATH ? start.OwnedTransitive() : start.Owned;
 			var result = new ARG_XBrowserOut();
 			result.SeqNode.AddRange(elements.Select(e => Node(result, e)).ToList());
 			return result;

@@ -224,7 +224,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
         if(win is ExtDocumentWindow)
         {
           WorkArea.SendMessage(WorkArea.GetWorkArea((IExtWindow)win), new WindowMessage(WindowMessageType.Closed, false));
-          MemoryTracer.Print(MemoryTracer.Location.OnClosed);
+          MemoryTracer.Print(MemoryTracer.Location.WindowClosed);
         }
       }
       // Leaving full screen once the last docked document is gone keeps the closed tool windows

@@ -498,7 +498,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       if (els == null)
         return (ElementSet) null;
       ElementSet elementSet = new ElementSet();
-      foreach (ADClientAble adClientAble in els as HashSet<ADClientAble>)
+      foreach (ADClientAble adClientAble in els)
       {
         // User, role and stereotype elements are never part of the selection.
         if (!(adClientAble is ADMdlUser) && !(adClientAble is ADUsrRole) && !(adClientAble is MMStereotype))
@@ -522,7 +522,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
         ElementSet newSel = new ElementSet();
         if (filteredSel != null)
         {
-          foreach (ADClientAble adClientAble in filteredSel as HashSet<ADClientAble>)
+          foreach (ADClientAble adClientAble in filteredSel)
           {
             try
             {
@@ -786,7 +786,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       {
       }
       bool anyHandled = false;
-      foreach (ELElement el in specOpenRequest.ElSet as HashSet<ADClientAble>)
+      foreach (ELElement el in specOpenRequest.ElSet)
       {
         IApplicationComponent handlingComponent = (IApplicationComponent) null;
         Request elementRequest = SpecOpenRequest.CreateOpenSpecificationRequest(new ElementSet((ADClientAble) el), specOpenRequest.TextValue, specOpenRequest.Locale, specOpenRequest.TabID);
@@ -1047,7 +1047,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
         {
           bool hasRoot = false;
           bool hasNonChapter = false;
-          foreach (ADClientAble adClientAble in this._Selection as HashSet<ADClientAble>)
+          foreach (ADClientAble adClientAble in this._Selection)
           {
             if (!hasNonChapter && !(adClientAble is DGChapter))
               hasNonChapter = true;
@@ -1081,7 +1081,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       // Opening more than 10 documents needs a Yes, except in silent performance test runs.
       if (documentOpenRequest.ElSet.Count > 10 && !PerformanceTest.RunningSilent && AskBox.Show((System.Windows.Window) Ino.Window, InoCommands.Open.LabelTitle, NlsText.Get(NlsWin.FrameworkOpenQuestion, (object) documentOpenRequest.ElSet.Count), AskBoxType.Info, AskBoxButtons.YesNo) != AskBoxResult.Yes)
         return;
-      foreach (ADClientAble adClientAble in documentOpenRequest.ElSet as HashSet<ADClientAble>)
+      foreach (ADClientAble adClientAble in documentOpenRequest.ElSet)
       {
         IApplicationComponent handlingComponent = (IApplicationComponent) null;
         Request elementRequest = DocumentOpenRequest.CreateOpenDocumentRequest((ELElement) adClientAble, documentOpenRequest.SelectedElements, documentOpenRequest.Lock, documentOpenRequest.VerifyItem, documentOpenRequest.UserData);

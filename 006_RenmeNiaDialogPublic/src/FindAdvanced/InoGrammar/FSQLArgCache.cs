@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2util;
 using RenmeNia.API.srv;
 
 namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar

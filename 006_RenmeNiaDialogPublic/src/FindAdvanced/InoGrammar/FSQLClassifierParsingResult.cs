@@ -2,7 +2,6 @@ using System;
 using Irony.Parsing;
 using RenmeNia.API.srv;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.icw2util;
 using RenmeNia.Dialog.Public.FindAdvanced.Util;
 
 namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar

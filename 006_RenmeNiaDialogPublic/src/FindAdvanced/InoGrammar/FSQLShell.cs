@@ -156,12 +156,12 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 
 		internal List<ADClientAble> GetSearchResult(Dictionary<string, string> placeHolders, out bool canceled)
 		{
-			return this.GetSearchResult(SearchScope.AllScript, null, false, new FSQLPlaceHolders(placeHolders), out canceled);
+			return this.GetSearchResult(SearchScope.Model, null, false, new FSQLPlaceHolders(placeHolders), out canceled);
 		}
 
 		internal List<ADClientAble> GetSearchResult(List<ELElement> elements, bool recursive, Dictionary<string, string> placeHolders, out bool canceled)
 		{
-			return this.GetSearchResult(SearchScope.SelectElements, elements, recursive, new FSQLPlaceHolders(placeHolders), out canceled);
+			return this.GetSearchResult(SearchScope.ElementList, elements, recursive, new FSQLPlaceHolders(placeHolders), out canceled);
 		}
 
 		internal List<ADClientAble> GetSearchResult(SearchScope scope, List<ELElement> elements, bool recursive, FSQLPlaceHolders placeHolders, out bool canceled, IFindOptions searchOptions = null)
@@ -181,22 +181,22 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 		    {
 				switch(scope)
 				{
-					case SearchScope.SelectElements:
+					case SearchScope.ElementList:
 						break;
-					case SearchScope.AllScript:
+					case SearchScope.Model:
 						elements = null;
 						recursive = false;
 						break;
-					case SearchScope.ScriptEditor:
+					case SearchScope.ResultRegion:
 						elements = new List<ELElement>(WorkArea.SendRequestElementsWindowMessage(
                             Ino.Site.GetToolWorkArea("InoElementTableWindow")));
 						recursive = false;
 					break;
-                    case SearchScope.ExplorerSelection:
+                    case SearchScope.Selection:
 						elements = Ino.Site.Selection.ToList();
 					    recursive = false;
 					    break;
-                    case SearchScope.ExplorerRecursive:
+                    case SearchScope.SelectedArea:
                         elements = Ino.Site.Selection.ToList();
                         recursive = true;
                         break;
@@ -250,7 +250,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
                 }
             }
 
-            return resList.ToList();
+            return resList.ToList<ADClientAble>();
         }
 
 		/// <summary>

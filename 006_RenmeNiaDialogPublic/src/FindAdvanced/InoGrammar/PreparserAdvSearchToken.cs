@@ -1,6 +1,7 @@
 using Irony.Parsing;
 using RenmeNia.ApplicationFramework.Find;
 using RenmeNia.Dialog.Public.FindAdvanced.Util;
+using RenmeNia.Util;
 using RenmeNia.Util.Public;
 using RenmeNia.API.icw2meta;
 using System;
@@ -197,7 +198,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
                         partialResult = ELElementHelper.GetXFindCollect(refMdl, retItems, cArg, false, wArg);
                     }
                     if (ChildTokens[i].TType != TokenType.Navigate)
-                        retVal.UnionWith(ListUtil.Filter<ADClientAble>(partialResult));
+                        retVal.AddRange(ListUtil.Filter<ADClientAble>(partialResult));
                     retItems = ListUtil.Filter<ELElement>(partialResult);
                     if (retItems.Count == 0)
                         break;

@@ -4,6 +4,7 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.ApplicationFramework.Find;
 using RenmeNia.Dialog.Public.Find;
 using RenmeNia.Dialog.Public.FindAdvanced.Util;
+using RenmeNia.Util.Extensions;
 using RenmeNia.Util.Public;
 using System.Collections.Generic;
 using System.Windows.Documents;

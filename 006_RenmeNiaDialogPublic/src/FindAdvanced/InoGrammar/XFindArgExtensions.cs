@@ -1,9 +1,5 @@
-using RenmeNia.API.cache;
-using RenmeNia.API.core;
-using RenmeNia.API.ext;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
-using RenmeNia.API.meta;
 using RenmeNia.API.srv;
 using RenmeNia.Dialog.Public.FindAdvanced.InoGrammar;
 using RenmeNia.Dialog.Public.FindAdvanced.Util;

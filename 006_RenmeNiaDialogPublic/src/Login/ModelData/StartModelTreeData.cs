@@ -9,7 +9,6 @@ using RenmeNia.Util.Versioning.Classes;
 using System.Windows.Media;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.util;
-using RenmeNia.API.icw2ui;
 using RenmeNia.Util.Server;
 
 namespace RenmeNia.Dialog.Public.Login.ModelData

@@ -7,7 +7,6 @@ using RenmeNia.Util.Versioning.Classes;
 using System.Windows.Media;
 using RenmeNia.API.icw2elem;
 using RenmeNia.API.util;
-using RenmeNia.API.icw2ui;
 
 namespace RenmeNia.Dialog.Public.Login.ModelData
 {

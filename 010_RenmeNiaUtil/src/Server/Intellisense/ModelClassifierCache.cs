@@ -392,6 +392,17 @@ namespace RenmeNia.Util.Server.Intellisense
             }
         }
 
+        /// <summary> the types of the stereotypes the create templates of the parent offer for the current type, matching the name </summary>
+        List<Node> oGetTypeList(ADM2AttrModifyAble ohParent, Type currentType, string name)
+        {
+            FillCache();
+            var nodeList = new List<Node>();
+            foreach (MMCreateTemplate template in GetCreateTemplates(ohParent, currentType))
+                if (template.Stereotype is MMStereotype stereo && this.DictionaryStereo2NodeList.TryGetValue(stereo, out List<Node> nodes))
+                    nodeList.AddRange(nodes.Where(node => node.Matches(name)));
+            return nodeList;
+        }
+
         static IEnumerable<MMCreateTemplate> GetCreateTemplates(ADM2AttrModifyAble ohParent, Type currentType)
         {
             List<ARG_TabCreateTemplate> result = ohParent.GetTabCreateTemplate(currentType, true, K_VATTR.MMELEMENT_SEQ_TCREATETEMPLATE);
