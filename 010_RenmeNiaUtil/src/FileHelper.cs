@@ -22,6 +22,12 @@ namespace RenmeNia.Util
     /// </summary>
     public static class FileHelper
     {
+        /// <summary> the whole text of a file </summary>
+        public static string Read(string path)
+        {
+            return File.ReadAllText(path);
+        }
+
         /// <summary> INOTMP (created when missing) </summary>
         public static string GetInoTmpPath()
         {

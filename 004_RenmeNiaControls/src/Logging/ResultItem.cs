@@ -17,7 +17,7 @@ namespace RenmeNia.Controls.Logging
         /// DisplayName defaults to the no-element text until Assign copies another item's display
         /// fields.
         /// </summary>
-        public ResultItem(ADM2AttrModifyAble oh)
+        public ResultItem(ADClientAble oh)
         {
             DisplayName = NlsDlg.NoElement;
             RenameElement = oh;

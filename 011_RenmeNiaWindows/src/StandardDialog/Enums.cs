@@ -77,7 +77,8 @@ namespace RenmeNia.Windows.StandardDialog {
         Default,
         Warning,
         Information,
-        Error
+        Error,
+        Success
     }
 
     /// <summary>
