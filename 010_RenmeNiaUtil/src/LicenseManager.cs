@@ -18,6 +18,11 @@ namespace RenmeNia.Util
         /// <summary> marshals the licence server's calls back (e.g. a withdrawn licence) to the program's thread </summary>
         private Action<Action> _dispatch;
 
+        /// <summary> the server's answers per licence, kept while the cache time set by <see cref="SetCacheTime"/> runs </summary>
+        private readonly Dictionary<LicenseServer.License, bool> _cache = new Dictionary<LicenseServer.License, bool>();
+
+        private DateTime _cacheUntil;
+
         private LicenseManager()
         {
             LicenseServer = LicenseServer.GetLicenseServer();
@@ -30,7 +35,25 @@ namespace RenmeNia.Util
         /// <summary> the edition chosen at login </summary>
         public LicenseEdition Edition { get; set; }
 
+        /// <summary> the name of the edition chosen at login </summary>
+        public string EditionName => Edition.ToString();
+
         public bool HasUserEnvironRight => LicenseServer.HasUserEnvironRight();
+
+        public bool HasUserUserRight => LicenseServer.HasUserUserRight();
+
+        public bool IsRegistrated => LicenseServer.IsRegistered;
+
+        /// <summary> the editions whose licences the licence server holds </summary>
+        public List<LicenseEdition> InstalledEditions =>
+            LicenseServer.GetInstalledEditions().Select(e => Enum.TryParse(e, out LicenseEdition edition) ? edition : LicenseEdition.None)
+                .Where(e => e != LicenseEdition.None).ToList();
+
+        /// <summary> the licence of an installed edition </summary>
+        public LicenseInfo InstalledLicenseInfo(LicenseEdition edition)
+        {
+            return new LicenseInfo(edition, LicenseServer.GetExpiredDate(edition.ToString()));
+        }
 
         public static bool IsDemo(LicenseServer licenseServer)
         {
@@ -63,7 +86,33 @@ namespace RenmeNia.Util
         /// <summary> true when the program is registered and the server grants every licence </summary>
         public bool IsLicenseValid(List<LicenseServer.License> licenses)
         {
-            return LicenseServer.IsRegistered && licenses.All(LicenseServer.IsLicenseAvailable);
+            return LicenseServer.IsRegistered && licenses.All(IsLicenseAvailable);
+        }
+
+        private bool IsLicenseAvailable(LicenseServer.License license)
+        {
+            if (DateTime.Now >= _cacheUntil)
+                return LicenseServer.IsLicenseAvailable(license);
+            if (!_cache.TryGetValue(license, out var available))
+                _cache[license] = available = LicenseServer.IsLicenseAvailable(license);
+            return available;
+        }
+
+        /// <summary>
+        /// keeps the licence server's answers for <paramref name="seconds"/> (a refresh asks for the same licences many times);
+        /// <paramref name="clear"/> drops the answers kept so far. The cache ends with the action handed to <paramref name="runLast"/>,
+        /// which runs it when the program is done (e.g. when it is idle).
+        /// </summary>
+        public void SetCacheTime(Action<Action> runLast, int seconds, bool clear)
+        {
+            if (clear)
+                _cache.Clear();
+            _cacheUntil = DateTime.Now.AddSeconds(seconds);
+            runLast(() =>
+            {
+                _cacheUntil = DateTime.MinValue;
+                _cache.Clear();
+            });
         }
 
         /// <summary> registers the program with the licence server; a refusal throws the server's exception </summary>
@@ -89,5 +138,19 @@ namespace RenmeNia.Util
         {
             LicenseServer.Unlock(model);
         }
+    }
+
+    /// <summary> an installed licence: its edition and the day it ends </summary>
+    public class LicenseInfo
+    {
+        public LicenseInfo(LicenseEdition edition, string expiredDate)
+        {
+            Edition = edition;
+            ExpiredDate = expiredDate;
+        }
+
+        public LicenseEdition Edition { get; }
+
+        public string ExpiredDate { get; }
     }
 }

@@ -22,6 +22,16 @@ namespace RenmeNia.Util
             return serverAccess || InTranslation;
         }
 
+        /// <summary>
+        /// the model <paramref name="modelName"/> of the repository server <paramref name="rep"/>, when the session of the user
+        /// there is still open; otherwise null
+        /// </summary>
+        public static Model TryRelogin(string rep, string modelName)
+        {
+            var model = LicenseManager.Instance.LicenseServer.FindServer(rep)?.GetModel(modelName, K_ADMODEL.Excellence);
+            return model != null && model.TryReLogin(K_LOGINKIND.LOGIN_KIND_REGULAR) ? model : null;
+        }
+
         /// <summary> the rights of all roles of the user apply, not only those of the login role </summary>
         public bool UseAllRoles { get; private set; }
 

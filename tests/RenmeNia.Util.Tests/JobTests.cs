@@ -78,6 +78,26 @@ namespace RenmeNia.Util.Tests
 
             Assert.ThrowsAny<Exception>(() => manager.LicenseServerRegister(null, InoProgram.ProgType.PMAdv, LicenseServer.License.PM));
             Assert.False(manager.IsLicenseValid(new System.Collections.Generic.List<LicenseServer.License> { LicenseServer.License.PM }));
+            Assert.False(manager.IsRegistrated);
+            Assert.Empty(manager.InstalledEditions);
+        }
+
+        [Fact]
+        public void ReloginTakesTheModelOnlyWhileItsSessionIsOpen()
+        {
+            var server = LicenseServer.GetLicenseServer().AddServer("RepRelogin", "127.0.0.1", 12346);
+            server.RepositoryAdminLogin();
+            var model = server.CreateModel("Relogin", K_ADMODEL.Excellence);
+            var user = new InoUser { Name = "anna", Password = "pw" };
+            user.Roles.Add("Author");
+            model.GetUsers().Add(user);
+
+            Assert.Null(ModelLogin.TryRelogin("RepRelogin", "Relogin"));
+            model.LoginUser("anna", "pw", null);
+            Assert.Same(model, ModelLogin.TryRelogin("RepRelogin", "Relogin"));
+            Assert.Null(ModelLogin.TryRelogin("RepRelogin", "Other"));
+            model.Logout();
+            Assert.Null(ModelLogin.TryRelogin("RepRelogin", "Relogin"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 
 namespace RenmeNia.Util.Extensions
 {
@@ -9,6 +10,12 @@ namespace RenmeNia.Util.Extensions
         {
             foreach (var item in items)
                 set.Add(item);
+        }
+
+        /// <summary> a new collection with the same items (a list bound to a control is then not changed under it) </summary>
+        public static ObservableCollection<T> Clone<T>(this ObservableCollection<T> collection)
+        {
+            return new ObservableCollection<T>(collection);
         }
     }
 }

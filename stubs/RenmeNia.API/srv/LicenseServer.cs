@@ -158,6 +158,11 @@ namespace RenmeNia.API.srv
 		/// <summary>Gives back the program's seat: none was granted, so there is nothing to give back.</summary>
 		public void Unregister() { }
 
+		/// <summary>The editions whose licences are installed: none.</summary>
+		public List<string> GetInstalledEditions() => new List<string>();
+		/// <summary>The expiry date of an edition's licence: refused, none is installed.</summary>
+		public string GetExpiredDate(string edition) => throw Refused();
+
 		private LicSrvErrorException Refused() => new LicSrvErrorException("The licence server " + InoHost + " grants no licence.");
 		#endregion
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Media;
+using RenmeNia.IconLibrary;
 using RenmeNia.API.srv;
 using RenmeNia.Util.Services;
 
@@ -24,6 +26,11 @@ namespace RenmeNia.Util.Versioning.Classes
         public string ModelName { get; }
 
         public string DisplayName => ModelName;
+
+        /// <summary> the symbol of a model </summary>
+        public string IconName => "crep_i4umodel";
+
+        public ImageSource DisplaySymbol => IconLoader.Instance.GetSmallIcon(IconName);
 
         public InoProgramAgent Agent => _agentService.Agent;
 
