@@ -22,6 +22,14 @@ namespace RenmeNia.Util
     /// </summary>
     public static class FileHelper
     {
+        /// <summary> the name with every character a file name can't hold replaced by '_' </summary>
+        public static string CleanFileName(string name)
+        {
+            foreach (var c in Path.GetInvalidFileNameChars())
+                name = name.Replace(c, '_');
+            return name;
+        }
+
         /// <summary> the whole text of a file </summary>
         public static string Read(string path)
         {

@@ -39,6 +39,12 @@ namespace RenmeNia.Util.Sys
             return dateTime.ToString("t", CultureInfo.CurrentCulture);
         }
 
+        /// <summary> empty without a value </summary>
+        public static string GetShortTimeDisplayString(DateTime? dateTime)
+        {
+            return dateTime.HasValue ? GetShortTimeDisplayString(dateTime.Value) : "";
+        }
+
         public static string GetDateTimeInoString(DateTime dateTime)
         {
             return GetDateInoString(dateTime) + " " + GetTimeInoString(dateTime);

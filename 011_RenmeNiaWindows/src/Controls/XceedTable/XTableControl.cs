@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ActiproSoftware.Text.Implementation;
 using ActiproSoftware.Windows.Themes;
 using RenmeNia.Util;
 using RenmeNia.Util.Command;
@@ -194,7 +193,7 @@ namespace RenmeNia.Windows.Controls.XceedTable
             Style vertScrollBarStyle = (Style)FindResource("VertScrollBarMetroStyle");
             Style horzScrollBarStyle = (Style)FindResource("HorzScrollBarMetroStyle");
 
-            var scrollBars = this.TryFindVisualChildren<ScrollBar>(ElementNavigatorMode.Direct);
+            var scrollBars = this.TryFindVisualChildren<ScrollBar>(ElementNavigatorMode.DirectChild);
             foreach (var scrollBar in scrollBars)
             {
                 if (scrollBar.Name == "PART_HorizontalScrollBar")
@@ -335,6 +334,12 @@ namespace RenmeNia.Windows.Controls.XceedTable
             }
 
             base.OnItemsSourceChanged(oldValue, newValue);
+            // The cells show and edit their XTblCells through the template factory.
+            foreach (ColumnBase col in Columns)
+            {
+                if (col.CellContentTemplateSelector == null)
+                    col.CellContentTemplateSelector = new XTableTemplateSelector(this);
+            }
             HandleColumnWidth();
         }
         private void PreviewKeyDownCb(object sender, KeyEventArgs e)

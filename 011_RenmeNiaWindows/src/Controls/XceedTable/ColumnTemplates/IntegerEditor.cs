@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using RenmeNia.Util.Public;
-using RenmeNia.Util.Public.AO;
 
 namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
 {

@@ -1,0 +1,6 @@
+namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
+{
+    internal class DecimalDisplay : StringDisplay
+    {
+    }
+}
