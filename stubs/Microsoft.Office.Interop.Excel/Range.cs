@@ -87,7 +87,8 @@ namespace Microsoft.Office.Interop.Excel
 
 	public class Range : IEnumerable
 	{
-		internal readonly List<Area> Areas;
+		private readonly List<Area> _areas;
+		private int _shiftsSeen;
 		internal readonly RangeKind Kind;
 
 		internal Range(Worksheet sheet, Area area) : this(sheet, new[] { area }) { }
@@ -95,8 +96,22 @@ namespace Microsoft.Office.Interop.Excel
 		internal Range(Worksheet sheet, IEnumerable<Area> areas, RangeKind kind = RangeKind.Cells)
 		{
 			Worksheet = sheet;
-			Areas = areas.ToList();
+			_areas = areas.ToList();
+			_shiftsSeen = sheet.Shifts.Count;
 			Kind = kind;
+		}
+
+		/// <summary>The cells, moved by the rows and columns inserted or deleted since the range was taken; throws once they were deleted, as Excel does.</summary>
+		internal List<Area> Areas
+		{
+			get
+			{
+				for (; _shiftsSeen < Worksheet.Shifts.Count; _shiftsSeen++)
+					for (int i = 0; i < _areas.Count; i++)
+						_areas[i] = _areas[i]?.Shifted(Worksheet.Shifts[_shiftsSeen]);
+				if (_areas.Contains(null)) throw new System.Runtime.InteropServices.COMException("The range's cells were deleted.");
+				return _areas;
+			}
 		}
 
 		private Area First => Areas[0];
@@ -434,7 +449,7 @@ namespace Microsoft.Office.Interop.Excel
 			foreach (var a in Areas.OrderByDescending(a => right ? a.C1 : a.R1))
 				if (right) Worksheet.ShiftColumns(a.C1, a.Columns, a.R1, a.R2);
 				else Worksheet.ShiftRows(a.R1, a.Rows, a.C1, a.C2);
-			Application.OnSheetChange(Worksheet, this);
+			Application.OnSheetChange(Worksheet, new Range(Worksheet, _areas, Kind));
 			return true;
 		}
 
@@ -444,7 +459,7 @@ namespace Microsoft.Office.Interop.Excel
 			foreach (var a in Areas.OrderByDescending(a => left ? a.C1 : a.R1))
 				if (left) Worksheet.ShiftColumns(a.C1, -a.Columns, a.R1, a.R2);
 				else Worksheet.ShiftRows(a.R1, -a.Rows, a.C1, a.C2);
-			Application.OnSheetChange(Worksheet, this);
+			Application.OnSheetChange(Worksheet, new Range(Worksheet, _areas, Kind));
 			return true;
 		}
 

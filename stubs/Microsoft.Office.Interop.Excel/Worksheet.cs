@@ -46,6 +46,17 @@ namespace Microsoft.Office.Interop.Excel
 		}
 
 		public bool Contains(int row, int col) => row >= R1 && row <= R2 && col >= C1 && col <= C2;
+
+		/// <summary>The area after the sheet's rows or columns were shifted; null when its cells were deleted.</summary>
+		public Area Shifted((int From, int Count, int Lo, int Hi, bool Rows) s)
+		{
+			if (s.Rows ? C1 < s.Lo || C2 > s.Hi : R1 < s.Lo || R2 > s.Hi) return this;
+			int start = s.Rows ? R1 : C1, end = s.Rows ? R2 : C2, max = s.Rows ? Worksheet.MaxRows : Worksheet.MaxColumns;
+			if (s.Count < 0 && start >= s.From && end < s.From - s.Count) return null;
+			if (start >= s.From) start = Math.Max(s.From, start + s.Count);
+			if (end >= s.From) end = Math.Min(max, Math.Max(start, end + s.Count));
+			return s.Rows ? new Area(start, C1, end, C2) : new Area(R1, start, R2, end);
+		}
 	}
 
 	public class Worksheet
@@ -59,6 +70,8 @@ namespace Microsoft.Office.Interop.Excel
 		internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
 		internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
 		internal readonly Dictionary<int, int> RowOutline = new Dictionary<int, int>();
+		/// <summary>The rows (or columns) inserted (Count &gt; 0) or deleted at From, within columns (or rows) Lo..Hi, in order.</summary>
+		internal readonly List<(int From, int Count, int Lo, int Hi, bool Rows)> Shifts = new List<(int, int, int, int, bool)>();
 
 		internal Worksheet(Workbook workbook, string name)
 		{
@@ -156,7 +169,8 @@ namespace Microsoft.Office.Interop.Excel
 				ShiftKeys(RowHeights, row, count);
 				ShiftKeys(RowOutline, row, count);
 			}
-			Names.Shift(a => a.C1 >= c1 && a.C2 <= c2, row, count, true);
+			Shifts.Add((row, count, c1, c2, true));
+			Names.Shift(Shifts[Shifts.Count - 1]);
 		}
 
 		/// <summary>Moves the cells of rows r1..r2 at and right of the column right (count &gt; 0) or left.</summary>
@@ -171,7 +185,8 @@ namespace Microsoft.Office.Interop.Excel
 				Store[(p.Key.Item1, p.Key.Item2 + count)] = p.Value;
 			}
 			if (wholeColumns) ShiftKeys(ColumnWidths, col, count);
-			Names.Shift(a => a.R1 >= r1 && a.R2 <= r2, col, count, false);
+			Shifts.Add((col, count, r1, r2, false));
+			Names.Shift(Shifts[Shifts.Count - 1]);
 		}
 
 		private static void ShiftKeys<T>(Dictionary<int, T> map, int from, int count)
@@ -220,16 +235,13 @@ namespace Microsoft.Office.Interop.Excel
 		internal void Remove(NameClass name) => _names.Remove(name);
 
 		/// <summary>Keeps names on their cells when rows or columns are inserted or deleted; names whose cells are deleted become invalid.</summary>
-		internal void Shift(Func<Area, bool> inBand, int from, int count, bool rows)
+		internal void Shift((int From, int Count, int Lo, int Hi, bool Rows) shift)
 		{
-			foreach (var name in _names.Where(n => n.Valid && inBand(n.Area)))
+			foreach (var name in _names.Where(n => n.Valid))
 			{
-				var a = name.Area;
-				int start = rows ? a.R1 : a.C1, end = rows ? a.R2 : a.C2;
-				if (count < 0 && start >= from && end < from - count) { name.Valid = false; continue; }
-				if (start >= from) start = Math.Max(from, start + count);
-				if (end >= from) end = Math.Max(start, end + count);
-				name.Area = rows ? new Area(start, a.C1, end, a.C2) : new Area(a.R1, start, a.R2, end);
+				var area = name.Area.Shifted(shift);
+				if (area == null) name.Valid = false;
+				else name.Area = area;
 			}
 		}
 

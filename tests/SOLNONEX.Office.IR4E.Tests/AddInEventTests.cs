@@ -1,5 +1,9 @@
+using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
+using SOLNONEX.Office.Shared.Classes;
+using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.IR4E.Utils.Data;
 using SOLNONEX.Office.IR4E.Utils.Helpers;
 using SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher;
@@ -100,6 +104,50 @@ namespace SOLNONEX.Office.IR4E.Tests
             {
                 ExcelSelection.Instance.SelectionChanged -= count;
             }
+        }
+
+        // An anchor registered as RequirementHelper.InsertAnchor registers it, its cell reserved under a
+        // generated name (RequirementHelper holds the application controller, which needs WPF).
+        private static string PlaceAnchor(Excel.Worksheet sheet, string address, string uuid, Model model)
+        {
+            Excel.Range cell = sheet.Range[address];
+            ExcelManagedObjects.Instance(sheet).AddedInDocument(uuid, new AnchorObject(uuid, cell, cell, model, true));
+            return ExcelManagedObjectCells.Instance(sheet).StartMonitor(uuid, cell, ManagedObjectCellType.Ignorable, string.Empty,
+                ExcelManagedObjects.Instance(sheet)[uuid].AnchorObject);
+        }
+
+        [Fact]
+        public void SavingTheSheetStateStoresItsAnchorsInTheWorkbook()
+        {
+            Excel.Workbook workbook = _host.Excel.Workbooks.Add();
+            Excel.Worksheet sheet = workbook.ActiveSheet;
+            var model = new Model("Reqs", ModelType.Inox, "Rep");
+            string uuid = Guid.NewGuid().ToString();
+            string cellName = PlaceAnchor(sheet, "B3", uuid, model);
+
+            StateManager.Save(workbook, model, sheet.Name);
+            string state = StateManager.Save(workbook, model, sheet.Name);
+
+            Assert.Single(workbook.CustomXMLParts.Cast<Microsoft.Office.Core.CustomXMLPart>(), p => p.DocumentElement.BaseName == "StateSerialization");
+            Assert.Contains("<Anchor SerializableBBTName=\"\" UUID=\"" + uuid + "\"><Cells><Cell CellName=\"" + cellName + "\"", state);
+            Assert.Equal(1, System.Text.RegularExpressions.Regex.Matches(state, "<Anchor ").Count);
+        }
+
+        [Fact]
+        public void DeletingAnAnchorsRowDropsTheAnchor()
+        {
+            Excel.Workbook workbook = _host.Excel.Workbooks.Add();
+            Excel.Worksheet sheet = workbook.ActiveSheet;
+            string uuid = Guid.NewGuid().ToString();
+            string cellName = PlaceAnchor(sheet, "B3", uuid, new Model("Reqs", ModelType.Inox, "Rep"));
+            string kept = PlaceAnchor(sheet, "B8", Guid.NewGuid().ToString(), new Model("Reqs", ModelType.Inox, "Rep"));
+
+            sheet.Range["A3"].EntireRow.Delete();
+
+            Assert.False(ExcelManagedObjects.Instance(sheet).IsInDocument(uuid + ExcelManagedObjects.AnchorPrefix));
+            Assert.False(ExcelManagedObjectCells.Instance(sheet).IsMonitoring(cellName));
+            Assert.True(ExcelManagedObjectCells.Instance(sheet).IsMonitoring(kept));
+            Assert.Equal(7, sheet.Names.Item(kept).RefersToRange.Row);
         }
     }
 }

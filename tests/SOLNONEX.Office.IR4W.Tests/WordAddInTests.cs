@@ -1,6 +1,9 @@
 using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
+using SOLNONEX.Office.ApplicationController;
+using SOLNONEX.Office.ApplicationController.Classes;
 using SOLNONEX.Office.IR4W;
+using SOLNONEX.Office.IR4W.Utils;
 using Xunit;
 using Word = Microsoft.Office.Interop.Word;
 
@@ -81,6 +84,58 @@ namespace SOLNONEX.Office.IR4W.Tests
         public void ATemplateIsValidOnlyWhenEachFieldKeepsItsTag(string text, bool valid)
         {
             Assert.Equal(valid, ((InnoreqRibbon)_host.Ribbon).TemplateValidation(text));
+        }
+
+        [Fact]
+        public void LogInStopsAtTheLicence()
+        {
+            // The Settings pane asks this before it shows the log-in window; the licence server refuses.
+            Assert.False(LicenseHelper.IsValidLicense);
+            Assert.False(LicenseHelper.RegisterLicense());
+        }
+
+        [Fact]
+        public void ClosingADocumentEndsItsSession()
+        {
+            var document = _host.Word.Documents.Add();
+            var uuid = _host.AddIn.GetUUIDOfDocument(document, true);
+            // A session holds the WPF task pane, which does not load here; the close only looks it up.
+            DocumentSessionManager.Instance.AddInList.Add(uuid, null);
+
+            document.Close();
+
+            Assert.False(DocumentSessionManager.Instance.AddInList.ContainsKey(uuid));
+        }
+
+        [Fact]
+        public void OfflineTemplatesAreOfferedAndOnlyTheirNamesCanBeChosen()
+        {
+            // What the application controller sets up when the ribbon resets.
+            KnownType.InitializeTypes();
+            var combo = (RibbonComboBox)_host.Control("comboBoxRibbonNewReqTemplate");
+            combo.Enabled = true;
+            ((InnoreqRibbon)_host.Ribbon).AddOflineTemplates();
+
+            // Each type heads the list of its templates; the first template is chosen.
+            Assert.Equal(KnownType.OfflineTemplates.SelectMany(t => new[] { t.InternationalizedText }.Concat(t.OfflineTemplateList)), combo.Items.Select(i => i.Label));
+            Assert.Equal(KnownType.OfflineTemplates[0].OfflineTemplateList[0], combo.Text);
+
+            // Choosing a type's heading chooses its first template.
+            combo.PerformTextChanged(KnownType.OfflineTemplates[1].InternationalizedText);
+            Assert.Equal(KnownType.OfflineTemplates[1].OfflineTemplateList[0], combo.Text);
+
+            combo.PerformTextChanged("no such template");
+            Assert.Null(combo.Text);
+        }
+
+        [Fact]
+        public void FlowTextKeepsItsSpacesInEverySpan()
+        {
+            var ribbon = (InnoreqRibbon)_host.Ribbon;
+            const string preserve = "xml:space=\"preserve\" ";
+
+            Assert.Equal("<Paragraph><Span " + preserve + "Foreground=\"Red\"><Span " + preserve + "FontWeight=\"Bold\"> a  b </Span></Span><Span " + preserve + "x=\"1\">c</Span></Paragraph>",
+                ribbon.AddSpacePreservation("<Paragraph><Span Foreground=\"Red\"><Span FontWeight=\"Bold\"> a  b </Span></Span><Span " + preserve + "x=\"1\">c</Span></Paragraph>"));
         }
     }
 }

@@ -64,10 +64,9 @@ namespace SOLNONEX.Office.IR4W
                 {
                     ActualSpanTag = ActualSpanTag.Replace("<Span ", "<Span xml:space=\"preserve\" ");
                     flowDocument = flowDocument.Substring(0, InitialPosition + SpanPosition) + ActualSpanTag + flowDocument.Substring(InitialPosition + SpanClosePos + 1);
-                    // The inserted text xml:space="preserve" plus its trailing space is 23
-                    // characters, so the end of the tag moves right by 23. Example: a tag first
-                    // found ending at relative position 10 now ends at 33.
-                    SpanClosePos += 23;
+                    // The inserted text xml:space="preserve" plus its trailing space is 21
+                    // characters, so the end of the tag moves right by 21.
+                    SpanClosePos += 21;
                 }
                 // Moves past the tag just handled so the same span is not found again. Because
                 // each step adds at least one, the loop always advances.

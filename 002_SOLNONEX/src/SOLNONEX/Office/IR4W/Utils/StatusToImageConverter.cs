@@ -28,11 +28,11 @@ namespace SOLNONEX.Office.IR4W.Utils
             switch (mode) {
                 case OfflineState.Uploaded:
                     iconEmbeddedLocation =
-                        "pack://application:,,,/InnovatorOfficeWordPlugIn;component/Images/sync.png";
+                        "pack://application:,,,/SOLNONEX.Office.IR4W;component/Images/sync.png";
                     break;
                 case OfflineState.Conflicted:
                     iconEmbeddedLocation =
-                        "pack://application:,,,/InnovatorOfficeWordPlugIn;component/Images/bothchanged.png";
+                        "pack://application:,,,/SOLNONEX.Office.IR4W;component/Images/bothchanged.png";
                     break;
             }
 
@@ -43,7 +43,7 @@ namespace SOLNONEX.Office.IR4W.Utils
             // when set between BeginInit and EndInit.
             var tmp = new BitmapImage();
             tmp.BeginInit();
-            // Pack URIs resolve to resources compiled into the InnovatorOfficeWordPlugIn assembly.
+            // Pack URIs resolve to resources compiled into the add-in's assembly (SOLNONEX.Office.IR4W).
             // Renaming that assembly or these image files breaks the lookup.
             tmp.UriSource = new Uri(iconEmbeddedLocation, UriKind.RelativeOrAbsolute);
             // Decodes at 16 pixels high. Width is left unset, so it scales to keep the aspect
