@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using ATT = System.Diagnostics.CodeAnalysis.SuppressMessageAttribute;
@@ -569,21 +568,11 @@ namespace RenmeNia.Util.ConfigurationFile
             // are kept per version. Characters that are invalid in file names are replaced by '_'.
             if (mdl.IsVersionModel && !GlobalOptions.SettingsPerVersion)
             {
-                StringBuilder s = new StringBuilder(mdl.Name + "." + mdl.UUID);
-                foreach (char c in Path.GetInvalidFileNameChars())
-                {
-                    s.Replace(c, '_');
-                }
-                return s.ToString();
+                return FileHelper.CleanFileName(mdl.Name + "." + mdl.UUID);
             }
             else
             {
-                StringBuilder s = new StringBuilder(mdl.Server.Name + "." + mdl.ModelType.ToString() + "." + mdl.Name);
-                foreach (char c in Path.GetInvalidFileNameChars())
-                {
-                    s.Replace(c, '_');
-                }
-                return s.ToString();
+                return FileHelper.CleanFileName(mdl.Server.Name + "." + mdl.ModelType.ToString() + "." + mdl.Name);
             }
         }
 

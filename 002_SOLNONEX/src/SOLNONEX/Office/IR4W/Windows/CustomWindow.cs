@@ -1,23 +1,14 @@
 using System.Windows;
-using SOLNONEX.Office.Shared.Controls.Window;
 
 namespace SOLNONEX.Office.IR4W.Windows
 {
     /// <summary>
-    /// A dialog window of the add-in showing one control; the control closes it through
-    /// DialogResult (its Parent is this window).
+    /// The add-in's dialog window: the shared one under the name the add-in's files use.
     /// </summary>
-    public class CustomWindow : Window, ICustomWindow
+    public class CustomWindow : Shared.Controls.Window.CustomWindowBase
     {
-        public CustomWindow(FrameworkElement content, string title)
+        public CustomWindow(FrameworkElement content, string title) : base(content, title)
         {
-            Title = title;
-            Content = content;
-            SizeToContent = SizeToContent.WidthAndHeight;
-            ResizeMode = ResizeMode.NoResize;
-            WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            ShowInTaskbar = false;
-            Topmost = true;
         }
     }
 }
