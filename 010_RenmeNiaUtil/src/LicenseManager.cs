@@ -15,9 +15,6 @@ namespace RenmeNia.Util
     {
         private static LicenseManager _instance;
 
-        /// <summary> marshals the licence server's calls back (e.g. a withdrawn licence) to the program's thread </summary>
-        private Action<Action> _dispatch;
-
         /// <summary> the server's answers per licence, kept while the cache time set by <see cref="SetCacheTime"/> runs </summary>
         private readonly Dictionary<LicenseServer.License, bool> _cache = new Dictionary<LicenseServer.License, bool>();
 
@@ -118,14 +115,12 @@ namespace RenmeNia.Util
         /// <summary> registers the program with the licence server; a refusal throws the server's exception </summary>
         public void LicenseServerRegister(Action<Action> dispatch, InoProgram.ProgType progType, LicenseServer.License license)
         {
-            _dispatch = dispatch;
             LicenseServer.Register(progType, license);
         }
 
         public void LicenseServerUnregister()
         {
             LicenseServer.Unregister();
-            _dispatch = null;
         }
 
         public void LicenseLock(LicenseServer.License license)

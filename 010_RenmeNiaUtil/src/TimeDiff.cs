@@ -12,7 +12,12 @@ namespace RenmeNia.Util
             return (DateTime.Now.Ticks - startTicks) / TimeSpan.TicksPerMillisecond;
         }
 
-        public static long Seconds(long startTicks)
+        public static long MilliSeconds(DateTime start)
+        {
+            return MilliSeconds(start.Ticks);
+        }
+
+        public static long Seconds(this long startTicks)
         {
             return (DateTime.Now.Ticks - startTicks) / TimeSpan.TicksPerSecond;
         }

@@ -47,16 +47,6 @@ namespace RenmeNia.Util
       return CreateXmlAttribute(parent, name, XmlConvert.ToString(value));
     }
 
-    public static XmlAttribute CreateXmlAttribute (XmlNode parent, string name, double value)
-    {
-      return CreateXmlAttribute(parent, name, XmlConvert.ToString(value));
-    }
-
-    public static XmlAttribute CreateXmlAttribute (XmlNode parent, string name, object value)
-    {
-      return CreateXmlAttribute(parent, name, Convert.ToString(value, CultureInfo.InvariantCulture));
-    }
-
     public static XmlAttribute GetXmlAttribute (XmlNode node, string name)
     {
       return node?.Attributes?[name];
@@ -79,22 +69,10 @@ namespace RenmeNia.Util
       return value == null ? defaultValue : XmlConvert.ToBoolean(value.ToLowerInvariant());
     }
 
-    public static int GetXmlAttributeValue (XmlNode node, string name, int defaultValue)
-    {
-      string value = GetXmlAttributeValueString(node, name);
-      return value == null ? defaultValue : XmlConvert.ToInt32(value);
-    }
-
     public static long GetXmlAttributeValue (XmlNode node, string name, long defaultValue)
     {
       string value = GetXmlAttributeValueString(node, name);
       return value == null ? defaultValue : XmlConvert.ToInt64(value);
-    }
-
-    public static double GetXmlAttributeValue (XmlNode node, string name, double defaultValue)
-    {
-      string value = GetXmlAttributeValueString(node, name);
-      return value == null ? defaultValue : XmlConvert.ToDouble(value);
     }
 
     /// <summary> the text of the attribute, or defaultValue when it is missing </summary>

@@ -142,7 +142,7 @@ namespace SOLNONEX.Office.ApplicationController
         public static SyncronizationStatus GetSyncronizationStatus(ITableElement element, ITableElement cachedElement, ITableElement repositoryElement)
         {
             // Any exception, including the null-argument ones below, is swallowed and turns into
-            // Unknown.
+            // Unknonwn.
             try
             {
                 if(element == null)
@@ -211,8 +211,8 @@ namespace SOLNONEX.Office.ApplicationController
         /// <returns></returns>
         public static SyncronizationStatus GetCombinedSyncStatus(SyncronizationStatus current, SyncronizationStatus lastOnline)
         {
-            //if the last status was BothChanged and current is Synchronized
-            //return IncomingChanges
+            //if the last status was SyncAvailableBoth and current is Synced
+            //return SyncAvailableRemote
             if (lastOnline == SyncronizationStatus.BothChanged  
                 && current == SyncronizationStatus.Synchronized)
             {
@@ -221,8 +221,8 @@ namespace SOLNONEX.Office.ApplicationController
                 return SyncronizationStatus.IncomingChanges;
             }
 
-            //if the last status was IncomingChanges and the current sync is OutgoingChanges
-            //returns BothChanged
+            //if the last status was syncAvailableRemote and the current sync is SyncStatus.SyncAvailableLocal
+            //returns SyncStatus.SyncAvailableBoth
             if (lastOnline == SyncronizationStatus.IncomingChanges  
                 && current == SyncronizationStatus.OutgoingChanges)
             {
@@ -231,8 +231,8 @@ namespace SOLNONEX.Office.ApplicationController
                 return SyncronizationStatus.BothChanged;
             }
 
-            //if the last status was OutgoingChanges and the current sync is IncomingChanges
-            //returns BothChanged
+            //if the last status was syncAvailableLocal and the current sync is SyncStatus.SyncAvailableRemote
+            //returns SyncStatus.SyncAvailableBoth
             if (lastOnline == SyncronizationStatus.OutgoingChanges  
                 && current == SyncronizationStatus.IncomingChanges)
             {
@@ -251,12 +251,12 @@ namespace SOLNONEX.Office.ApplicationController
             //we preserve the last online status
             if (current == SyncronizationStatus.Synchronized && lastOnline != SyncronizationStatus.Unknown)
             {
-                // For example, current Synchronized with lastOnline OutgoingChanges returns
-                // OutgoingChanges, since a fresh match does not clear a change seen online.
+                // For example, current Synced with lastOnline SyncAvailableLocal returns
+                // SyncAvailableLocal, since a fresh match does not clear a change seen online.
                 return lastOnline;
             }
 
-            // Any other pairing, including an Unknown last status, falls back to the current
+            // Any other pairing, including an Unknonwn last status, falls back to the current
             // status.
             return current;
         }

@@ -36,7 +36,7 @@ namespace RenmeNia.Util.Tests
             Assert.Equal("b", XmlHelper.GetXmlAttributeValue(entry, "Name", ""));
             Assert.True(XmlHelper.GetXmlAttributeValue(entry, "IsPinned", false));
             Assert.Equal(42L, XmlHelper.GetXmlAttributeValue(entry, "LastOpened", 0L));
-            Assert.Equal(7, XmlHelper.GetXmlAttributeValue(entry, "Missing", 7));
+            Assert.Equal(7L, XmlHelper.GetXmlAttributeValue(entry, "Missing", 7L));
             Assert.Null(XmlHelper.GetXmlAttributeValueString(entry, "Missing"));
         }
 

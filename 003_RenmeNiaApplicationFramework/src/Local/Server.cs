@@ -7,6 +7,7 @@ using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.srv;
 using RenmeNia.API.srv.excellence;
+using RenmeNia.ApplicationFramework.ExceptionMgr;
 using RenmeNia.ApplicationFramework.Proc;
 using RenmeNia.ApplicationFramework.Public;
 using RenmeNia.Util.RegistryManager;
@@ -499,9 +500,11 @@ namespace RenmeNia.ApplicationFramework.Local
             }
             if (_exception is TransformatorException)
             {
-                // The message's first line is the short information, the rest its details.
-                Msg.Error(
+                string[] messageTerms = _exception.Message.Split('\n');
+                string info = messageTerms.First();
+                StdDialogs.Error(
                     NlsWin.LocalTransformatorErrorBoxHeader,
+                    info,
                     _exception.Message);
             }
             else

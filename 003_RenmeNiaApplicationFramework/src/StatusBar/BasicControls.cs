@@ -218,7 +218,7 @@ namespace RenmeNia.ApplicationFramework.StatusBar
         {
             DateTime start = DateTime.Now;
             oRefreshSelection(elSet);
-            PerformanceTest.AddTime("ExtStatusBar::RefreshSelection", TimeDiff.MilliSeconds(start.Ticks));
+            PerformanceTest.AddTime("ExtStatusBar::RefreshSelection", TimeDiff.MilliSeconds(start));
         }
     }
 

@@ -157,17 +157,6 @@ namespace RenmeNia.Controls.CheckableTreeView
             }
         }
 
-        /// <summary>
-        /// Takes the filter again: Children are made anew from AllChildren.
-        /// </summary>
-        public void RefreshChildren()
-        {
-            if (_childrenMade)
-            {
-                FillChildren();
-            }
-        }
-
         protected abstract ICheckableNode CreateChild();
 
         /// <summary>

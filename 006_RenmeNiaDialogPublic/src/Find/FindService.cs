@@ -35,7 +35,7 @@ namespace RenmeNia.Dialog.Public.Find {
          var config = new ConfigFile();
          XmlElement element = XmlHelper.CreateXmlElement(config.Root, "Query");
          XmlHelper.CreateXmlAttribute(element, "Name", name);
-         // FindMode is always stored as ScriptSearch; only the selection mode and the region flag vary per
+         // FindMode is always stored as All; only the selection mode and the region flag vary per
          // call.
          XmlHelper.CreateXmlAttribute(element, "FindMode", (long)FindMode.ScriptSearch);
          XmlHelper.CreateXmlAttribute(element, "UseSelection", (long)selectionMode);

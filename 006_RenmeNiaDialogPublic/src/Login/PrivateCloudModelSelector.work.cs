@@ -1511,7 +1511,7 @@ namespace RenmeNia.Dialog.Public.Login
 				// With one project that was refreshed less than 10 seconds ago and a control not
 				// yet visible, the reload is skipped. Setting LicSrv resets the time to 0, which
 				// forces the reload.
-				if (!_firstVisible && _prjDataList.Count == 1 && TimeDiff.Seconds(_lastRefreshTime) < 10) // same project will be refreshed in this time
+				if (!_firstVisible && _prjDataList.Count == 1 && _lastRefreshTime.Seconds() < 10) // same project will be refreshed in this time
 					return;
 
 				// With no project at all, the own license server is used.

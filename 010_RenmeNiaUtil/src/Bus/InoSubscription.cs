@@ -13,12 +13,9 @@ namespace RenmeNia.Util.Bus
 
         internal InoSubscription(string subject, INatsSub<string> sub, Task reader)
         {
-            Subject = subject;
             _sub = sub;
             _reader = reader;
         }
-
-        public string Subject { get; }
 
         public void Close()
         {

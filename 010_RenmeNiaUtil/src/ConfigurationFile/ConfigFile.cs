@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using ATT = System.Diagnostics.CodeAnalysis.SuppressMessageAttribute;
@@ -568,11 +569,21 @@ namespace RenmeNia.Util.ConfigurationFile
             // are kept per version. Characters that are invalid in file names are replaced by '_'.
             if (mdl.IsVersionModel && !GlobalOptions.SettingsPerVersion)
             {
-                return FileHelper.CleanFileName(mdl.Name + "." + mdl.UUID);
+                StringBuilder s = new StringBuilder(mdl.Name + "." + mdl.UUID);
+                foreach (char c in Path.GetInvalidFileNameChars())
+                {
+                    s.Replace(c, '_');
+                }
+                return s.ToString();
             }
             else
             {
-                return FileHelper.CleanFileName(mdl.Server.Name + "." + mdl.ModelType.ToString() + "." + mdl.Name);
+                StringBuilder s = new StringBuilder(mdl.Server.Name + "." + mdl.ModelType.ToString() + "." + mdl.Name);
+                foreach (char c in Path.GetInvalidFileNameChars())
+                {
+                    s.Replace(c, '_');
+                }
+                return s.ToString();
             }
         }
 

@@ -56,16 +56,5 @@ namespace RenmeNia.Util.Public
         public ImageSource ToolTipImageSource { get; set; }
 
         public object Tag { get; set; }
-
-        /// <summary> executes the command on the element that has the keyboard focus </summary>
-        public void Execute(object parameter)
-        {
-            Execute(parameter, Keyboard.FocusedElement);
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return CanExecute(parameter, Keyboard.FocusedElement);
-        }
     }
 }

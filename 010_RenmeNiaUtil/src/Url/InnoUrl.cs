@@ -77,8 +77,6 @@ namespace RenmeNia.Util.Url
 
         public bool IsModel115 => IsValidInnoUrl && GetParameter(PARAM_MODEL_TYPE) == MODEL_TYPE_115;
 
-        public bool IsModel => IsModelX || IsModel115;
-
         /// <summary> the value of the first parameter with this name, or null </summary>
         public string GetParameter(string name)
         {

@@ -123,10 +123,6 @@ namespace SOLNONEX.Office.ApplicationController.Classes
             base.UUID = _tabCell.GetCellUUID();
         }
 
-        /// <summary>
-        /// Creates a clone of this field 
-        /// </summary>
-        /// <returns>[ITableCell] a new instance containnig the same information</returns> 
         /// <summary>The kind of value the cell holds, as the add-ins' grids and editors know it.</summary>
         private static TYPE ToCellType(K_TYPE type)
         {
@@ -157,6 +153,10 @@ namespace SOLNONEX.Office.ApplicationController.Classes
             }
         }
 
+        /// <summary>
+        /// Creates a clone of this field 
+        /// </summary>
+        /// <returns>[ITableCell] a new instance containnig the same information</returns> 
         public override ITableCell Clone() 
         {
             // The clone shares the same underlying tab cell and element and only rebuilds the

@@ -192,7 +192,7 @@ namespace SOLNONEX.Office.Shared.ApplicationLog
             catch { }
         }
 
-        public static void ProcessError(Exception ex)
+        public static void ProcessError(this Exception ex)
         {
             ProcessError(ex, "", true);
         }

@@ -145,5 +145,13 @@ namespace RenmeNia.Windows.Controls.RichText
 		{
 			hlink.SetAttributes(url?.OriginalString);
 		}
+
+		/// <summary>
+		/// Replaces the address with the one entered in the edit dialog.
+		/// </summary>
+		public static void ReplaceNavigateUri(this Hyperlink hlink, string url)
+		{
+			hlink.SetAttributes(url);
+		}
 	}
 }

@@ -252,7 +252,7 @@ namespace RenmeNia.Windows.Controls.RichText
                 _edit.BeginChange();
                 try
                 {
-                    hlink.SetAttributes(dlg.InputText);
+                    hlink.ReplaceNavigateUri(dlg.InputText);
                     if (hlink.NavigateUri != null)
                     {
                         if ((hlink.NavigateUri?.Scheme == HYPERLINK_FILE_SCHEME))

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Windows;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using SOLNONEX.Office.Shared.Classes;
+using SOLNONEX.Office.Shared.Converters;
 using SOLNONEX.Office.Shared.Interfaces;
 using Brush = System.Windows.Media.Brush;
 using Brushes = System.Windows.Media.Brushes;
@@ -78,17 +77,7 @@ namespace SOLNONEX.Office.Shared.Controls.NewElement
                     Bitmap bitmap = GetCorrespondingBitmap(ImageName);
                     if (bitmap != null)
                     {
-                        using (var stream = new MemoryStream())
-                        {
-                            bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-                            stream.Position = 0;
-                            var image = new BitmapImage();
-                            image.BeginInit();
-                            image.CacheOption = BitmapCacheOption.OnLoad;
-                            image.StreamSource = stream;
-                            image.EndInit();
-                            _image = image;
-                        }
+                        _image = ImageProvider.ToImageSource(bitmap);
                     }
                 }
                 return _image;

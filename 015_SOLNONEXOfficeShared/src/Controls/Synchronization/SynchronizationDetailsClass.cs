@@ -1,8 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
-using System.IO;
 using System.Windows.Media;
-using System.Windows.Media.Imaging;
+using SOLNONEX.Office.Shared.Converters;
 
 namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 	/// <summary>
@@ -36,16 +35,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 				if (_image == null && !string.IsNullOrEmpty(ImageName)) {
 					Bitmap bitmap = GetImage(ImageName);
 					if (bitmap != null) {
-						using (var stream = new MemoryStream()) {
-							bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
-							stream.Position = 0;
-							var image = new BitmapImage();
-							image.BeginInit();
-							image.CacheOption = BitmapCacheOption.OnLoad;
-							image.StreamSource = stream;
-							image.EndInit();
-							_image = image;
-						}
+						_image = ImageProvider.ToImageSource(bitmap);
 					}
 				}
 				return _image;

@@ -444,8 +444,8 @@ namespace SOLNONEX.Office.IR4E
         }
 
         /// <summary>
-        /// Overload with fixed settings: global mode on, automatic mode off, action ReplaceLocaly.
-        /// Every root whose status is not Synchronized or Unknown therefore gets ReplaceLocaly as
+        /// Overload with fixed settings: global mode on, automatic mode off, action UpdateDocument.
+        /// Every root whose status is not Unchanged or Undefined therefore gets UpdateDocument as
         /// its sync action.
         /// </summary>
         private List<SyncronizationStatus> UpdateActionForAllRequirements(TableElementNodeList roots, IModel model)
@@ -471,7 +471,7 @@ namespace SOLNONEX.Office.IR4E
                 return syncStatus;
             }
 
-            // An element with any ancestor missing from roots is forced to Synchronized, so a child
+            // An element with any ancestor missing from roots is forced to Unchanged, so a child
             // is never synchronised without its parent chain being present.
             for (int count = 0; count < syncStatus.Count; count++)
             {
@@ -492,7 +492,7 @@ namespace SOLNONEX.Office.IR4E
                     // An element removed on the repository that is unchanged locally and not shown
                     // is dropped silently. If it is shown, it is only marked
                     // ChangedOnInnovatorToRemove on the node and its status is neutralised to
-                    // Synchronized, so no automatic action is applied to it in this pass.
+                    // Unchanged, so no automatic action is applied to it in this pass.
                     if (roots[i].Status == SyncronizationStatus.Synchronized && roots[i].IsDisplayed == false)
                     {
                         roots.RemoveTableElement(roots[i]);
@@ -516,7 +516,7 @@ namespace SOLNONEX.Office.IR4E
             }
 
             // In global non-automatic mode the single chosen action is applied to every changed
-            // element; Synchronized and Unknown elements keep their current action.
+            // element; Unchanged and Undefined elements keep their current action.
             if ((globalSetting && !(autoMode)))
             {
                 for (int count = 0; count < roots.Count; count++)
@@ -667,7 +667,7 @@ namespace SOLNONEX.Office.IR4E
         /// <summary>
         /// Same algorithm as the default overload, but the mode comes from the synchronisation
         /// window. Without global settings neither bulk loop runs and each root keeps the action
-        /// already set on it. With SyncUpdateAuto the action is left None and chosen per
+        /// already set on it. With SyncUpdateAuto the action is left Unspecified and chosen per
         /// element from its status.
         /// </summary>
         private List<SyncronizationStatus> UpdateActionForAllRequirements(ExcelSynchronizationWindowModel syncModel, TableElementNodeList roots, IModel model)
@@ -679,8 +679,8 @@ namespace SOLNONEX.Office.IR4E
             {
                 globalSetting = true;
                 // The options are checked in this order, so if more than one flag were set,
-                // ReplaceLocaly wins over automatic mode, and automatic mode over
-                // ReplaceInModel.
+                // UpdateDocument wins over automatic mode, and automatic mode over
+                // UpdateInnovator.
                 if (syncModel.SyncUpdateDocument) automaticAction = SyncronizationAction.ReplaceLocaly;
                 else if (syncModel.SyncUpdateAuto)
                 {
@@ -811,7 +811,7 @@ namespace SOLNONEX.Office.IR4E
 
         /// <summary>
         /// Default mapping from a status to an action: local change, removal and conflict go to the
-        /// repository, server change goes to the document, and Unknown, Synchronized and any other
+        /// repository, server change goes to the document, and Undefined, Unchanged and any other
         /// status give no action.
         /// </summary>
         private SyncronizationAction? GetDefaultActionForElement(SyncronizationStatus status)
@@ -854,7 +854,7 @@ namespace SOLNONEX.Office.IR4E
                     syncStatus[indexOfBrother] = this._appController.GetStatus(brother, model);
                     if (automaticAction.HasValue)
                     {
-                        // None as the user's choice means automatic mode, so the per-status
+                        // Unspecified as the user's choice means automatic mode, so the per-status
                         // default applies. Any other value is applied as is.
                         if (automaticAction.Value == SyncronizationAction.None)
                         {
@@ -957,7 +957,7 @@ namespace SOLNONEX.Office.IR4E
                     return;
                 }
 
-                // Counts every status other than Synchronized, including Unknown, so Unknown
+                // Counts every status other than Unchanged, including Undefined, so Undefined
                 // entries alone still enter the synchronisation loop.
                 int notExistingChangesCount = syncStatus.Where(p => p != SyncronizationStatus.Synchronized).Count();
 

@@ -74,7 +74,7 @@ namespace SOLNONEX.Office.IR4E.Utils
         public override int GetHashCode()
         {
             // Uses the same fields as Equals, so equal instances hash alike. For example, "srv" +
-            // 80 + "R" + "M" + Package hashes the string "srv80RMPackage". Changing the
+            // 80 + "R" + "M" + INNOPACKAGE hashes the string "srv80RMINNOPACKAGE". Changing the
             // model name or type changes the hash, so avoid doing that while the instance sits in
             // a hashed collection.
             return (Host + Port + RepositoryName + ModelName + ModelType).GetHashCode();
@@ -203,7 +203,7 @@ namespace SOLNONEX.Office.IR4E.Utils
         {
             get
             {
-                // Without a model, the type reads as Inox. The ModelName and ModelType
+                // Without a model, the type reads as INNOONLINEMODEL. The ModelName and ModelType
                 // setters have no effect until a model is assigned.
                 if (_model == null)
                 {
@@ -355,7 +355,7 @@ namespace SOLNONEX.Office.IR4E.Utils
                             string repName = "";
                             string modelName = "";
                             // Without a readable modelType node, the stored part is treated as
-                            // Package, which is the same default that loading uses.
+                            // INNOPACKAGE, which is the same default that loading uses.
                             ModelType modelType = ModelType.Package;
                             Microsoft.Office.Core.CustomXMLNode node = null;
                             Microsoft.Office.Core.CustomXMLNode roleNode = null;
@@ -451,7 +451,7 @@ namespace SOLNONEX.Office.IR4E.Utils
             }
             catch (Exception ex)
             {
-                ApplicationLogManager.ProcessError(ex);
+                ex.ProcessError();
             }
         }
 
@@ -471,7 +471,7 @@ namespace SOLNONEX.Office.IR4E.Utils
                 foreach (Microsoft.Office.Core.CustomXMLPart part in workBook.CustomXMLParts)
                     if (part.DocumentElement.BaseName.StartsWith("LogginData"))
                     {
-                        // Defaults apply when a node is missing: an empty name and Package.
+                        // Defaults apply when a node is missing: an empty name and INNOPACKAGE.
                         // The repository is copied into the model below as well as into loginData.
                         IModel model = new Model("", ModelType.Package, "");
                         var loginData = new LogInDataInSettings();
@@ -533,7 +533,7 @@ namespace SOLNONEX.Office.IR4E.Utils
             }
             catch (Exception ex)
             {
-                ApplicationLogManager.ProcessError(ex);
+                ex.ProcessError();
             }
         }
         #endregion

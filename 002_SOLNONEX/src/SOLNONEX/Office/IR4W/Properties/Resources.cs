@@ -3,10 +3,9 @@ using System.Drawing;
 namespace SOLNONEX.Office.IR4W.Properties
 {
     /// <summary>
-    /// The add-in's own resources: the ribbon's images and the texts the settings panel asks for.
+    /// The add-in's own resources: the ribbon's images.
     /// No image files ship with the add-in: each image is a blank placeholder of the size its name
-    /// gives (32 pixels for the large buttons, else 16). The texts are the shared add-in texts of
-    /// the same keys.
+    /// gives (32 pixels for the large buttons, else 16).
     /// </summary>
     internal static class Resources
     {
@@ -25,9 +24,6 @@ namespace SOLNONEX.Office.IR4W.Properties
         internal static Bitmap Template => Blank(16);
         internal static Bitmap TemplateEdit => Blank(16);
         internal static Bitmap TemplateNew => Blank(16);
-
-        internal static string MessageChangeInoVariablesWord => SOLNONEX.Office.Shared.Internationalization.Resources.MessageChangeInoVariablesWord;
-        internal static string RibbonFeaturesLblSettings => SOLNONEX.Office.Shared.Internationalization.Resources.RibbonFeaturesLblSettings;
 
         private static Bitmap Blank(int size)
         {

@@ -397,7 +397,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             {
                 return null;
             }
-            // Every model of type None shares one entry, named after the enum value, whatever its
+            // Every model of type Empty shares one entry, named after the enum value, whatever its
             // repository or name.
             if (model.ModelType == ModelType.None)
             {

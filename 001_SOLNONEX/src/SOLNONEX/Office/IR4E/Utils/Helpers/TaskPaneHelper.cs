@@ -601,7 +601,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             try
             {
                 // Only elements with status New are taken out of the tree. Any other status is
-                // just hidden, and an OutgoingChanges element also has its entry deleted from the XML.
+                // just hidden, and a LocalChange element also has its entry deleted from the XML.
                 if (elementToRemove.Status != SyncronizationStatus.IsNew)
                 {
                     elementToRemove.IsDisplayed = false;
