@@ -9,7 +9,8 @@ namespace ExcelHost
     /// <summary>
     /// Does Excel's part for the add-in: opens Excel with a workbook, loads the add-in (factory,
     /// add-in, ribbons, startup, ribbon load) and clicks the ribbon controls named on the command
-    /// line, e.g. "ExcelHost.exe buttonRibbonLogin buttonRibbonEinstellungen".
+    /// line, e.g. "ExcelHost.exe buttonRibbonLogin buttonRibbonEinstellungen", as far as a user can
+    /// reach them.
     /// </summary>
     internal static class Program
     {
@@ -30,13 +31,19 @@ namespace ExcelHost
             int result = 0;
             foreach (var name in args)
             {
-                var control = ribbons.SelectMany(r => r.Tabs).SelectMany(t => t.Groups)
-                    .SelectMany(g => g.Items).FirstOrDefault(c => c.Name == name);
-                var button = control as RibbonButton;
-                if (button == null)
+                var place = ribbons.SelectMany(r => r.Tabs).SelectMany(t => t.Groups.SelectMany(g => g.Items
+                    .Select(c => new { Tab = t, Group = g, Button = c as RibbonButton }))).FirstOrDefault(p => p.Button?.Name == name);
+                if (place == null)
                 {
                     Console.Error.WriteLine(name + ": no such ribbon button");
                     result = 1;
+                    continue;
+                }
+                var button = place.Button;
+                // A user reaches only a visible, enabled control in a visible group and tab.
+                if (!place.Tab.Visible || !place.Group.Visible || !button.Visible)
+                {
+                    Console.WriteLine(name + ": not visible, not clicked");
                     continue;
                 }
                 if (!button.Enabled)

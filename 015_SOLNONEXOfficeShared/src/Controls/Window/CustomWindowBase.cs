@@ -4,7 +4,8 @@ namespace SOLNONEX.Office.Shared.Controls.Window
 {
     /// <summary>
     /// The add-ins' dialog window (each names it CustomWindow) showing one control; the control
-    /// closes it through DialogResult (its Parent is this window).
+    /// closes it through DialogResult (its Parent is this window). A closed window lets the control
+    /// go, so the next window can show the same one.
     /// </summary>
     public class CustomWindowBase : System.Windows.Window, ICustomWindow
     {
@@ -17,6 +18,7 @@ namespace SOLNONEX.Office.Shared.Controls.Window
             WindowStartupLocation = WindowStartupLocation.CenterScreen;
             ShowInTaskbar = false;
             Topmost = true;
+            Closed += (s, e) => Content = null;
         }
     }
 }

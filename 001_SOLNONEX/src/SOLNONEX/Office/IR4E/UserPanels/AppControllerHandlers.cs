@@ -304,6 +304,10 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                             {
                                 LoggedInModels.Instance.Remove(e.Model);
                             }
+                            // The sheet no longer has the model: its panel lets it go and the ribbon follows.
+                            JanusPanelControl janus = TaskPaneHelper.Instance.TaskPane.GetJanusForSheet(sheet);
+                            if(Equals(janus.CurrentModel, e.Model))
+                                janus.CurrentModel = null;
                         }
                         catch(Exception ex)
                         {

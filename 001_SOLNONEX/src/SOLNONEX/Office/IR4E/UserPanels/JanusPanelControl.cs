@@ -47,8 +47,9 @@ namespace SOLNONEX.Office.IR4E.UserPanels
 
             cbTypeFilter.SelectionChanged += (s, e) => OnTypeFilterChanged();
             _cbContainers.SelectionChanged += (s, e) => OnContainerChanged();
-            treeView.JanusSelectedItemChanged += OnJanusSelectedItemChanged;
-            gridView.JanusSelectedItemChanged += OnJanusSelectedItemChanged;
+            // The views raise the event with their grid as sender, so each names its own view.
+            treeView.JanusSelectedItemChanged += (s, e) => OnJanusSelectedItemChanged(treeView);
+            gridView.JanusSelectedItemChanged += (s, e) => OnJanusSelectedItemChanged(gridView);
             treeView.JanusMouseDown += OnJanusMouseDown;
         }
 
@@ -58,10 +59,20 @@ namespace SOLNONEX.Office.IR4E.UserPanels
 
         public ComboBox cbTypeFilter { get; }
 
+        private IModel _currentModel;
+
         /// <summary>
-        /// The model shown for this sheet.
+        /// The model shown for this sheet; another model is filled into the panel.
         /// </summary>
-        public IModel CurrentModel { get; set; }
+        public IModel CurrentModel
+        {
+            get { return _currentModel; }
+            set
+            {
+                if (!Equals(_currentModel, value))
+                    ForceModelChange(value, _sheet);
+            }
+        }
 
         /// <summary>
         /// UUIDs of the elements the filters let through; the value tells whether the element is supported.
@@ -121,15 +132,21 @@ namespace SOLNONEX.Office.IR4E.UserPanels
         }
 
         /// <summary>
-        /// Shows another model for this sheet: its types, its containers and its elements.
+        /// Shows another model for this sheet: its types, its containers and its elements. The
+        /// ribbon follows the shown panel's model.
         /// </summary>
         public void ForceModelChange(IModel model, Worksheet sheet)
         {
-            CurrentModel = model;
+            _currentModel = model;
             VisibleItems.Clear();
             cbTypeFilter.Tag = null;
-            ExcelGridLayoutHelper.PopulateJanusTypesList(model, this);
-            TaskPaneHelper.Instance.Fill(model, sheet);
+            if (model != null)
+            {
+                ExcelGridLayoutHelper.PopulateJanusTypesList(model, this);
+                TaskPaneHelper.Instance.Fill(model, sheet);
+            }
+            if (TaskPaneHelper.Instance.JanusControl == this)
+                Globals.Ribbons.ExcelRibbon.SetEnabled(model != null, model != null);
         }
 
         /// <summary>
@@ -156,6 +173,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
             var items = new List<object> { Shared.Internationalization.Resources.OtherAllElements };
             items.AddRange(CurrentContainers);
             _cbContainers.ItemsSource = items;
+            _cbContainers.SelectedIndex = 0;
         }
 
         public void ComboBoxForTypes_Populate(List<TypeInterpreter> types)
@@ -173,14 +191,15 @@ namespace SOLNONEX.Office.IR4E.UserPanels
 
         /// <summary>
         /// Follows the pointer while an element is dragged from the pane: the drop is valid once
-        /// the pointer has left the pane.
+        /// the pointer has left the pane. The drag starts on any of the pane's tabs, so the pane
+        /// itself is followed.
         /// </summary>
         public void HookMouse()
         {
             if (_isMouseHooked) return;
             _isMouseHooked = true;
             TaskPaneHelper.Instance.TaskPane.IsDropValid = false;
-            QueryContinueDrag += OnQueryContinueDrag;
+            TaskPaneHelper.Instance.TaskPane.QueryContinueDrag += OnQueryContinueDrag;
         }
 
         public void HookKeyboard()
@@ -192,7 +211,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
         {
             if (!_isMouseHooked) return;
             _isMouseHooked = false;
-            QueryContinueDrag -= OnQueryContinueDrag;
+            TaskPaneHelper.Instance.TaskPane.QueryContinueDrag -= OnQueryContinueDrag;
         }
 
         private void OnQueryContinueDrag(object sender, QueryContinueDragEventArgs e)
@@ -205,9 +224,12 @@ namespace SOLNONEX.Office.IR4E.UserPanels
             }
             if (!e.KeyStates.HasFlag(DragDropKeyStates.LeftMouseButton))
             {
-                var position = Mouse.GetPosition(this);
-                TaskPaneHelper.Instance.TaskPane.IsDropValid =
-                    position.X < 0 || position.Y < 0 || position.X > ActualWidth || position.Y > ActualHeight;
+                // Mouse.GetPosition is not kept up to date while a drag runs; the cursor is.
+                var pane = TaskPaneHelper.Instance.TaskPane;
+                var cursor = System.Windows.Forms.Control.MousePosition;
+                var position = pane.PointFromScreen(new Point(cursor.X, cursor.Y));
+                pane.IsDropValid =
+                    position.X < 0 || position.Y < 0 || position.X > pane.ActualWidth || position.Y > pane.ActualHeight;
             }
         }
 
@@ -240,17 +262,18 @@ namespace SOLNONEX.Office.IR4E.UserPanels
 
         private void ApplyFilters()
         {
-            if (CurrentModel == null || !LoggedInModels.Instance.HasModel(CurrentModel) || LoggedInModels.Instance[CurrentModel].Roots == null)
+            // The container filter acts on the shown panel: a hidden panel's filling leaves it alone.
+            if (TaskPaneHelper.Instance.JanusControl != this || CurrentModel == null || !LoggedInModels.Instance.HasModel(CurrentModel) || LoggedInModels.Instance[CurrentModel].Roots == null)
                 return;
             var container = _cbContainers.SelectedItem as ITableElement;
             TaskPaneHelper.Instance.ApplyContainerFilter(_sheet, container?.UUID, _cbContainers, true);
         }
 
-        private void OnJanusSelectedItemChanged(object sender, EventArgs e)
+        private void OnJanusSelectedItemChanged(JanusUC view)
         {
             try
             {
-                var node = (sender as JanusUC)?.SelectedRowObjects?.FirstOrDefault() as ITableElementNode;
+                var node = view.SelectedRowObjects?.FirstOrDefault() as ITableElementNode;
                 if (node != null && node.Element != null)
                 {
                     ExcelSelection.Instance.SelectRequirement(_sheet, node);

@@ -295,6 +295,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                     _taskPane.SetShownJanus(existingJanus);
                     _janusControl = existingJanus;
                 }
+                Globals.Ribbons.ExcelRibbon.SetEnabled(_janusControl.CurrentModel != null, _janusControl.CurrentModel != null);
                 // Any exception while showing the pane is swallowed and reported as false.
                 if (AddIconsToApplication())
                     return true;
