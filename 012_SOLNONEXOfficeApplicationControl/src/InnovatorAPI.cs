@@ -57,8 +57,8 @@ namespace SOLNONEX.Office.ApplicationController
         }
 
         /// <summary>
-        /// Logs the user in on the model of the repository; the licence must be valid as well.
-        /// Returns the logged in models, or an empty list when the licence is refused.
+        /// Logs the user in on the model of the repository; the licence must be granted as well (see <see cref="LockLicense"/>).
+        /// Returns the logged in models.
         /// </summary>
         public List<IModel> Login(string host, int port, string repositoryName, IModel model, string userName, string role, string password, object tag)
         {
@@ -68,13 +68,6 @@ namespace SOLNONEX.Office.ApplicationController
             string adress = host + "." + port;
             Model apiModel = FindModel(FindServer(repositoryName, adress), repositoryName, model.Name);
             apiModel.LoginUser(userName, password, role ?? "");
-
-            if (!LicenseHelper.IsValidLicense)
-            {
-                apiModel.Logout();
-                ApplicationLogManager.LogMessage("Login refused: no valid licence.");
-                return new List<IModel>();
-            }
 
             SetLogin(apiModel, LicenseManager.Instance, tag, adress);
             return Models;
@@ -96,10 +89,30 @@ namespace SOLNONEX.Office.ApplicationController
             if (loggedInModel == null) { throw new ArgumentNullException(nameof(loggedInModel)); }
             var cache = new ModelCache(loggedInModel, licenseManager);
             if (FindCache(cache.Model) != null) { throw new ModelHasLoginException(cache.Model, Resources.ExModelHasLoginException); }
+            LockLicense(loggedInModel, licenseManager ?? LicenseManager.Instance);
             _caches.Add(cache);
             _adresses.Add(adress);
             ModelLoggedIn?.Invoke(this, new EventArgs.ModelLoggedInEventArgs(cache.Model, tag));
             return cache.Model;
+        }
+
+        /// <summary>
+        /// The licence check of every login: the login takes the program's licence from the licence server,
+        /// given back at logout (<see cref="LicenseHelper.UnregisterLicense(IModel)"/>). When the server refuses,
+        /// the model is logged out and the refusal is thrown with the server's exception as InnerException.
+        /// </summary>
+        private static void LockLicense(Model loggedInModel, LicenseManager licenseManager)
+        {
+            try
+            {
+                licenseManager.LicenseLock(LicenseServer.License.PM);
+            }
+            catch (Exception ex)
+            {
+                loggedInModel.Logout();
+                ApplicationLogManager.LogMessage("Login refused: " + ex.Message);
+                throw new InvalidOperationException(ex.Message, ex);
+            }
         }
 
         public void Logout(IModel model, bool doNotRemoveLicense)
@@ -180,12 +193,12 @@ namespace SOLNONEX.Office.ApplicationController
             return FindModel(repositoryName, modelName, type).GetUsers(false).Select(u => u.Name).ToList();
         }
 
-        /// <summary>The login this program holds on the model, shown with this machine's name.</summary>
+        /// <summary>The login this program holds on the model, shown with the host it was made on.</summary>
         public List<Login> GetCurrentLogins(string repositoryName, string modelName, ModelType type)
         {
             var login = FindModel(repositoryName, modelName, type).Login;
             var logins = new List<Login>();
-            if (login != null) { logins.Add(new Login(login.LoginId.User?.Name, login.RoleName, Environment.MachineName)); }
+            if (login != null) { logins.Add(new Login(login.LoginId.User?.Name, login.RoleName, login.LoginId.HostDisplay)); }
             return logins;
         }
 

@@ -5,26 +5,30 @@ using RenmeNia.API.icw2elem;
 using RenmeNia.API.icw2meta;
 using RenmeNia.API.icw2model;
 using RenmeNia.API.srv;
+using RenmeNia.API.srv.protocol;
+using RenmeNia.Util;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
 using Xunit;
 using SOLNONEX.Office.ApplicationController;
+using SOLNONEX.Office.ApplicationController.Classes;
 using ApiModel = RenmeNia.API.srv.Model;
 using Model = SOLNONEX.Office.Shared.Classes.Model;
 
 namespace SOLNONEX.Office.Tests
 {
     // ApplicationController holds a WPF field and does not load under Mono; its calls go straight
-    // through to InnovatorAPI, which these tests drive.
+    // through to InnovatorAPI, which these tests drive up to the licence check, and the classes
+    // beneath it.
     public class ApplicationControllerTests
     {
         // A repository on the licence server this machine is set to, with one model, one user and a
-        // chapter under which requirements can be created.
-        static ApiModel Repository(out string name, out MERequirement chapter)
+        // chapter under which requirements can be created; inoHost null: the INOHOST setting.
+        static ApiModel Repository(out string name, out MERequirement chapter, string inoHost = "127.0.0.1.10001")
         {
             name = "Rep" + Guid.NewGuid().ToString("N");
-            var server = LicenseServer.GetLicenseServer("127.0.0.1.10001").AddServer(name, "127.0.0.1", 10002);
+            var server = LicenseServer.GetLicenseServer(inoHost).AddServer(name, "127.0.0.1", 10002);
             server.RepositoryAdminLogin(server.AdminPassword);
             var model = server.CreateModel("Reqs", K_ADMODEL.Excellence);
             var user = new InoUser { Name = "anna", Password = "secret" };
@@ -55,59 +59,98 @@ namespace SOLNONEX.Office.Tests
         }
 
         [Fact]
-        public void LoginWithoutLicenceGivesNoModel()
+        public void LoginIsRefusedWithoutLicence()
         {
             string repository;
             MERequirement chapter;
             var model = Repository(out repository, out chapter);
             var controller = Api();
-            Assert.Empty(controller.Login("127.0.0.1", 10001, repository, new Model("Reqs", ModelType.Inox, repository), "anna", "Author", "secret"));
+            var ex = Assert.Throws<InvalidOperationException>(() => controller.Login("127.0.0.1", 10001, repository, new Model("Reqs", ModelType.Inox, repository), "anna", "Author", "secret"));
+            Assert.IsType<LicSrvErrorException>(ex.InnerException);
             Assert.Empty(controller.Models);
             Assert.False(model.HasLogin);
         }
 
         [Fact]
-        public void ElementIsInsertedUnderItsParentAndDeleted()
+        public void SetLoginIsRefusedWithoutLicence()
         {
             string repository;
             MERequirement chapter;
             var apiModel = Repository(out repository, out chapter);
-            // Behind the licence: the user is logged in on the model already.
-            apiModel.LoginUser("anna", "secret", "Author");
             var controller = Api();
-            IModel model = controller.SetLogin(apiModel, null);
-
-            TableElementNodeList list = controller.GetITableElements(model, true);
-
-            ITableElementNode parent = list[chapter.UUID];
-            var template = controller.GetTemplates(parent.Element).Single();
-            ITableElementNode created = controller.Insert(parent, template.Key, 0);
-            Assert.Equal(new[] { created.Element.UUID }, chapter.GetOwnedElement<MERequirement>().Select(e => e.UUID));
-            Assert.Same(parent, created.Parent);
-
-            controller.Delete(created.Element);
-            Assert.Empty(chapter.GetOwnedElement<MERequirement>());
-            Assert.Empty(parent.Sons);
+            bool takenIn = false;
+            controller.ModelLoggedIn += (sender, e) => takenIn = true;
+            var overloads = new Func<IModel>[]
+            {
+                () => controller.SetLogin(apiModel, LicenseManager.Instance),
+                () => controller.SetLogin(apiModel, LicenseManager.Instance, "sheet"),
+            };
+            foreach (var setLogin in overloads)
+            {
+                // As the log-in screen hands it over: the user is logged in on the model.
+                apiModel.LoginUser("anna", "secret", "Author");
+                var ex = Assert.Throws<InvalidOperationException>(() => setLogin());
+                Assert.IsType<LicSrvErrorException>(ex.InnerException);
+                Assert.False(apiModel.HasLogin);
+            }
+            Assert.Empty(controller.Models);
+            Assert.False(takenIn);
         }
-    
+
+        [Fact]
+        public void OwnLoginShowsTheHostNameSettingsLooksFor()
+        {
+            string repository;
+            MERequirement chapter;
+            var apiModel = Repository(out repository, out chapter, null);
+            apiModel.LoginUser("anna", "secret", "Author");
+            var login = Api().GetCurrentLogins(repository, "Reqs", ModelType.Inox).Single();
+            Assert.Equal("anna", login.UserName);
+            Assert.Contains(RenmeNia.API.util.SystemUtils.FQHostName, login.HostDisplay);
+        }
+
+        // Beneath the session: the element as InnovatorAPI reads it from the repository.
+        static ARG_TabElement Tab(ADClientAble element)
+        {
+            return ((ADM2AttrModifyAble)element).GetTabElement(false, null, KnownType.WantsFreeText(element), null);
+        }
+
+        [Fact]
+        public void ElementIsCreatedUnderItsParentAndCachedAsRequirement()
+        {
+            string repository;
+            MERequirement chapter;
+            var apiModel = Repository(out repository, out chapter);
+            KnownType.InitializeTypes();
+            var template = chapter.GetTabCreateTemplate(null, true, K_VATTR.MMELEMENT_SEQ_TCREATETEMPLATE).Single().OhTmpl;
+
+            var created = KnownType.InsertElement(chapter, apiModel, template);
+            string uuid = ((ELElement)(object)created).UUID;
+            Assert.Equal(new[] { uuid }, chapter.GetOwnedElement<MERequirement>().Select(e => e.UUID));
+
+            var cache = new Cache(new ModelElement(apiModel));
+            cache.Insert(Tab(created));
+            Assert.True(cache[uuid].IsElementSupported);
+        }
+
         [Fact]
         public void StatusTellsWhichSideChanged()
         {
             string repository;
             MERequirement chapter;
             var apiModel = Repository(out repository, out chapter);
-            apiModel.LoginUser("anna", "secret", "Author");
-            var controller = Api();
-            IModel model = controller.SetLogin(apiModel, null);
-            ITableElement local = controller.GetITableElements(model, true)[chapter.UUID].Element;
-            Assert.Equal(SyncronizationStatus.Synchronized, controller.GetSyncronizationStatus(local));
+            KnownType.InitializeTypes();
+            var model = new ModelElement(apiModel);
+            ITableElement cached = new Element(Tab(chapter), model);
+            ITableElement local = cached.Clone();
+            Assert.Equal(SyncronizationStatus.Synchronized, Syncronization.GetSyncronizationStatus(local, cached, new Element(Tab(chapter), model)));
 
             chapter.Name = "Chapter 1";
-            Assert.Equal(SyncronizationStatus.IncomingChanges, controller.GetSyncronizationStatus(local));
+            Assert.Equal(SyncronizationStatus.IncomingChanges, Syncronization.GetSyncronizationStatus(local, cached, new Element(Tab(chapter), model)));
 
             chapter.Name = "Chapter";
             local.Cells.Values.Single(c => c.Name == "Name").Value = "Introduction";
-            Assert.Equal(SyncronizationStatus.OutgoingChanges, controller.GetSyncronizationStatus(local));
+            Assert.Equal(SyncronizationStatus.OutgoingChanges, Syncronization.GetSyncronizationStatus(local, cached, new Element(Tab(chapter), model)));
         }
     }
 }
