@@ -4,6 +4,9 @@ using SOLNONEX.Office.ApplicationController;
 using SOLNONEX.Office.ApplicationController.Classes;
 using SOLNONEX.Office.IR4W;
 using SOLNONEX.Office.IR4W.Utils;
+using SOLNONEX.Office.Shared.Classes;
+using SOLNONEX.Office.Shared.Converters;
+using SOLNONEX.Office.Shared.Enums;
 using Xunit;
 using Word = Microsoft.Office.Interop.Word;
 
@@ -42,6 +45,48 @@ namespace SOLNONEX.Office.IR4W.Tests
         public WordAddInTests(WordWithAddIn host)
         {
             _host = host;
+        }
+
+        [Fact]
+        public void TheRibbonsTabIsShownOnceTheAddInRuns()
+        {
+            Assert.True(_host.Ribbon.Tabs.Single().Visible);
+        }
+
+        [Fact]
+        public void AnOfflineRequirementKeepsItsNameAndTextWhereItsConversionReadsThem()
+        {
+            KnownType.InitializeTypes();
+            var template = KnownType.OfflineTemplates[0].OfflineTemplateList[0];
+            var offline = new TableElement { UUID = "offline" };
+            offline.Cells = _host.AddIn.ExtractCellsFromOfflineElementControl(null, template, offline, "name", "<FlowDocument>text</FlowDocument>");
+            var document = _host.Word.Documents.Add();
+            var requirement = ThisAddIn.InsertOfflineControls(document, offline, document.Range(0, 0), template, "title");
+
+            // As the conversion reads it: the flow text from the offline element's FlowText cell,
+            // the values from the controls by tag, the text where a gallery control's tag names it.
+            var flowText = offline.Cells.Values.Single(c => c.Type == TYPE.FlowText).Value;
+            var online = new TableElement();
+            foreach (var identifier in new[] { KVattrToString.ElNamedElementName, KVattrToString.ReqText })
+                online.Cells[identifier] = new TableCell(identifier, null, null, TYPE.String, online, false, identifier) { Identifier = identifier };
+            foreach (Word.ContentControl control in requirement.Range.ContentControls)
+            {
+                if (control.Type != Word.WdContentControlType.wdContentControlBuildingBlockGallery)
+                {
+                    if (online.CellExists(control.Tag) && !control.Range.Text.Equals(control.PlaceholderText.Value))
+                        online.GetCell(control.Tag).Value = control.Range.Text;
+                }
+                else if (string.IsNullOrEmpty(control.BuildingBlockCategory))
+                {
+                    var identifier = KnownType.GetFlowFieldIdentifier(online, control.Tag);
+                    if (online.CellExists(identifier) && !control.Range.Text.Equals(control.PlaceholderText.Value))
+                        online.GetCell(identifier).Value = flowText;
+                }
+            }
+
+            Assert.Equal("name", online.GetValue(KVattrToString.ElNamedElementName));
+            Assert.Equal("<FlowDocument>text</FlowDocument>", online.GetValue(KVattrToString.ReqText));
+            Assert.Equal(new[] { "name", "text" }, requirement.Range.ContentControls.Cast<Word.ContentControl>().Select(c => c.Range.Text));
         }
 
         [Fact]

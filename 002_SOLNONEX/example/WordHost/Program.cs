@@ -11,7 +11,9 @@ namespace WordHost
     /// Does the host's part for the Word add-in and no more: makes the Word stand-in with one
     /// document, loads the add-in as the VSTO runtime does (factory, add-in, ribbons, Startup,
     /// ribbon Load) and clicks the ribbon controls named on the command line, in that order
-    /// (their Name, e.g. buttonRibbonLogin). A combo box is given as name=text.
+    /// (their Name, e.g. buttonRibbonLogin). A combo box is given as name=text. Only what a user
+    /// can reach is clicked: an enabled, visible control in a visible group on a visible tab;
+    /// for any other it says why it is not clicked.
     /// </summary>
     internal static class Program
     {
@@ -52,6 +54,12 @@ namespace WordHost
                     result = 1;
                     continue;
                 }
+                var unreachable = Unreachable(control);
+                if (unreachable != null)
+                {
+                    Console.WriteLine(name + ": not clicked, " + unreachable + ".");
+                    continue;
+                }
                 try
                 {
                     if (control is RibbonComboBox combo)
@@ -60,7 +68,7 @@ namespace WordHost
                         button.PerformClick();
                     else if (control is RibbonGallery gallery)
                         gallery.PerformClick(gallery.Items.FirstOrDefault());
-                    Console.WriteLine(name + ": clicked" + (control.Enabled ? "" : " (disabled: the host ignores it)") + ".");
+                    Console.WriteLine(name + ": clicked.");
                 }
                 catch (Exception ex)
                 {
@@ -72,6 +80,23 @@ namespace WordHost
             Console.WriteLine("Content controls: " + document.ContentControls.Count);
             addIn.OnShutdown();
             return result;
+        }
+
+        /// <summary>
+        /// Why a user can't reach the control (a hidden tab, group or control, or a disabled
+        /// control), or null when he can.
+        /// </summary>
+        private static string Unreachable(RibbonControl control)
+        {
+            var group = control.Parent as RibbonGroup;
+            var tab = group?.Parent as RibbonTab;
+            if (tab != null && !tab.Visible)
+                return "its tab " + tab.Name + " is hidden";
+            if (group != null && !group.Visible)
+                return "its group " + group.Name + " is hidden";
+            if (!control.Visible)
+                return "it is hidden";
+            return control.Enabled ? null : "it is disabled";
         }
     }
 }

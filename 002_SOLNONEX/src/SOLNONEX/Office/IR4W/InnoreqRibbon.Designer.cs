@@ -36,6 +36,7 @@ namespace SOLNONEX.Office.IR4W
             InternationalizeRibbon();
             ResetRibbon();
             Globals.ThisAddIn.Application.DocumentChange += new Microsoft.Office.Interop.Word.ApplicationEvents4_DocumentChangeEventHandler(this.Application_DocumentChange);
+            _documentShown = Globals.ThisAddIn.Application.Documents.Count > 0 ? Globals.ThisAddIn.Application.ActiveDocument : null;
         }
 
         internal Microsoft.Office.Tools.Ribbon.RibbonTab tabFeatures;

@@ -365,6 +365,7 @@ namespace SOLNONEX.Office.IR4W
                 // when no document is open, are ignored.
                 if (Globals.ThisAddIn.Application.ActiveDocument != null)
                     Globals.ThisAddIn.LoadEvents(Globals.ThisAddIn.Application.ActiveDocument);
+                ShowSessionOfActiveDocument();
             }
             catch
             { }

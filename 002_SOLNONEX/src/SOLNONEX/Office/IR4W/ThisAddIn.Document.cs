@@ -256,8 +256,7 @@ namespace SOLNONEX.Office.IR4W
                 anchor.Tag = AnchorTag + model.Repository;
                 anchor.BuildingBlockCategory = container.UUID;
                 anchor.LockContents = true;
-                if (!session.TaskPane.Janus.AnchorList.Contains(container.UUID))
-                    session.TaskPane.Janus.AnchorList.Add(container.UUID);
+                session.TaskPane.Janus.AnchorList.Add(anchor.ID);
                 return anchor;
             }
             catch (Exception ex)
@@ -276,7 +275,7 @@ namespace SOLNONEX.Office.IR4W
             return new Dictionary<string, ITableCell>
             {
                 { KVattrToString.ElNamedElementName, new TableCell(KVattrToString.ElNamedElementName, name, null, TYPE.String, element, false, Guid.NewGuid().ToString()) { Identifier = KVattrToString.ElNamedElementName } },
-                { textIdentifier, new TableCell(textIdentifier, formatedName ?? name, null, TYPE.RichText, element, true, Guid.NewGuid().ToString()) { Identifier = textIdentifier } }
+                { textIdentifier, new TableCell(textIdentifier, formatedName ?? name, null, TYPE.FlowText, element, true, Guid.NewGuid().ToString()) { Identifier = textIdentifier } }
             };
         }
 
@@ -287,27 +286,7 @@ namespace SOLNONEX.Office.IR4W
         {
             try
             {
-                range = ValidateRange(session, range);
-                int start = range.Start;
-                var cells = element.Cells.Values.ToList();
-                var values = new List<ContentControl>();
-                int position = start;
-                foreach (var cell in cells)
-                {
-                    var text = PlainText(cell.Value);
-                    var valueRange = session.DocumentAttached.Range(position, position);
-                    valueRange.Text = text;
-                    var value = session.DocumentAttached.ContentControls.Add(cell.Type == TYPE.RichText ? WdContentControlType.wdContentControlRichText : WdContentControlType.wdContentControlText,
-                        session.DocumentAttached.Range(position, position + text.Length));
-                    value.Tag = cell.UUID;
-                    value.Title = cell.Type.ToString();
-                    values.Add(value);
-                    position = value.Range.End + 1;
-                }
-                var requirement = session.DocumentAttached.ContentControls.Add(WdContentControlType.wdContentControlBuildingBlockGallery, session.DocumentAttached.Range(start, position));
-                requirement.Title = GetBuildingBlockTitle(session.TaskPane.Janus.LoggedInModel);
-                requirement.Tag = element.UUID;
-                requirement.BuildingBlockCategory = templateName;
+                var requirement = InsertOfflineControls(session.DocumentAttached, element, ValidateRange(session, range), templateName, GetBuildingBlockTitle(session.TaskPane.Janus.LoggedInModel));
                 session.TaskPane.Janus.OfflineRequirementsList[requirement.ID] = element.UUID;
                 return requirement;
             }
@@ -319,12 +298,39 @@ namespace SOLNONEX.Office.IR4W
         }
 
         /// <summary>
-        /// Removes an offline requirement (after it was converted) from the document and the list.
+        /// The controls of an offline requirement at the range, as its conversion reads them: one
+        /// per cell, tagged with the cell's identifier and showing the cell's name while empty, the
+        /// text in a gallery control; around them the requirement's control.
+        /// </summary>
+        public static ContentControl InsertOfflineControls(Document document, ITableElement element, Range range, string templateName, string title)
+        {
+            int start = range.Start;
+            int position = start;
+            foreach (var cell in element.Cells.Values.ToList())
+            {
+                var text = PlainText(cell.Value);
+                document.Range(position, position).Text = text;
+                var value = document.ContentControls.Add(cell.Type == TYPE.FlowText ? WdContentControlType.wdContentControlBuildingBlockGallery : WdContentControlType.wdContentControlText,
+                    document.Range(position, position + text.Length));
+                value.Tag = cell.Identifier;
+                value.Title = cell.Type.ToString();
+                value.SetPlaceholderText(null, null, cell.Name ?? cell.Identifier);
+                position = value.Range.End + 1;
+            }
+            var requirement = document.ContentControls.Add(WdContentControlType.wdContentControlBuildingBlockGallery, document.Range(start, position));
+            requirement.Title = title;
+            requirement.Tag = element.UUID;
+            requirement.BuildingBlockCategory = templateName;
+            return requirement;
+        }
+
+        /// <summary>
+        /// Takes a converted offline requirement out of the list; its caller reads the control's
+        /// values and then deletes it.
         /// </summary>
         public void RemoveOfflineRequirement(PlugInClone session, string uuid, string id)
         {
             session.TaskPane.Janus.OfflineRequirementsList.Remove(id);
-            DeleteContentControlWithID(session, id);
         }
 
         /// <summary>
@@ -519,8 +525,7 @@ namespace SOLNONEX.Office.IR4W
             {
                 if (IsAnchor(control))
                 {
-                    if (control.Title.Equals(title) && !session.TaskPane.Janus.AnchorList.Contains(control.BuildingBlockCategory))
-                        session.TaskPane.Janus.AnchorList.Add(control.BuildingBlockCategory);
+                    session.TaskPane.Janus.AnchorList.Add(control.ID);
                     continue;
                 }
                 if (control.BuildingBlockCategory != null && !control.BuildingBlockCategory.Contains(">"))
@@ -564,7 +569,8 @@ namespace SOLNONEX.Office.IR4W
         #region Selection and template editing
 
         /// <summary>
-        /// The selection entered a control: the ribbon shows the template of the requirement it belongs to.
+        /// The selection entered a control: the ribbon offers to delete it, to convert the offline
+        /// requirements below an anchor, and shows the template of the requirement it belongs to.
         /// </summary>
         public void TriggerVstoDocumentContentControlOnEnter(ContentControl contentControl)
         {
@@ -577,12 +583,34 @@ namespace SOLNONEX.Office.IR4W
                     return;
                 var requirement = GetParentOfContentControl(contentControl);
                 session.TaskPane.ValueOnEnter = contentControl.Range.Text;
+                var ribbon = Globals.Ribbons.InnoreqRibbon;
+                var model = session.TaskPane.Janus.LoggedInModel;
+                // Delete takes a field being made for a template, else the requirement or anchor
+                // entered, but not the requirement whose template is being edited.
+                var fields = session.TaskPane.CreateBuildingBlock.IDsOfCreationFields;
+                var target = fields.Contains(contentControl.ID) ? contentControl : requirement;
+                if (fields.Contains(target.ID) || target.BuildingBlockCategory != null && !session.TaskPane.CreateBuildingBlock.IsEditingMode)
+                    ribbon.ChangeValueOfRibbonControl(session, ribbon.buttonRibbonDeleteRequirement.Id, null, target.ID, true, null, null, ribbon.buttonRibbonDeleteRequirement.GetType().ToString());
+                // Convert turns the offline requirements below an anchor of the model into requirements of it.
+                if (IsAnchor(requirement) && requirement.Title == GetBuildingBlockTitle(model))
+                    ribbon.ChangeValueOfRibbonControl(session, ribbon.buttonRibbonConvertOffline.Id, null, null, true, null, null, ribbon.buttonRibbonConvertOffline.GetType().ToString());
                 if (requirement != null && !IsAnchor(requirement) && requirement.BuildingBlockCategory != null)
                 {
-                    var ribbon = Globals.Ribbons.InnoreqRibbon;
                     var details = WordDocumentStatusRecorderModel.GetControlDetails(requirement);
-                    ribbon.ChangeValueOfRibbonControl(session, ribbon.comboBoxRibbonTemplate.Id, details[1],
-                        requirement.BuildingBlockCategory.Contains(">") ? requirement.ID : "Offline%" + requirement.ID, true, null, null, ribbon.comboBoxRibbonTemplate.GetType().ToString());
+                    // The templates it may change to: the offline templates of its type offline,
+                    // else the model's templates (of its stereotype when it is a requirement of the model).
+                    var offline = !requirement.BuildingBlockCategory.Contains(">");
+                    var names = offline && model != null && model.ModelType == ModelType.Offline
+                        ? KnownType.GetCompatibleOfflineTemplates(requirement.BuildingBlockCategory) ?? new List<string>()
+                        : session.TaskPane.Janus.BuildingBlockTemplates.Keys.Where(t => offline || t.StereotypeUuid == details[0]).Select(t => t.Name).Distinct().ToList();
+                    var items = names.Select(name =>
+                    {
+                        var item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
+                        item.Label = name;
+                        return item;
+                    }).ToArray();
+                    ribbon.ChangeValueOfRibbonControl(session, ribbon.comboBoxRibbonTemplate.Id, offline ? requirement.BuildingBlockCategory : details[1],
+                        offline ? "Offline%" + requirement.ID : requirement.ID, true, items, true, ribbon.comboBoxRibbonTemplate.GetType().ToString());
                 }
             }
             catch (Exception ex)
@@ -592,7 +620,7 @@ namespace SOLNONEX.Office.IR4W
         }
 
         /// <summary>
-        /// The selection left a control: a changed value goes into its cell.
+        /// The selection left a control: delete and convert are off again, a changed value goes into its cell.
         /// </summary>
         public void TriggerVstoDocumentContentControlOnExit(ContentControl contentControl)
         {
@@ -601,7 +629,12 @@ namespace SOLNONEX.Office.IR4W
             try
             {
                 var session = DocumentSessionManager.Instance.SessionGet(GetUUIDOfDocument());
-                if (session == null || session.TaskPane == null || session.TaskPane.IsBinding)
+                if (session == null || session.TaskPane == null)
+                    return;
+                var ribbon = Globals.Ribbons.InnoreqRibbon;
+                ribbon.ChangeValueOfRibbonControl(session, ribbon.buttonRibbonDeleteRequirement.Id, null, "", false, null, null, ribbon.buttonRibbonDeleteRequirement.GetType().ToString());
+                ribbon.ChangeValueOfRibbonControl(session, ribbon.buttonRibbonConvertOffline.Id, null, null, false, null, null, ribbon.buttonRibbonConvertOffline.GetType().ToString());
+                if (session.TaskPane.IsBinding)
                     return;
                 ExitSelectedRequirement(session, contentControl);
             }

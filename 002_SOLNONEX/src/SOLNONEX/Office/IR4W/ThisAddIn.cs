@@ -66,6 +66,8 @@ namespace SOLNONEX.Office.IR4W
 
         private void ThisAddIn_Startup(object sender, EventArgs e)
         {
+            // The designer hides the ribbon's tab; the add-in shows it once it runs.
+            Globals.Ribbons.InnoreqRibbon.tabFeatures.Visible = true;
             Application.DocumentBeforeClose += Application_DocumentBeforeClose;
             if (Application.Documents.Count > 0)
                 LoadEvents(Application.ActiveDocument);

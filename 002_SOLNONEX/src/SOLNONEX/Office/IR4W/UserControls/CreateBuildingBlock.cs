@@ -31,14 +31,18 @@ namespace SOLNONEX.Office.IR4W.UserControls
             comboBoxTypes = new ComboBox();
             ComboBoxStereoTypes = new ComboBox { DisplayMemberPath = "Name" };
             textBoxName = new TextBox();
-            listViewValueFields = new ListView();
+            listViewValueFields = new ListView { DisplayMemberPath = "Name" };
+            buttonSave = new Button { Content = Shared.Internationalization.Resources.CreateBBBtSaveBB };
             comboBoxTypes.SelectionChanged += (sender, e) => FilterStereotypes();
+            ComboBoxStereoTypes.SelectionChanged += (sender, e) => ListValueFields(ComboBoxStereoTypes.SelectedItem as IStereotype);
+            buttonSave.Click += (sender, e) => SaveTemplate();
             listViewValueFields.MouseDoubleClick += (sender, e) => InsertValueField(listViewValueFields.SelectedItem as ITableCell);
             var panel = new StackPanel();
             panel.Children.Add(comboBoxTypes);
             panel.Children.Add(ComboBoxStereoTypes);
             panel.Children.Add(textBoxName);
             panel.Children.Add(listViewValueFields);
+            panel.Children.Add(buttonSave);
             Content = panel;
         }
 
@@ -49,6 +53,8 @@ namespace SOLNONEX.Office.IR4W.UserControls
         public TextBox textBoxName { get; }
 
         public ListView listViewValueFields { get; }
+
+        public Button buttonSave { get; }
 
         public bool IsEditingMode { get; set; }
 
@@ -107,8 +113,52 @@ namespace SOLNONEX.Office.IR4W.UserControls
                 return;
             ComboBoxStereoTypes.ItemsSource = new List<IStereotype> { stereotype };
             ComboBoxStereoTypes.SelectedIndex = 0;
-            listViewValueFields.ItemsSource = stereotype.Cells.Values.ToList();
-            listViewValueFields.DisplayMemberPath = "Name";
+        }
+
+        /// <summary>
+        /// The value fields of the chosen stereotype; pictures, headers and fields of no type
+        /// can't be put into a template.
+        /// </summary>
+        private void ListValueFields(IStereotype stereotype)
+        {
+            listViewValueFields.ItemsSource = stereotype?.Cells.Values.Where(c => c.Type != Shared.Enums.TYPE.Picture && c.Type != Shared.Enums.TYPE.Header && c.Type != Shared.Enums.TYPE.Unspecified).ToList();
+        }
+
+        /// <summary>
+        /// Saves the template: an edited one through the ribbon, whose new version then goes to the
+        /// requirements that use it; a new one from the selection, which must hold a field put in for it.
+        /// </summary>
+        private void SaveTemplate()
+        {
+            var session = DocumentSessionManager.Instance.SessionGet(Globals.ThisAddIn.GetUUIDOfDocument());
+            if (session == null)
+                return;
+            try
+            {
+                if (EditedTemplate != null)
+                {
+                    if (Globals.Ribbons.InnoreqRibbon.SaveEditedTemplate(session) && EditedTemplate != null)
+                    {
+                        session.TaskPane.IsUpdateOfTemplate = true;
+                        Globals.ThisAddIn.ExitingAnEditedTemplate(session);
+                    }
+                    return;
+                }
+                var title = Shared.Internationalization.Resources.CreateBBMessageTitle;
+                var range = Globals.ThisAddIn.Application.Selection.Range;
+                if (string.IsNullOrEmpty(textBoxName.Text))
+                    WindowManager.ShowError(Shared.Internationalization.Resources.MessageSaveTemplateNoName, title, MessageBoxButton.OK);
+                else if (!(ComboBoxStereoTypes.SelectedItem is IStereotype))
+                    WindowManager.ShowError(Shared.Internationalization.Resources.MessageSaveTemplateNoStereotype, title, MessageBoxButton.OK);
+                else if (!range.ContentControls.Cast<WordContentControl>().Any(c => IDsOfCreationFields.Contains(c.ID)))
+                    WindowManager.ShowError(Shared.Internationalization.Resources.MessageSaveTemplateNoRange, title, MessageBoxButton.OK);
+                else if (SaveBuildingBlock(session, range, textBoxName.Text))
+                    Globals.Ribbons.InnoreqRibbon.TabCreateVisibility(session);
+            }
+            catch (Exception ex)
+            {
+                ApplicationLogManager.AddInError_TaskPane("CreateBuildingBlock", ex);
+            }
         }
 
         /// <summary>

@@ -35,6 +35,22 @@ namespace SOLNONEX.Office.IR4W.UserControls
             }
             panel.Children.Add(tabs);
             Content = panel;
+            cbTypeFilter.SelectionChanged += (sender, e) => OnTypeFilterChanged();
+        }
+
+        /// <summary>
+        /// The type filter's Tag takes the stereotypes of the chosen type (none for all elements),
+        /// and the model's elements, once loaded, are shown again through it.
+        /// </summary>
+        private void OnTypeFilterChanged()
+        {
+            var type = cbTypeFilter.SelectedItem as TypeInterpreter;
+            cbTypeFilter.Tag = type == null || type.Stereotypes.Count == 0 ? null : type.Stereotypes;
+            var session = DocumentSessionManager.Instance.AddInList.Values.FirstOrDefault(s => s != null && s.TaskPane != null && s.TaskPane.Janus == this);
+            Settings.ModelCacheElement cache;
+            if (session != null && LoggedInModel != null && LoggedInModel.ModelType != Shared.Enums.ModelType.Offline
+                && session.TaskPane.Settings.CachedModels.TryGetValue(LoggedInModel, out cache) && cache.Roots != null)
+                session.TaskPane.Settings.ApplyContainerFilter(session, (janusComboBoxContainer.SelectedItem as ITableElement)?.UUID ?? "", janusComboBoxContainer, true);
         }
 
         public ComboBox janusComboBoxModel { get; }
@@ -65,14 +81,14 @@ namespace SOLNONEX.Office.IR4W.UserControls
         public TabItem tabTree { get; }
 
         /// <summary>
-        /// The model the document works with.
+        /// The model the document works with: the one chosen in the model box.
         /// </summary>
-        public IModel LoggedInModel { get; set; }
+        public IModel LoggedInModel => janusComboBoxModel.SelectedItem as IModel;
 
         /// <summary>
-        /// The offline model of the document's offline requirements.
+        /// The offline model of the document's offline requirements: the model box's offline entry.
         /// </summary>
-        public IModel OfflineModel { get; set; }
+        public IModel OfflineModel => janusComboBoxModel.Items.OfType<IModel>().FirstOrDefault(m => m.ModelType == Shared.Enums.ModelType.Offline);
 
         /// <summary>
         /// The templates of the model, in the order of the ribbon's list.
@@ -82,7 +98,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
         public ExistingBuildingBlocks ExistingBuildingBlocksInDocument { get; } = new ExistingBuildingBlocks();
 
         /// <summary>
-        /// UUIDs of the containers the document has anchors for.
+        /// IDs of the anchor controls in the document, of any model (another model's anchor is re-targeted).
         /// </summary>
         public List<string> AnchorList { get; } = new List<string>();
 

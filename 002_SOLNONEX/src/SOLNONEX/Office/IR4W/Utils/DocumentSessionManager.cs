@@ -91,6 +91,8 @@ namespace SOLNONEX.Office.IR4W.Utils
                 taskPane.Settings._AddNewLogInData(session, v[(int)IndexXML.Name - 1], v[(int)IndexXML.Role - 1], v[(int)IndexXML.Host - 1], port,
                     v[(int)IndexXML.Model - 1], v[(int)IndexXML.Repository - 1], v[(int)IndexXML.ModelType - 1], SessionStatus.IsLoggedOut, stored.Key);
             }
+            // The document's offline requirements belong to its offline model, chosen until a model is logged in.
+            taskPane.Settings.CreateOfflineModel(session);
         }
 
         /// <summary>
