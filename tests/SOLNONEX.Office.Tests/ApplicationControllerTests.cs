@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using RenmeNia.API.client;
 using RenmeNia.API.icw2elem;
@@ -6,6 +7,7 @@ using RenmeNia.API.icw2meta;
 using RenmeNia.API.icw2model;
 using RenmeNia.API.srv;
 using SOLNONEX.Office.Shared.Classes;
+using SOLNONEX.Office.Shared.Converters;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
 using Xunit;
@@ -108,6 +110,58 @@ namespace SOLNONEX.Office.Tests
             chapter.Name = "Chapter";
             local.Cells.Values.Single(c => c.Name == "Name").Value = "Introduction";
             Assert.Equal(SyncronizationStatus.OutgoingChanges, controller.GetSyncronizationStatus(local));
+        }
+
+        // The grid's columns are the cells' identifiers: the name and requirement attributes by the
+        // names the add-ins look up, each stereotype property by its own name.
+        [Fact]
+        public void OnlineListHasAColumnForEachAttributeAndProperty()
+        {
+            string repository;
+            MERequirement chapter;
+            var apiModel = Repository(out repository, out chapter);
+            apiModel.Add(new MMStereotypeProperty { Name = "Priority" }, chapter.Stereotype);
+            apiModel.Add(new MMStereotypeProperty { Name = "Rationale" }, chapter.Stereotype);
+            var scope = apiModel.Add(new MERequirement { Name = "Scope", Stereotype = chapter.Stereotype }, chapter);
+            apiModel.LoginUser("anna", "secret", "Author");
+            var controller = Api();
+
+            TableElementNodeList list = controller.GetITableElements(controller.SetLogin(apiModel, null), true);
+
+            Assert.Empty(new[] { KVattrToString.ElNamedElementName, KVattrToString.ReqId, KVattrToString.ReqText, KVattrToString.ReqIndexHierarchy, "Priority", "Rationale" }.Except(list.Columns));
+            Assert.Equal("Scope", list[scope.UUID].Element.GetValue(KVattrToString.ElNamedElementName));
+            Assert.Equal("1.1", list[scope.UUID].Element.GetValue(KVattrToString.ReqIndexHierarchy));
+        }
+
+        [Fact]
+        public void RoleIsTheOneLoggedInWith()
+        {
+            string repository;
+            MERequirement chapter;
+            var apiModel = Repository(out repository, out chapter);
+            apiModel.GetUsers().Single().Roles.Add("Configurator");
+            apiModel.LoginUser("anna", "secret", "Configurator");
+            var controller = Api();
+            IModel model = controller.SetLogin(apiModel, null);
+            Assert.Equal("Configurator", controller.GetRole(model));
+            Assert.True(controller.IsConfigurator(model));
+
+            controller.ChangeRole("Author", model);
+            Assert.Equal("Author", controller.GetRole(model));
+            Assert.False(controller.IsConfigurator(model));
+        }
+
+        [Fact]
+        public void BuildingBlocksAreNotListedAsTypes()
+        {
+            string repository;
+            MERequirement chapter;
+            var apiModel = Repository(out repository, out chapter);
+            chapter.Stereotype.CreateBuildingBlock("Chapter template", K_OFFICE.K_WORD, new MemoryStream(new byte[] { 1 }));
+            apiModel.LoginUser("anna", "secret", "Author");
+            var controller = Api();
+
+            Assert.Equal(new[] { "Requirement" }, controller.GetAllStereotypes(controller.SetLogin(apiModel, null)).Select(s => s.Name));
         }
     }
 }

@@ -18,7 +18,7 @@ namespace RenmeNia.API.icw2elem
 		internal readonly List<ELElement> Owned = new List<ELElement>();
 		/// <summary>Values stored under a definition element (text, label, stereotype property or option).</summary>
 		internal readonly Dictionary<ELElement, string> DefValues = new Dictionary<ELElement, string>();
-		/// <summary>Annotations: author and text.</summary>
+		/// <summary>Annotations: author and text (none are written through the API).</summary>
 		internal readonly List<KeyValuePair<string, string>> Annotations = new List<KeyValuePair<string, string>>();
 
 		public ELElement()
@@ -32,8 +32,8 @@ namespace RenmeNia.API.icw2elem
 
 		public string Name
 		{
-			get { Values.TryGetValue(K_VATTR.Name, out var v); return v; }
-			set { Values[K_VATTR.Name] = value; Touch(); }
+			get { Values.TryGetValue(K_VATTR.ELNamedElement_Name, out var v); return v; }
+			set { Values[K_VATTR.ELNamedElement_Name] = value; Touch(); }
 		}
 
 		public virtual string DisplayName => Name ?? GetType().Name;
@@ -82,14 +82,12 @@ namespace RenmeNia.API.icw2elem
 
 		public ARG_ElementCache GetElementCache() => new ARG_ElementCache(this);
 
-		public string GetValue(K_VATTR attr) { Values.TryGetValue(attr, out var v); return v; }
+		public virtual string GetValue(K_VATTR attr) { Values.TryGetValue(attr, out var v); return v; }
 		public void SetValue(K_VATTR attr, string value) { Values[attr] = value; Touch(); }
 
 		/// <summary>The value stored under a definition (a text, label, stereotype property or option).</summary>
 		public string GetValue(ELElement definition) { DefValues.TryGetValue(definition, out var v); return v; }
 		public void SetValue(ELElement definition, string value) { DefValues[definition] = value; Touch(); }
-
-		public void AddAnnotation(string user, string text) { Annotations.Add(new KeyValuePair<string, string>(user, text)); Touch(); }
 
 		public override string ToString() => DisplayName;
 

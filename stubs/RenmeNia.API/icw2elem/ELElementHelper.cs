@@ -28,13 +28,17 @@ namespace RenmeNia.API.icw2elem
 		public static List<ARG_XFindResult> GetXFindBulk(SrvContext context, List<ELElement> elements, bool recursive, bool withConfig, bool sortIt, List<ARG_XFindTerm> terms) =>
 			terms.Select(t => new ARG_XFindResult(t, GetXFind(context, elements, recursive, withConfig, sortIt, t))).ToList();
 
-		/// <summary>Collects from the elements what the collect term relates to them (a view term: its related elements), keeping those that hold the where term.</summary>
+		/// <summary>Collects from the elements what the collect term relates to them (view terms, alone or in an or-term: their related elements), keeping those that hold the where term.</summary>
 		public static List<ELElement> GetXFindCollect(SrvContext context, List<ELElement> elements, ARG_XFindTerm collect, bool sortIt, ARG_XFindTerm where)
 		{
 			var scope = Scope(context, elements, false);
-			var collected = collect is ARG_XFindViewTerm view ? scope.SelectMany(view.Related) : scope.Where(e => collect == null || collect.Matches(e));
+			var views = Views(collect).ToList();
+			var collected = views.Count > 0 ? scope.SelectMany(e => views.SelectMany(v => v.Related(e))) : scope.Where(e => collect == null || collect.Matches(e));
 			return Sorted(collected.Distinct().Where(e => where == null || where.Matches(e)), sortIt);
 		}
+
+		private static IEnumerable<ARG_XFindViewTerm> Views(ARG_XFindTerm term) =>
+			term is ARG_XFindViewTerm view ? new[] { view } : (term as ARG_XFindOrTerm)?.SeqTerm.SelectMany(Views) ?? Enumerable.Empty<ARG_XFindViewTerm>();
 
 		/// <summary>Locks the lock unit of each element for the logged-in user.</summary>
 		public static void LockUnit(SrvContext context, IList<ELElement> elements)

@@ -5,6 +5,8 @@ namespace RenmeNia.API.icw2elem
 	public enum K_OPERATIONMODE
 	{
 		None = 0,
-		OP_MODE_MUTE_CONFIGURATION = 1
+		OP_MODE_MUTE_CONFIGURATION = 1,
+		OP_MODE_BULK = 2,
+		OP_MODE_NO_ELEMENT_DELETION = 4
 	}
 }

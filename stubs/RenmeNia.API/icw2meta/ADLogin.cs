@@ -29,11 +29,12 @@ namespace RenmeNia.API.icw2meta
 		public ADMdlAdmin MdlAdmin { get; }
 		public bool IsSuperUser { get; internal set; }
 		public override string DisplayName => MdlUser?.DisplayName ?? MdlAdmin?.DisplayName ?? LogStatus.ToString();
-		public K_OPERATIONMODE OperationMode { get; set; }
 
 		/// <summary>The language the login shows the model in.</summary>
 		public void SetDisplayLocale(MM2Locale locale) => Locale = locale;
-		public bool HasOperationMode(K_OPERATIONMODE mode) => OperationMode.HasFlag(mode);
+		/// <summary>Whether the login's role in the model gives it the operation mode.</summary>
+		public bool HasOperationMode(K_OPERATIONMODE mode) =>
+			Model?.AsExcellenceModel?.ModelRoot.GetOwnedUsrRole().FirstOrDefault(r => r.Name == RoleName)?.OperationMode.HasFlag(mode) ?? false;
 		public ADLogin GetLoginCache() => this;
 
 		public ADLoginAble LoginAble => (ADLoginAble)MdlUser ?? MdlAdmin;

@@ -19,7 +19,19 @@ namespace RenmeNia.API.icw2meta
 		public ARG_TabObjectList GetTabCreateTemplateObjectList(MMCreateTemplate template, Type vocl, K_VATTR vattr, object filter, bool recursive) =>
 			new ARG_TabObjectList((recursive ? OwnedTransitive() : Owned).Where(e => template == null || e.Stereotype == template.Stereotype).ToList());
 
-		/// <summary>The element as a table row: name, texts, labels and stereotype properties as cells.</summary>
+		/// <summary>The attributes the elements of a class carry as cells: the name, and a requirement's id, text and hierarchy index.</summary>
+		internal static List<K_VATTR> Attributes(Type type)
+		{
+			var result = new List<K_VATTR> { K_VATTR.ELNamedElement_Name };
+			if (typeof(icw2model.MERequirement).IsAssignableFrom(type))
+				result.AddRange(new[] { K_VATTR.MERequirement_ReqId, K_VATTR.MERequirement_ReqText, K_VATTR.MERequirement_ReqIndexHierarchy });
+			return result;
+		}
+
+		/// <summary>An attribute's name in the model: what follows its class ("ReqId" of MERequirement_ReqId).</summary>
+		internal static string AttributeName(K_VATTR vattr) => vattr.ToString().Substring(vattr.ToString().LastIndexOf('_') + 1);
+
+		/// <summary>The element as a table row: its attributes, texts, labels and stereotype properties as cells (a property cell is told apart by its name).</summary>
 		public ARG_TabElement GetTabElement(bool readOnly, object columns, bool wantsFreeText, object filter)
 		{
 			var tab = new ARG_TabElement
@@ -29,14 +41,23 @@ namespace RenmeNia.API.icw2meta
 				StrNameNamespace = OwnerElement?.DisplayName, StrQualifiedNamespace = string.Join("::", GetOwnerTransitive<ELElement>().Select(o => o.DisplayName).Reverse()),
 				StrInfoCreate = Created.ToString("s") + " " + CreatedBy, StrInfoModify = Modified.ToString("s") + " " + ModifiedBy,
 			};
-			tab.SeqCell.Add(new ARG_TabCell { OhCell = Context == null ? null : (MM2Attribute)ELM2AttributeHelper.GetByVAttr(Context, K_VATTR.Name), KVAttr = K_VATTR.Name, KType = K_TYPE.KT_STRING, StrName = "Name", StrValue = Name, IsReadOnly = readOnly, IsNull = Name == null });
+			foreach (var vattr in Attributes(GetType()))
+			{
+				var value = GetValue(vattr);
+				tab.SeqCell.Add(new ARG_TabCell
+				{
+					OhCell = Context == null ? null : (MM2Attribute)ELM2AttributeHelper.GetByVAttr(Context, vattr), KVAttr = vattr,
+					KType = vattr == K_VATTR.MERequirement_ReqText ? K_TYPE.KT_LONGTEXT : K_TYPE.KT_STRING, StrName = AttributeName(vattr), StrValue = value,
+					IsNull = value == null, IsReadOnly = readOnly || vattr == K_VATTR.MERequirement_ReqIndexHierarchy,
+				});
+			}
 			var definitions = Stereotype?.GetOwnedElement<MM2TypedElement>() ?? new List<MM2TypedElement>();
 			foreach (var def in definitions.Concat(DefValues.Keys.OfType<MM2TypedElement>()).Distinct())
 			{
 				var value = GetValue(def);
 				tab.SeqCell.Add(new ARG_TabCell
 				{
-					OhCell = def, KVAttr = K_VATTR.MOOT, KType = def is MMText ? K_TYPE.KT_LONGTEXT : K_TYPE.KT_STRING,
+					OhCell = def, KVAttr = K_VATTR.NONE, KType = def is MMText ? K_TYPE.KT_LONGTEXT : K_TYPE.KT_STRING,
 					StrName = def.Name, StrValue = value, IsNull = value == null, IsReadOnly = readOnly,
 				});
 			}

@@ -16,7 +16,8 @@ namespace RenmeNia.API.icw2meta
 		public K_LOCALE ModelLocaleCode { get; set; }
 		public RepositoryServer Repository => (Context as Model)?.Server;
 
-		public List<MMStereotype> GetStereotypes() => Context.Elements.Values.OfType<MMStereotype>().ToList();
+		/// <summary>The model's stereotypes; building blocks (templates kept as stereotypes) are none.</summary>
+		public List<MMStereotype> GetStereotypes() => Context.Elements.Values.OfType<MMStereotype>().Where(s => !(s is MMStereotypeBuildingBlock)).ToList();
 		public List<ADUsrRole> GetOwnedUsrRole() => GetOwnedElement<ADUsrRole>();
 		public List<ARG_ADUsrRoleInfo> GetListRole() => GetOwnedUsrRole().Select(r => new ARG_ADUsrRoleInfo { Role = r }).ToList();
 

@@ -16,7 +16,8 @@ namespace RenmeNia.API.icw2meta
 		public bool IsNull { get; set; }
 		public string Value { get; set; }
 
+		/// <summary>The stereotype (gvcSTEREOTYPE) and the script id (VA_SCRIPTID) compare the name of the element's stereotype.</summary>
 		protected override bool Test(ELElement element) =>
-			Compare(Vattr == K_VATTR.gvcSTEREOTYPE ? element.Stereotype?.Name : element.GetValue(Vattr), Operator, IsNull, Value);
+			Compare(Vattr == K_VATTR.gvcSTEREOTYPE || Vattr == K_VATTR.VA_SCRIPTID ? element.Stereotype?.Name : element.GetValue(Vattr), Operator, IsNull, Value);
 	}
 }

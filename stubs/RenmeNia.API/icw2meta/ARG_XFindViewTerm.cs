@@ -8,9 +8,9 @@ using RenmeNia.API.icw2elem;
 namespace RenmeNia.API.icw2meta
 {
 	/// <summary>
-	/// Counts the elements related to an element (its owned elements here), of the class and
-	/// stereotype where given and holding the where term, and compares the count by the operator.
-	/// Used as a collect term, it hands out those related elements.
+	/// Counts the elements related to an element by the view (its owner, its owned elements or its
+	/// stereotype), of the class and stereotype where given and holding the where term, and compares
+	/// the count by the operator. Used as a collect term, it hands out those related elements.
 	/// </summary>
 	public class ARG_XFindViewTerm : ARG_XFindTerm
 	{
@@ -27,7 +27,7 @@ namespace RenmeNia.API.icw2meta
 		public ARG_XFindTerm Where { get; set; }
 
 		public IEnumerable<ELElement> Related(ELElement element) =>
-			element.Owned.Where(e => (MetaClass == null || MetaClass.IsInstanceOfType(e)) && (Stereotype == null || e.Stereotype == Stereotype) && (Where == null || Where.Matches(e)));
+			ELElementHelper.View(element, new ARG_View { VWhat = ADFindAbleHelper.Views.TryGetValue(Vattr, out var what) ? what : K_VW2.VW2_EL }).Where(e => (MetaClass == null || MetaClass.IsInstanceOfType(e)) && (Stereotype == null || e.Stereotype == Stereotype) && (Where == null || Where.Matches(e)));
 
 		protected override bool Test(ELElement element) =>
 			Compare(Related(element).Count().ToString(CultureInfo.InvariantCulture), Operator, false, Count.ToString(CultureInfo.InvariantCulture));

@@ -7,6 +7,7 @@ namespace RenmeNia.API.srv
 	{
 		public InoProgramRest(InoHost inoHost, string hostName, int port, int pid) : base(inoHost, hostName, port, pid) { }
 
-		public string Protocol { get; set; }
+		/// <summary>The protocol the REST-API server answers in: plain HTTP, as the server stand-in serves it.</summary>
+		public string Protocol { get; } = "http";
 	}
 }

@@ -50,7 +50,24 @@ namespace RenmeNia.API.srv
 		public bool IsRunning { get; set; } = true;
 		public string UserToken { get; set; }
 		public string Bus { get; set; }
-		public InoProgramHub Hub { get; set; }
+		/// <summary>The hub of this address: the one that answers two ports above it (where the server stand-in runs it); null while none answers.</summary>
+		public InoProgramHub Hub
+		{
+			get
+			{
+				try
+				{
+					using (var client = new System.Net.Sockets.TcpClient())
+						if (client.ConnectAsync(Host, Port + 2).Wait(1000))
+							return new InoProgramHub(InoHost, Host, Port + 2, 0);
+				}
+				catch (Exception)
+				{
+					// nothing answers there
+				}
+				return null;
+			}
+		}
 		public InoProgramNotify Notify { get; set; }
 		public TranslationKey TranslationKey { get; set; }
 		public InoSubscriptionUser SubscriptionUser { get; private set; }
@@ -108,6 +125,8 @@ namespace RenmeNia.API.srv
 			var doc = new XmlDocument();
 			if (_userConfiguration != null)
 				doc.LoadXml(_userConfiguration.OuterXml);
+			else
+				doc.AppendChild(doc.CreateElement("UserConfig"));
 			return doc;
 		}
 

@@ -11,7 +11,8 @@ namespace RenmeNia.API.srv
 		public excellence.ExcellenceLogin AsExcellence => this as excellence.ExcellenceLogin;
 		public ADLogin LoginId { get; }
 
-		public string RoleName { get; set; }
+		/// <summary>The role the user logged in with (or changed to).</summary>
+		public string RoleName => LoginId?.RoleName;
 
 		public ADLogin ID => LoginId;
 	}
