@@ -1,6 +1,6 @@
 // Stand-in for the Janus GridEX WinForms grid (Janus.Windows.GridEX): the grid control. It binds a list, builds its
 // columns from the list's item properties, nests self-referencing rows, filters and finds rows, and shows and edits
-// them in a plain DataGridView.
+// them in a plain DataGridView, with the filter row in a one-row DataGridView above it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ namespace Janus.Windows.GridEX
 {
 	public class GridEX : Control, ISupportInitialize
 	{
-		readonly DataGridView view;
+		readonly DataGridView view, filterView;
 		readonly HashSet<object> expandedData = new HashSet<object>();
 		List<GridEXRow> allRows = new List<GridEXRow>();
 		object dataSource;
@@ -34,7 +34,14 @@ namespace Janus.Windows.GridEX
 			view.MouseUp += (s, e) => OnMouseUp(e);
 			view.MouseMove += (s, e) => OnMouseMove(e);
 			view.MouseHover += (s, e) => OnMouseHover(e);
+			filterView = new DataGridView
+			{
+				Dock = DockStyle.Top, Height = 24, Visible = false, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
+				RowHeadersVisible = false, ColumnHeadersVisible = false, AutoGenerateColumns = false, ScrollBars = ScrollBars.None
+			};
+			filterView.CellValueChanged += FilterView_CellValueChanged;
 			Controls.Add(view);
+			Controls.Add(filterView);
 		}
 
 		#region settings
@@ -70,7 +77,6 @@ namespace Janus.Windows.GridEX
 		public event CancelEventHandler ApplyingFilter;
 
 		internal void OnColumnVisibleChanging(ColumnActionCancelEventArgs e) => ColumnVisibleChanging?.Invoke(this, e);
-		internal void OnApplyingFilter(CancelEventArgs e) => ApplyingFilter?.Invoke(this, e);
 		#endregion
 
 		#region binding and structure
@@ -114,6 +120,7 @@ namespace Janus.Windows.GridEX
 			VisibleRows.Clear();
 			view.Rows.Clear();
 			view.Columns.Clear();
+			filterView.Columns.Clear();
 		}
 
 		public void SuspendBinding() => suspended = true;
@@ -211,6 +218,19 @@ namespace Janus.Windows.GridEX
 				view.Columns.Clear();
 				foreach (var c in columns)
 					view.Columns.Add(new DataGridViewTextBoxColumn { Name = c.Key, HeaderText = c.Caption, Width = c.Width, ReadOnly = c.EditType == EditType.NoEdit, Tag = c });
+				filterView.Visible = FilterMode == FilterMode.Automatic;
+				if (!filterView.Columns.Cast<DataGridViewColumn>().Select(c => c.Tag).SequenceEqual(columns))
+				{
+					filterView.Columns.Clear();
+					foreach (var c in columns)
+						filterView.Columns.Add(new DataGridViewTextBoxColumn { Name = c.Key, Tag = c });
+					if (columns.Count > 0) filterView.Rows.Add();
+				}
+				foreach (DataGridViewColumn c in filterView.Columns)
+				{
+					c.Width = ((GridEXColumn)c.Tag).Width;
+					filterView.Rows[0].Cells[c.Index].Value = FilterRow?.Cells[(GridEXColumn)c.Tag]?.Text ?? "";
+				}
 				foreach (var row in VisibleRows)
 				{
 					var values = columns.Select((c, i) =>
@@ -287,6 +307,16 @@ namespace Janus.Windows.GridEX
 			row.BeginEdit();
 			cell.Value = view.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
 			row.EndEdit();
+		}
+
+		/// <summary>The user changed a filter cell: the filter row takes the text, and ApplyingFilter lets the owner filter the table.</summary>
+		void FilterView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+		{
+			if (filling || e.RowIndex < 0 || e.ColumnIndex < 0) return;
+			var cell = FilterRow?.Cells[(GridEXColumn)filterView.Columns[e.ColumnIndex].Tag];
+			if (cell == null) return;
+			cell.Text = Convert.ToString(filterView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+			ApplyingFilter?.Invoke(this, new CancelEventArgs());
 		}
 
 		void View_KeyDown(object sender, KeyEventArgs e)

@@ -11,7 +11,6 @@ namespace Janus.Windows.GridEX
 	public class GridEXFormatStyle
 	{
 		public Color BackColor { get; set; }
-		public Color ForeColor { get; set; }
 	}
 
 	public class GridEXValueListItem
@@ -129,9 +128,6 @@ namespace Janus.Windows.GridEX
 
 		public void ApplyFilter(GridEXFilterCondition condition)
 		{
-			var args = new CancelEventArgs();
-			GridEX?.OnApplyingFilter(args);
-			if (args.Cancel) return;
 			FilterCondition = condition;
 			GridEX?.Refetch();
 		}
@@ -151,8 +147,8 @@ namespace Janus.Windows.GridEX
 			get => value;
 			set { this.value = value; text = null; }
 		}
-		/// <summary>The shown text: the value's text unless a text was set (e.g. while the row loads).</summary>
-		public string Text { get => text ?? Convert.ToString(value); set => text = value; }
+		/// <summary>The shown text: the value's text unless a text was set (e.g. while the row loads). A filter cell's text is its value.</summary>
+		public string Text { get => text ?? Convert.ToString(value); set { if (Row.RowType == RowType.FilterRow) Value = value; else text = value; } }
 		public Image Image { get; set; }
 		public override string ToString() => Text;
 	}
