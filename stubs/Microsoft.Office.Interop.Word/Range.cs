@@ -154,7 +154,7 @@ namespace Microsoft.Office.Interop.Word
 
 		#region Open XML
 
-		/// <summary>The range as WordprocessingML: runs of text, paragraph ends and content controls (w:sdt) with their properties.</summary>
+		/// <summary>The range as WordprocessingML: runs of text, paragraph ends and content controls (w:sdt) with their properties; empty elements end in "/>", as Word writes them.</summary>
 		public string WordOpenXML
 		{
 			get
@@ -195,7 +195,7 @@ namespace Microsoft.Office.Interop.Word
 					else text.Append(ch);
 				}
 				flush();
-				return new XDocument(new XElement(W + "document", new XAttribute(XNamespace.Xmlns + "w", W.NamespaceName), body)).ToString(SaveOptions.DisableFormatting);
+				return new XDocument(new XElement(W + "document", new XAttribute(XNamespace.Xmlns + "w", W.NamespaceName), body)).ToString(SaveOptions.DisableFormatting).Replace(" />", "/>");
 			}
 		}
 

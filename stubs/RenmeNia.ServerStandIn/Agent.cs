@@ -74,7 +74,7 @@ namespace RenmeNia.ServerStandIn
             {
                 throw Fault(404, "REPOSITORY_DETAILS_NOT_FOUND", $"no repository {call.Id}");
             }
-            rep.Log.AppendLine($"{call.Method} {call.Path}{(call.Query.Count > 0 ? "?" + call.Query : "")}");
+            rep.Log.AppendLine($"{call.Method} {call.Path}{(call.Query.Count > 0 ? "?" + string.Join("&", call.Query.AllKeys.Select(k => k + "=" + call.Query[k])) : "")}");
             return rep;
         }
 

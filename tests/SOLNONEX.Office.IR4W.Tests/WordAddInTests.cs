@@ -87,6 +87,25 @@ namespace SOLNONEX.Office.IR4W.Tests
         }
 
         [Fact]
+        public void ATemplateIsCheckedInTheXmlWordGivesForIt()
+        {
+            // A template is stored as its range's WordOpenXML (CreateBuildingBlock) and checked when it is loaded.
+            var document = _host.Word.Documents.Add();
+            document.Content.Text = "Name Text";
+            var text = document.ContentControls.Add(Word.WdContentControlType.wdContentControlRichText, document.Range(5, 9));
+            text.Title = "Text";
+            text.Tag = "Text";
+            var name = document.ContentControls.Add(Word.WdContentControlType.wdContentControlText, document.Range(0, 4));
+            name.Title = "Name";
+            name.Tag = "Name";
+            var ribbon = (InnoreqRibbon)_host.Ribbon;
+            Assert.True(ribbon.TemplateValidation(document.Content.WordOpenXML));
+
+            text.Tag = "FlowText";
+            Assert.False(ribbon.TemplateValidation(document.Content.WordOpenXML));
+        }
+
+        [Fact]
         public void LogInStopsAtTheLicence()
         {
             // The Settings pane asks this before it shows the log-in window; the licence server refuses.
