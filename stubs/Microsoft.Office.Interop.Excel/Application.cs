@@ -109,12 +109,6 @@ namespace Microsoft.Office.Interop.Excel
 			_undo = null;
 		}
 
-		public void Quit()
-		{
-			foreach (var workbook in Workbooks.Cast<Workbook>().ToList())
-				workbook.Close(false);
-		}
-
 		internal void RecordUndo(IEnumerable<Cell> cells)
 		{
 			_undo = cells.Select(c => new KeyValuePair<Cell, Cell>(c, c.Clone())).ToList();
@@ -126,7 +120,6 @@ namespace Microsoft.Office.Interop.Excel
 		internal void OnSheetSelectionChange(Worksheet sheet, Range target) { if (EnableEvents) SheetSelectionChange?.Invoke(sheet, target); }
 		internal void OnWorkbookActivate(Workbook wb) { if (EnableEvents) WorkbookActivate?.Invoke(wb); }
 		internal void OnWorkbookNewSheet(Workbook wb, Worksheet sheet) { if (EnableEvents) WorkbookNewSheet?.Invoke(wb, sheet); }
-		internal void OnWorkbookOpen(Workbook wb) { if (EnableEvents) WorkbookOpen?.Invoke(wb); }
 
 		internal bool OnWorkbookBeforeClose(Workbook wb)
 		{
@@ -164,18 +157,6 @@ namespace Microsoft.Office.Interop.Excel
 		{
 			var workbook = new Workbook(Application, "Book" + ++_created);
 			_books.Add(workbook);
-			workbook.Activate();
-			return workbook;
-		}
-
-		/// <summary>Opens a workbook by file name. The stand-in reads no file: the workbook starts empty.</summary>
-		public Workbook Open(string Filename, params object[] Args)
-		{
-			var existing = _books.FirstOrDefault(b => string.Equals(b.FullName, Filename, StringComparison.OrdinalIgnoreCase));
-			if (existing != null) return existing;
-			var workbook = new Workbook(Application, System.IO.Path.GetFileName(Filename)) { FullNameValue = Filename };
-			_books.Add(workbook);
-			Application.OnWorkbookOpen(workbook);
 			workbook.Activate();
 			return workbook;
 		}

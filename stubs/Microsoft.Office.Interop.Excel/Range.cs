@@ -134,8 +134,6 @@ namespace Microsoft.Office.Interop.Excel
 
 		public Range EntireRow => new Range(Worksheet, Areas.Select(a => new Area(a.R1, 1, a.R2, Worksheet.MaxColumns)), RangeKind.Rows);
 
-		public Range EntireColumn => new Range(Worksheet, Areas.Select(a => new Area(1, a.C1, Worksheet.MaxRows, a.C2)), RangeKind.Columns);
-
 		/// <summary>Counts rows, columns or cells, as the range was taken.</summary>
 		public int Count => (int)(long)(object)CountLarge;
 
@@ -376,13 +374,6 @@ namespace Microsoft.Office.Interop.Excel
 		{
 			for (int r = First.R1; r <= Math.Min(First.R2, Math.Max(First.R1, Worksheet.LastUsedRow)); r++)
 				Worksheet.RowOutline[r] = Math.Min(8, (Worksheet.RowOutline.TryGetValue(r, out var level) ? level : 1) + 1);
-			return true;
-		}
-
-		public object Ungroup()
-		{
-			for (int r = First.R1; r <= First.R2; r++)
-				if (Worksheet.RowOutline.TryGetValue(r, out var level) && level > 1) Worksheet.RowOutline[r] = level - 1;
 			return true;
 		}
 

@@ -79,7 +79,7 @@ namespace Microsoft.Office.Interop.Excel
 			Name = name;
 			Names = new Names(this);
 			ListObjects = new ListObjects(this);
-			Outline = new Outline(this);
+			Outline = new Outline();
 		}
 
 		internal Workbook Workbook { get; }
@@ -254,7 +254,6 @@ namespace Microsoft.Office.Interop.Excel
 		string Name { get; }
 		bool Visible { get; set; }
 		Range RefersToRange { get; }
-		object RefersTo { get; }
 		void Delete();
 	}
 
@@ -288,8 +287,6 @@ namespace Microsoft.Office.Interop.Excel
 			}
 		}
 
-		public object RefersTo => Valid ? "=" + Sheet.Name + "!" + new Range(Sheet, Area).AddressOf(true, true) : "=#REF!";
-
 		public void Delete() => _owner.Remove(this);
 	}
 
@@ -307,12 +304,12 @@ namespace Microsoft.Office.Interop.Excel
 
 		public ListObject this[object Index] => Index is string name ? _lists.FirstOrDefault(l => l.Name == name) : _lists[Convert.ToInt32(Index) - 1];
 
-		/// <summary>Makes a table of the range; with headers, its first row holds the column titles.</summary>
+		/// <summary>Makes a table of the range.</summary>
 		public ListObject AddEx(XlListObjectSourceType SourceType = XlListObjectSourceType.xlSrcRange, object Source = null, object LinkSource = null,
 			XlYesNoGuess XlListObjectHasHeaders = XlYesNoGuess.xlGuess, object Destination = null, object TableStyleName = null)
 		{
 			var range = Source as Range ?? throw new ArgumentException("Source must be a range.");
-			var list = new ListObject(this, range, XlListObjectHasHeaders == XlYesNoGuess.xlYes) { Name = "Table" + (_lists.Count + 1) };
+			var list = new ListObject(this, range) { Name = "Table" + (_lists.Count + 1) };
 			_lists.Add(list);
 			return list;
 		}
@@ -326,36 +323,25 @@ namespace Microsoft.Office.Interop.Excel
 	{
 		private readonly ListObjects _owner;
 
-		internal ListObject(ListObjects owner, Range range, bool headers)
+		internal ListObject(ListObjects owner, Range range)
 		{
 			_owner = owner;
 			Range = range;
-			ShowHeaders = headers;
 		}
 
 		public string Name { get; set; }
 
 		public Range Range { get; }
 
-		public bool ShowHeaders { get; set; }
-
 		public void Delete() => _owner.Remove(this);
 	}
 
-	/// <summary>The row outline of a sheet (grouping levels of the rows).</summary>
+	/// <summary>The row outline of a sheet; the rows keep their levels (Range.OutlineLevel, Group, ClearOutline).</summary>
 	public class Outline
 	{
-		private readonly Worksheet _sheet;
-
-		internal Outline(Worksheet sheet)
+		internal Outline()
 		{
-			_sheet = sheet;
 		}
-
-		public bool SummaryRow { get; set; } = true;
-
-		/// <summary>Rows deeper than the level are hidden; the stand-in keeps the levels only.</summary>
-		public object ShowLevels(object RowLevels = null, object ColumnLevels = null) => null;
 	}
 
 	public class Validation
@@ -368,8 +354,6 @@ namespace Microsoft.Office.Interop.Excel
 		}
 
 		public object Type => _range.GetFormat("Validation.Type");
-
-		public string Formula1 => _range.GetFormat("Validation.Formula1") as string;
 
 		public void Add(XlDVType Type, object AlertStyle = null, object Operator = null, object Formula1 = null, object Formula2 = null)
 		{

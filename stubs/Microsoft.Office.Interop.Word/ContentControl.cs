@@ -87,8 +87,6 @@ namespace Microsoft.Office.Interop.Word
 
 		public string BuildingBlockCategory { get; set; }
 
-		public string BuildingBlockType { get; set; }
-
 		public bool LockContents { get; set; }
 
 		public bool LockContentControl { get; set; }
@@ -101,8 +99,6 @@ namespace Microsoft.Office.Interop.Word
 		public Range Range => new Range(Document, SpanStart, SpanEnd);
 
 		public BuildingBlock PlaceholderText { get; private set; }
-
-		public bool ShowingPlaceholderText => SpanStart == SpanEnd && PlaceholderText != null;
 
 		public ContentControl ParentContentControl => Document.Controls.Where(c => c != this && c.SpanStart < SpanStart && c.SpanEnd > SpanEnd).OrderBy(c => c.SpanEnd - c.SpanStart).FirstOrDefault();
 

@@ -87,16 +87,6 @@ namespace Microsoft.Office.Interop.Word
 			Saved = true;
 		}
 
-		public void SaveAs2(object FileName = null, params object[] Args)
-		{
-			if (FileName != null)
-			{
-				FullNameValue = Convert.ToString(FileName);
-				Name = System.IO.Path.GetFileName(FullNameValue);
-			}
-			Saved = true;
-		}
-
 		public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument) => Close(SaveChanges, OriginalFormat, RouteDocument);
 
 		public void Close(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null) => Application.Documents.Close((Document)this);
@@ -335,12 +325,6 @@ namespace Microsoft.Office.Interop.Word
 			if (before != null && before != after && Document.Controls.Contains(before) && Document.OnContentControlExit(before)) return;
 			_range.SetRange(start, end);
 			if (after != null && after != before) Document.OnContentControlEnter(after);
-		}
-
-		public void TypeText(string Text)
-		{
-			_range.Text = Text;
-			_range.SetRange(_range.End, _range.End);
 		}
 
 		public void Paste() => _range.Paste();

@@ -101,8 +101,6 @@ namespace Microsoft.Office.Interop.Word
 
 		public bool InRange(Range Range) => Range != null && Range.Document == Document && SpanStart >= Range.Start && SpanEnd <= Range.End;
 
-		public bool InStory(Range Range) => Range != null && Range.Document == Document;
-
 		public ListFormat ListFormat => new ListFormat();
 
 		public Revisions Revisions => new Revisions(Document.RevisionSpans.Where(r => r.SpanStart >= SpanStart && r.SpanEnd <= SpanEnd).ToList());

@@ -22,7 +22,6 @@ namespace Microsoft.Office.Tools
 	public class CustomTaskPane : IDisposable
 	{
 		private bool _visible;
-		private MsoCTPDockPosition _dockPosition = MsoCTPDockPosition.msoCTPDockPositionRight;
 
 		internal CustomTaskPane(UserControl control, string title, object window)
 		{
@@ -32,7 +31,6 @@ namespace Microsoft.Office.Tools
 		}
 
 		public event EventHandler VisibleChanged;
-		public event EventHandler DockPositionChanged;
 
 		public UserControl Control { get; }
 
@@ -45,17 +43,6 @@ namespace Microsoft.Office.Tools
 		public int Height { get; set; } = 300;
 
 		public MsoCTPDockPositionRestrict DockPositionRestrict { get; set; }
-
-		public MsoCTPDockPosition DockPosition
-		{
-			get => _dockPosition;
-			set
-			{
-				if (_dockPosition == value) return;
-				_dockPosition = value;
-				DockPositionChanged?.Invoke(this, EventArgs.Empty);
-			}
-		}
 
 		public bool Visible
 		{

@@ -40,7 +40,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
 		public RibbonButton CreateRibbonButton() => new RibbonButtonImpl();
 		public RibbonToggleButton CreateRibbonToggleButton() => new RibbonToggleButtonImpl();
-		public RibbonCheckBox CreateRibbonCheckBox() => new RibbonCheckBoxImpl();
 		public RibbonComboBox CreateRibbonComboBox() => new RibbonComboBoxImpl();
 		public RibbonDropDownItem CreateRibbonDropDownItem() => new RibbonDropDownItemImpl();
 		public RibbonGallery CreateRibbonGallery() => new RibbonGalleryImpl();
@@ -96,14 +95,6 @@ namespace Microsoft.Office.Tools.Ribbon
 		{
 			_ribbonUI = ribbonUI;
 			Load?.Invoke(this, new RibbonUIEventArgs(ribbonUI));
-		}
-
-		/// <summary>Asks the ribbon for an image by name; the handler fills it in.</summary>
-		public System.Drawing.Image PerformLoadImage(string imageName)
-		{
-			var args = new RibbonLoadImageEventArgs(imageName);
-			LoadImage?.Invoke(this, args);
-			return args.Image;
 		}
 
 		protected override void Dispose(bool disposing)

@@ -33,14 +33,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
 	public class RibbonLoadImageEventArgs : EventArgs
 	{
-		public RibbonLoadImageEventArgs(string imageName)
-		{
-			ImageName = imageName;
-		}
-
-		public string ImageName { get; }
-
-		public Image Image { get; set; }
 	}
 
 	public interface RibbonComponent
@@ -92,13 +84,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
 	public interface RibbonCheckBox : RibbonControl
 	{
-		event RibbonControlEventHandler Click;
-		string Label { get; set; }
-		bool Checked { get; set; }
-		string ScreenTip { get; set; }
-		string SuperTip { get; set; }
-		/// <summary>Flips Checked and raises Click, as the host does when the user clicks.</summary>
-		void PerformClick();
 	}
 
 	public interface RibbonLabel : RibbonControl
@@ -125,34 +110,25 @@ namespace Microsoft.Office.Tools.Ribbon
 	public interface RibbonComboBox : RibbonLabeledControl
 	{
 		event RibbonControlEventHandler TextChanged;
-		event RibbonControlEventHandler ItemsLoading;
 		IList<RibbonDropDownItem> Items { get; }
 		string Text { get; set; }
 		string SizeString { get; set; }
-		int MaxLength { get; set; }
 		/// <summary>Sets Text and raises TextChanged, as the host does when the user picks or types a value.</summary>
 		void PerformTextChanged(string text);
-		/// <summary>Raises ItemsLoading, as the host does before it shows the list.</summary>
-		void PerformItemsLoading();
 	}
 
 	public interface RibbonGallery : RibbonLabeledControl
 	{
 		event RibbonControlEventHandler Click;
-		event RibbonControlEventHandler ItemsLoading;
 		IList<RibbonDropDownItem> Items { get; }
 		IList<RibbonControl> Buttons { get; }
 		RibbonDropDownItem SelectedItem { get; set; }
-		int SelectedItemIndex { get; set; }
 		int ColumnCount { get; set; }
 		int RowCount { get; set; }
-		bool ShowItemImage { get; set; }
 		bool ShowItemLabel { get; set; }
 		bool ShowItemSelection { get; set; }
 		/// <summary>Selects the item and raises Click, as the host does when the user picks it.</summary>
 		void PerformClick(RibbonDropDownItem item);
-		/// <summary>Raises ItemsLoading, as the host does before it opens the gallery.</summary>
-		void PerformItemsLoading();
 	}
 
 	public interface RibbonDialogLauncher : RibbonComponent
@@ -169,14 +145,11 @@ namespace Microsoft.Office.Tools.Ribbon
 		string Label { get; set; }
 		IList<RibbonControl> Items { get; }
 		RibbonDialogLauncher DialogLauncher { get; set; }
-		/// <summary>Raises DialogLauncherClick, as the host does when the user clicks the launcher.</summary>
-		void PerformDialogLauncherClick();
 	}
 
 	public interface RibbonTab : RibbonComponent
 	{
 		string Label { get; set; }
-		string ControlId { get; set; }
 		bool Visible { get; set; }
 		IList<RibbonGroup> Groups { get; }
 	}
@@ -258,21 +231,6 @@ namespace Microsoft.Office.Tools.Ribbon
 		}
 	}
 
-	internal class RibbonCheckBoxImpl : RibbonComponentImpl, RibbonCheckBox
-	{
-		public event RibbonControlEventHandler Click;
-		public string Label { get; set; }
-		public bool Checked { get; set; }
-		public string ScreenTip { get; set; }
-		public string SuperTip { get; set; }
-		public void PerformClick()
-		{
-			if (!Enabled || !Visible) return;
-			Checked = !Checked;
-			Click?.Invoke(this, new RibbonControlEventArgs(this));
-		}
-	}
-
 	internal class RibbonLabelImpl : RibbonComponentImpl, RibbonLabel
 	{
 		public string Label { get; set; }
@@ -302,11 +260,9 @@ namespace Microsoft.Office.Tools.Ribbon
 		}
 
 		public event RibbonControlEventHandler TextChanged;
-		public event RibbonControlEventHandler ItemsLoading;
 		public IList<RibbonDropDownItem> Items { get; }
 		public string Text { get; set; }
 		public string SizeString { get; set; }
-		public int MaxLength { get; set; }
 
 		public void PerformTextChanged(string text)
 		{
@@ -314,8 +270,6 @@ namespace Microsoft.Office.Tools.Ribbon
 			Text = text;
 			TextChanged?.Invoke(this, new RibbonControlEventArgs(this));
 		}
-
-		public void PerformItemsLoading() => ItemsLoading?.Invoke(this, new RibbonControlEventArgs(this));
 	}
 
 	internal class RibbonGalleryImpl : RibbonLabeledControlImpl, RibbonGallery
@@ -329,7 +283,6 @@ namespace Microsoft.Office.Tools.Ribbon
 		}
 
 		public event RibbonControlEventHandler Click;
-		public event RibbonControlEventHandler ItemsLoading;
 		public IList<RibbonDropDownItem> Items { get; }
 		public IList<RibbonControl> Buttons { get; }
 
@@ -339,15 +292,8 @@ namespace Microsoft.Office.Tools.Ribbon
 			set => _selected = value == null ? -1 : Items.IndexOf(value);
 		}
 
-		public int SelectedItemIndex
-		{
-			get => SelectedItem == null ? -1 : _selected;
-			set => _selected = value;
-		}
-
 		public int ColumnCount { get; set; }
 		public int RowCount { get; set; }
-		public bool ShowItemImage { get; set; } = true;
 		public bool ShowItemLabel { get; set; } = true;
 		public bool ShowItemSelection { get; set; }
 
@@ -357,8 +303,6 @@ namespace Microsoft.Office.Tools.Ribbon
 			SelectedItem = item;
 			Click?.Invoke(this, new RibbonControlEventArgs(this));
 		}
-
-		public void PerformItemsLoading() => ItemsLoading?.Invoke(this, new RibbonControlEventArgs(this));
 	}
 
 	internal class RibbonDialogLauncherImpl : RibbonComponentImpl, RibbonDialogLauncher
@@ -391,11 +335,6 @@ namespace Microsoft.Office.Tools.Ribbon
 				if (value is RibbonComponentImpl component) component.Parent = this;
 			}
 		}
-
-		public void PerformDialogLauncherClick()
-		{
-			if (Enabled && Visible && DialogLauncher != null) DialogLauncherClick?.Invoke(this, new RibbonControlEventArgs(this));
-		}
 	}
 
 	internal class RibbonTabImpl : RibbonComponentImpl, RibbonTab
@@ -406,7 +345,6 @@ namespace Microsoft.Office.Tools.Ribbon
 		}
 
 		public string Label { get; set; }
-		public string ControlId { get; set; }
 		public IList<RibbonGroup> Groups { get; }
 	}
 

@@ -12,15 +12,6 @@ namespace Microsoft.Office.Core
 		RibbonControlSizeLarge = 1
 	}
 
-	public enum MsoCTPDockPosition
-	{
-		msoCTPDockPositionLeft = 0,
-		msoCTPDockPositionTop = 1,
-		msoCTPDockPositionRight = 2,
-		msoCTPDockPositionBottom = 3,
-		msoCTPDockPositionFloating = 4
-	}
-
 	public enum MsoCTPDockPositionRestrict
 	{
 		msoCTPDockPositionRestrictNone = 0,
@@ -29,11 +20,9 @@ namespace Microsoft.Office.Core
 		msoCTPDockPositionRestrictNoVertical = 3
 	}
 
-	/// <summary>The host's handle on a loaded ribbon; it redraws controls on request.</summary>
+	/// <summary>The host's handle on a loaded ribbon.</summary>
 	public interface IRibbonUI
 	{
-		void Invalidate();
-		void InvalidateControl(string ControlID);
 	}
 
 	public class CommandBarControl
