@@ -101,8 +101,6 @@ namespace Microsoft.Office.Interop.Word
 
 		public bool InRange(Range Range) => Range != null && Range.Document == Document && SpanStart >= Range.Start && SpanEnd <= Range.End;
 
-		public bool InStory(Range Range) => Range != null && Range.Document == Document;
-
 		public ListFormat ListFormat => new ListFormat();
 
 		public Revisions Revisions => new Revisions(Document.RevisionSpans.Where(r => r.SpanStart >= SpanStart && r.SpanEnd <= SpanEnd).ToList());
@@ -154,7 +152,7 @@ namespace Microsoft.Office.Interop.Word
 
 		#region Open XML
 
-		/// <summary>The range as WordprocessingML: runs of text, paragraph ends and content controls (w:sdt) with their properties.</summary>
+		/// <summary>The range as WordprocessingML: runs of text, paragraph ends and content controls (w:sdt) with their properties; empty elements end in "/>", as Word writes them.</summary>
 		public string WordOpenXML
 		{
 			get
@@ -195,7 +193,7 @@ namespace Microsoft.Office.Interop.Word
 					else text.Append(ch);
 				}
 				flush();
-				return new XDocument(new XElement(W + "document", new XAttribute(XNamespace.Xmlns + "w", W.NamespaceName), body)).ToString(SaveOptions.DisableFormatting);
+				return new XDocument(new XElement(W + "document", new XAttribute(XNamespace.Xmlns + "w", W.NamespaceName), body)).ToString(SaveOptions.DisableFormatting).Replace(" />", "/>");
 			}
 		}
 
