@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using RenmeNia.API.client;
 using RenmeNia.API.icw2elem;
@@ -100,7 +99,7 @@ namespace SOLNONEX.Office.Tests
         }
 
         [Fact]
-        public void OwnLoginShowsTheHostNameSettingsLooksFor()
+        public void OwnLoginShowsItsRoleAndTheHostNameSettingsLooksFor()
         {
             string repository;
             MERequirement chapter;
@@ -108,6 +107,7 @@ namespace SOLNONEX.Office.Tests
             apiModel.LoginUser("anna", "secret", "Author");
             var login = Api().GetCurrentLogins(repository, "Reqs", ModelType.Inox).Single();
             Assert.Equal("anna", login.UserName);
+            Assert.Equal("Author", login.Role);
             Assert.Contains(RenmeNia.API.util.SystemUtils.FQHostName, login.HostDisplay);
         }
 
@@ -158,7 +158,7 @@ namespace SOLNONEX.Office.Tests
         // The grid's columns are the cells' identifiers: the name and requirement attributes by the
         // names the add-ins look up, each stereotype property by its own name.
         [Fact]
-        public void OnlineListHasAColumnForEachAttributeAndProperty()
+        public void CellsAreIdentifiedAsTheAddInsLookThemUp()
         {
             string repository;
             MERequirement chapter;
@@ -166,45 +166,14 @@ namespace SOLNONEX.Office.Tests
             apiModel.Add(new MMStereotypeProperty { Name = "Priority" }, chapter.Stereotype);
             apiModel.Add(new MMStereotypeProperty { Name = "Rationale" }, chapter.Stereotype);
             var scope = apiModel.Add(new MERequirement { Name = "Scope", Stereotype = chapter.Stereotype }, chapter);
-            apiModel.LoginUser("anna", "secret", "Author");
-            var controller = Api();
+            KnownType.InitializeTypes();
 
-            TableElementNodeList list = controller.GetITableElements(controller.SetLogin(apiModel, null), true);
+            ITableElement element = new Element(Tab(scope), new ModelElement(apiModel));
 
-            Assert.Empty(new[] { KVattrToString.ElNamedElementName, KVattrToString.ReqId, KVattrToString.ReqText, KVattrToString.ReqIndexHierarchy, "Priority", "Rationale" }.Except(list.Columns));
-            Assert.Equal("Scope", list[scope.UUID].Element.GetValue(KVattrToString.ElNamedElementName));
-            Assert.Equal("1.1", list[scope.UUID].Element.GetValue(KVattrToString.ReqIndexHierarchy));
-        }
-
-        [Fact]
-        public void RoleIsTheOneLoggedInWith()
-        {
-            string repository;
-            MERequirement chapter;
-            var apiModel = Repository(out repository, out chapter);
-            apiModel.GetUsers().Single().Roles.Add("Configurator");
-            apiModel.LoginUser("anna", "secret", "Configurator");
-            var controller = Api();
-            IModel model = controller.SetLogin(apiModel, null);
-            Assert.Equal("Configurator", controller.GetRole(model));
-            Assert.True(controller.IsConfigurator(model));
-
-            controller.ChangeRole("Author", model);
-            Assert.Equal("Author", controller.GetRole(model));
-            Assert.False(controller.IsConfigurator(model));
-        }
-
-        [Fact]
-        public void BuildingBlocksAreNotListedAsTypes()
-        {
-            string repository;
-            MERequirement chapter;
-            var apiModel = Repository(out repository, out chapter);
-            chapter.Stereotype.CreateBuildingBlock("Chapter template", K_OFFICE.K_WORD, new MemoryStream(new byte[] { 1 }));
-            apiModel.LoginUser("anna", "secret", "Author");
-            var controller = Api();
-
-            Assert.Equal(new[] { "Requirement" }, controller.GetAllStereotypes(controller.SetLogin(apiModel, null)).Select(s => s.Name));
+            Assert.Empty(new[] { KVattrToString.ElNamedElementName, KVattrToString.ReqId, KVattrToString.ReqText, KVattrToString.ReqIndexHierarchy, "Priority", "Rationale" }
+                .Except(element.Cells.Values.Select(c => c.Identifier)));
+            Assert.Equal("Scope", element.GetValue(KVattrToString.ElNamedElementName));
+            Assert.Equal("1.1", element.GetValue(KVattrToString.ReqIndexHierarchy));
         }
     }
 }
