@@ -4,8 +4,8 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.Excel
 {
     /// <summary>
-    /// This interface describes one stop in a gradient fill. All of its members use PreserveSig, so
-    /// no HRESULT is turned into an exception.
+    /// This interface describes one stop in a gradient fill. Its Color and TintAndShade members use
+    /// PreserveSig, so no HRESULT from them is turned into an exception.
     /// </summary>
     [ComImport]
     [Guid("000244AD-0000-0000-C000-000000000046")]
@@ -29,6 +29,6 @@ namespace Microsoft.Office.Interop.Excel
         /// the midpoint.
         /// </summary>
         [DispId(133)]
-        double Position { [DispId(133)] [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)] get; [DispId(133)] [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)] set; }
+        double Position { [DispId(133)] [MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(133)] [MethodImpl(MethodImplOptions.InternalCall)] set; }
     }
 }
