@@ -20,7 +20,7 @@ namespace Microsoft.Office.Interop.Excel
         /// Color can be set afterwards.
         /// </summary>
         [DispId(181)]
-        [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig)]
+        [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.Interface)]
         ColorStop Add([In] double Position);
 
