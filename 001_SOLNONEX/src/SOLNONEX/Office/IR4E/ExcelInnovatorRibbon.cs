@@ -1147,7 +1147,11 @@ namespace SOLNONEX.Office.IR4E
         {
             List<String> ordered = new List<string>();
             ITableElementNode rootNode = LoggedInModels.Instance[model].Roots.Where(p => (p.Parent == null && p.Sons.Count != 0)).FirstOrDefault();
-            this.IterateThroughTree(rootNode, ordered);
+            if (rootNode != null)
+            {
+                this.IterateThroughTree(rootNode, ordered);
+            }
+
             return ordered;
         }
 
