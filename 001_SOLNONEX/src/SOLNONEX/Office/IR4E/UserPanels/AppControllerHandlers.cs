@@ -465,13 +465,13 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                                         .FirstOrDefault(p => p.CellType == ManagedObjectCellType.PropertyValue
                                         && (p.PropertyName == cellIdentifier || p.PropertyName == cellUuid));
 
-                                    // The value is written only when a matching cell exists and
-                                    // the object comes from a template. Wrapping is off when the
+                                    // The value is written whenever a matching cell exists.
+                                    // Wrapping is off when there is no template or the
                                     // template has no entry for that cell.
-                                    if(cell != null && serializableBBT != null)
+                                    if(cell != null)
                                     {
                                         //wraped from template
-                                        SerializableCell templateCell = serializableBBT.GetTemplateCell(cellIdentifier);
+                                        SerializableCell templateCell = serializableBBT != null ? serializableBBT.GetTemplateCell(cellIdentifier) : null;
 
                                         //in some cases the change of a value can
                                         //exceed the length of the cell (long texts)
