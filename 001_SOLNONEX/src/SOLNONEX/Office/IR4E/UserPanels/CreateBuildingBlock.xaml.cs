@@ -422,7 +422,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
 
                         if (pair.Value != null)
                         {
-                            if (!templateMappings.ContainsKey(pair.Value.UUID))
+                            if (!templateMappings.ContainsKey(pair.Key))
                                 templateMappings.Add(pair.Key, pair.Value.UUID);
                         }
                     }
@@ -632,7 +632,8 @@ namespace SOLNONEX.Office.IR4E.UserPanels
             {
                 var sCell = CreateSerializableCell(cell, bbtStartPoint, ref templateMappings);
                 // Leave the loop if there are multiple cells with the same columns.
-                if (bbt.Cells.Where(p => p.Identifier == sCell.Identifier).Count() > 0)
+                if (!string.IsNullOrEmpty(sCell.Identifier) &&
+                    bbt.Cells.Where(p => p.Identifier == sCell.Identifier && p.IsPropertyNameCell == sCell.IsPropertyNameCell).Count() > 0)
                 {
                     ApplicationLogManager.LogMessage("SerializableBBT buildBBT(): The same column is defined twice");
                     return null;
