@@ -342,7 +342,10 @@ namespace SOLNONEX.Office.IR4E.UserPanels
             }
             finally
             {
-                VerifyIfLoginDataIsCompleted(SelectedLoginSettings.Status);
+                if (SelectedLoginSettings != null)
+                {
+                    VerifyIfLoginDataIsCompleted(SelectedLoginSettings.Status);
+                }
             }
         }
 
@@ -712,12 +715,12 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                 }
 
                 bool isCurrentModelSelected = false;
-                if (currentModel.Equals(logData.Model.ComboName))
+                if (currentModel.Equals(model.ComboName))
                 {
                     isCurrentModelSelected = true;
 
-                    ExcelGridLayoutHelper.SaveJanusLayoutToXml(logData.Model);
-                    LoggedInModels.Instance[logData.Model].JanusColumns = null;
+                    ExcelGridLayoutHelper.SaveJanusLayoutToXml(model);
+                    LoggedInModels.Instance[model].JanusColumns = null;
                 }
 
                 SelectedLoginSettings = null;
@@ -725,7 +728,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                 {
                     try
                     {
-                        LogHelper.Instance.LogoutFromModel(logData.Model, true, forceLogout);
+                        LogHelper.Instance.LogoutFromModel(model, true, forceLogout);
                     }
                     catch (Exception ex)
                     {
@@ -743,7 +746,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
 
                             ExcelCOMMethods.Instance.ExecuteEachSheet(clear);
                         }
-                        LoggedInModels.Instance.Remove(logData.Model);
+                        LoggedInModels.Instance.Remove(model);
                     }
                 }
             }
@@ -901,7 +904,7 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                             {
                                 logInSettings = (List<LogInDataInSettings>)formatter.Deserialize(fs);
                                 List<LogInDataInSettings> existing =
-                                    logInSettings.Where(o => (o.Host == null || o.Host.ToUpper().Equals(login.Host.ToUpper())) &&
+                                    logInSettings.Where(o => (o.Host == null || o.Host.ToUpper().Equals(login.Host?.ToUpper())) &&
                                                              o.ModelName.Equals(login.ModelName) && o.Port == login.Port && o.ModelType == login.ModelType
                                                             && (o.RepositoryName.Contains(Path.DirectorySeparatorChar) ? o.RepositoryName.Substring(o.RepositoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1) :
                                                                                                              o.RepositoryName).Equals(login.RepositoryName)).ToList();
