@@ -173,6 +173,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                 }
                 catch
                 {
+                    throw;
                 }
             }
         }
