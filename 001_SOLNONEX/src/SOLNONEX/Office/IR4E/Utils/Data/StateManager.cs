@@ -458,9 +458,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                         WindowManager.ShowError(
                             string.Format(Resources.ExcelSheetNotFound, nameOfSheet),
                             MessageBoxButton.OK, Resources.MessageTitleLoading);
-                        // A missing sheet ends the whole load, not just this sheet. Sheets that
-                        // come after it in the saved state are not rebuilt.
-                        return;
+                        // A missing sheet is skipped. Sheets that come after it in the saved
+                        // state are still rebuilt.
+                        continue;
                     }
 
                     // Both collections are emptied before rebuilding, so links left from an
