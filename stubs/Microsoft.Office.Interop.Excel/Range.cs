@@ -85,6 +85,30 @@ namespace Microsoft.Office.Interop.Excel
 		public override string ToString() => _range.get_Address();
 	}
 
+	/// <summary>Offset[RowOffset, ColumnOffset]: a range as large as this one, moved by rows and columns.</summary>
+	public class OffsetIndexer
+	{
+		private readonly Range _range;
+
+		internal OffsetIndexer(Range range)
+		{
+			_range = range;
+		}
+
+		public Range this[object RowOffset = null, object ColumnOffset = null]
+		{
+			get
+			{
+				int rows = RowOffset == null || RowOffset is Missing ? 0 : Convert.ToInt32(RowOffset);
+				int cols = ColumnOffset == null || ColumnOffset is Missing ? 0 : Convert.ToInt32(ColumnOffset);
+				var areas = _range.Areas.Select(a => new Area(a.R1 + rows, a.C1 + cols, a.R2 + rows, a.C2 + cols)).ToList();
+				if (areas.Any(a => a.R1 < 1 || a.C1 < 1 || a.R2 > Worksheet.MaxRows || a.C2 > Worksheet.MaxColumns))
+					throw new System.Runtime.InteropServices.COMException("The range lies outside the sheet.");
+				return new Range(_range.Worksheet, areas);
+			}
+		}
+	}
+
 	public class Range : IEnumerable
 	{
 		private readonly List<Area> _areas;
@@ -138,6 +162,8 @@ namespace Microsoft.Office.Interop.Excel
 		public int Count => (int)(long)(object)CountLarge;
 
 		public dynamic CountLarge => Kind == RangeKind.Rows ? Areas.Sum(a => (long)a.Rows) : Kind == RangeKind.Columns ? Areas.Sum(a => (long)a.Columns) : Areas.Sum(a => (long)a.Rows * a.Columns);
+
+		public OffsetIndexer Offset => new OffsetIndexer(this);
 
 		/// <summary>The next cell to the right.</summary>
 		public Range Next => Worksheet.CellAt(Row, Math.Min(Column + 1, Worksheet.MaxColumns));

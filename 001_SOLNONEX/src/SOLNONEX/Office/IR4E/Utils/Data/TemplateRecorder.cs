@@ -152,7 +152,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                 // Clears any earlier RangeData before the new range is recorded.
                 recorder.InsertionRange = null;
                 // The insertion point is the row directly after the anchor's start range.
-                recorder.InsertionRange = anchor.RangeStart.Rows.Next;
+                recorder.InsertionRange = anchor.RangeStart.Offset[1, 0];
 
                 return recorder;
             }
