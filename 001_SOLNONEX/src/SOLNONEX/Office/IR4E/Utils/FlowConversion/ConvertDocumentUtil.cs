@@ -159,9 +159,8 @@ namespace SOLNONEX.Office.IR4E.Utils.FlowConversion
                     // Hands back whatever was pasted before the failure, or null if the box was
                     // never created.
                     resultOfConversion = txtBox?.Document ?? null;
-                    // A failure that starts at Word's Range.Select counts as a failed conversion.
-                    // Any other exception still returns true with the partial document.
-                    return !ex.StackTrace.StartsWith("   at Microsoft.Office.Interop.Word.Range.Select()");
+                    // Any exception during the conversion counts as a failed conversion.
+                    return false;
                 } 
             }
         }
