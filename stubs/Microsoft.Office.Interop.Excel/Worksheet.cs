@@ -254,6 +254,7 @@ namespace Microsoft.Office.Interop.Excel
 		string Name { get; }
 		bool Visible { get; set; }
 		Range RefersToRange { get; }
+		object RefersTo { get; }
 		void Delete();
 	}
 
@@ -286,6 +287,10 @@ namespace Microsoft.Office.Interop.Excel
 				return new Range(Sheet, Area);
 			}
 		}
+
+		/// <summary>The name's formula, "=Sheet1!$A$1"; "=Sheet1!#REF!" once its cells were deleted.</summary>
+		public object RefersTo => "=" + (Sheet.Name.All(c => char.IsLetterOrDigit(c) || c == '_') ? Sheet.Name : "'" + Sheet.Name.Replace("'", "''") + "'")
+			+ "!" + (Valid ? new Range(Sheet, Area).get_Address() : "#REF!");
 
 		public void Delete() => _owner.Remove(this);
 	}

@@ -63,8 +63,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
         #region Methods
 
         /// <summary>
-        /// Deletes every name on the sheet whose RefersToRange cannot be read, then returns the
-        /// sheet's names.
+        /// Deletes every name on the sheet whose RefersToRange cannot be read and whose reference
+        /// is broken, then returns the sheet's names.
         /// </summary>
         public Excel.Names GetNames(Excel.Worksheet sheet)
         {
@@ -77,13 +77,16 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             {
                 try
                 {
-                    // Reading RefersToRange throws for names that do not resolve to a range; those
-                    // names are collected for deletion.
+                    // Reading RefersToRange throws for names that do not resolve to a range; of
+                    // those, names with a broken reference are collected for deletion.
                     var range = name.RefersToRange;
                 }
                 catch
                 {
-                    deleteNames.Add(name);
+                    if (Convert.ToString(name.RefersTo).Contains("#REF!"))
+                    {
+                        deleteNames.Add(name);
+                    }
                 }
             }
             // Deletion waits until the loop ends so the Names collection is not changed while it
