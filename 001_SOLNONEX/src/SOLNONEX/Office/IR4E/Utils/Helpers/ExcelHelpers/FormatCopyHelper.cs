@@ -424,9 +424,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.ExcelHelpers
                     character.Font.Underline = _formats[index].Underline;
                 }
 
-                // Follows the ThemeColorRange == true condition, unlike the negated checks around
-                // it.
-                if (ThemeColorRange == true)
+                // Follows the ThemeColorRange == false condition, so a null ThemeColorRange writes
+                // nothing here.
+                if (ThemeColorRange == false)
                 {
                     character.Font.ThemeColor = _formats[index].ThemeColor;
                 }
