@@ -94,11 +94,13 @@ namespace SOLNONEX.Office.IR4E.Tests
             try
             {
                 sheet.Range["H12:J14"].Select();
+                Assert.Equal(14, ExcelSelection.Instance.SelectionEnd.Row);
+                Assert.Equal(10, ExcelSelection.Instance.SelectionEnd.Column);
                 sheet.Range["H12"].Select();
 
                 Assert.Equal(12, ExcelSelection.Instance.SelectionStart.Row);
                 Assert.Equal(8, ExcelSelection.Instance.SelectionStart.Column);
-                Assert.Equal(1, raised);
+                Assert.Equal(2, raised);
             }
             finally
             {

@@ -161,13 +161,13 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             }
             if (this.SelectionEnd != null) 
             {
-                if (col1 != this.SelectionEnd.Column || row1 != this.SelectionEnd.Row)
+                if (col2 != this.SelectionEnd.Column || row2 != this.SelectionEnd.Row)
                 {
                     changed = true;
                     this.SelectionEnd = new CellPoint() 
                     { 
-                        Column = col1,
-                        Row = row1
+                        Column = col2,
+                        Row = row2
                     };
                 }
             }
@@ -175,8 +175,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             {
                 this.SelectionEnd = new CellPoint()
                 {
-                    Column = col1,
-                    Row = row1
+                    Column = col2,
+                    Row = row2
                 };
                 changed = true;
             }
@@ -212,7 +212,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
                 }
                 Excel.Range cellRange = ExcelCOMMethods.Instance.GetRange(ExcelCOMMethods.Instance.GetCell(workSheet, mo.RangeStart.Row, mo.RangeStart.Column), ExcelCOMMethods.Instance.GetCell(workSheet, mo.RangeEnd.Row, mo.RangeEnd.Column));
 
-                if (!ExcelSelection.Instance.IsInsideRange(ExcelSelection.Instance.SelectedRange, cellRange))
+                Excel.Range currentSelection = ExcelSelection.Instance.SelectedRange;
+                if (currentSelection == null || !ExcelSelection.Instance.IsInsideRange(currentSelection, cellRange))
                 {
                     cellRange.Select();
                 }
