@@ -48,7 +48,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher
 
         internal void CloseWorksheet(Workbook wb)
         {
-            foreach (Worksheet w in wb.Sheets)
+            foreach (Worksheet w in wb.Worksheets)
                 _knownWorksheets.Remove(wb.FullName + "?" + w.Name);
         }
 
@@ -58,14 +58,14 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher
         /// </summary>
         public void SetupWorksheets(Workbook workbook)
         {
-            foreach (Worksheet w in workbook.Sheets)
+            foreach (Worksheet w in workbook.Worksheets)
                 _knownWorksheets.Add(workbook.FullName + "?" + w.Name,w);
 
         }
 
         private void SetupWorksheets()
         {
-            foreach (Worksheet w in ExcelApplication.Sheets)
+            foreach (Worksheet w in ExcelApplication.Worksheets)
             {
                 Workbook book = w.Parent as Workbook;
                 _knownWorksheets.Add(book.FullName + "?" + w.Name,w);
@@ -135,14 +135,14 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher
 
 
             Workbook selWorkbook = ExcelApplication.ActiveWorkbook;
-            int SheetsCount = ExcelApplication.Sheets.Count;
+            int SheetsCount = ExcelApplication.Worksheets.Count;
             List<string> SheetNames = _knownWorksheets.Where(p => p.Key.StartsWith(selWorkbook.FullName + "?")).Select(o => o.Key).ToList();
-            // Only the active workbook is compared, because Application.Sheets and the key prefix
+            // Only the active workbook is compared, because Application.Worksheets and the key prefix
             // both refer to it. Fewer sheets than keys means sheets were removed.
             if (SheetsCount < SheetNames.Count)
             {
                 List<string> names = new List<string>();
-                foreach (Worksheet foundWorksheet in ExcelApplication.Sheets)
+                foreach (Worksheet foundWorksheet in ExcelApplication.Worksheets)
                 {
                     Workbook book = foundWorksheet.Parent as Workbook;
                     names.Add(book.FullName + "?" + foundWorksheet.Name);
@@ -158,7 +158,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher
             if (SheetsCount == SheetNames.Count)
             {
                 List<string> names = new List<string>();
-                foreach (Worksheet foundWorksheet in ExcelApplication.Sheets)
+                foreach (Worksheet foundWorksheet in ExcelApplication.Worksheets)
                 {
                     Workbook book = foundWorksheet.Parent as Workbook;
                     names.Add(book.FullName + "?" + foundWorksheet.Name);
@@ -179,13 +179,13 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher
             if (SheetsCount > SheetNames.Count)
             {
                 List<string> names = new List<string>();
-                foreach (Worksheet foundWorksheet in ExcelApplication.Sheets)
+                foreach (Worksheet foundWorksheet in ExcelApplication.Worksheets)
                 {
                     Workbook book = foundWorksheet.Parent as Workbook;
                     names.Add(book.FullName + "?" + foundWorksheet.Name);
                 }
                 var addedSheets = names.Except(SheetNames).ToList();
-                foreach (Worksheet foundWorksheet in ExcelApplication.Sheets)
+                foreach (Worksheet foundWorksheet in ExcelApplication.Worksheets)
                 {
                     Workbook book = foundWorksheet.Parent as Workbook;
                     if (addedSheets.Contains(book.FullName + "?" + foundWorksheet.Name))
