@@ -69,6 +69,15 @@ namespace SOLNONEX.Office.IR4E.Tests
             sheet.Name = "Renamed" + workbook.Name;
 
             Assert.Same(managed, ExcelManagedObjects.Instance(sheet));
+
+            // Onto the name of a deleted sheet, whose objects stay registered under that name.
+            Excel.Worksheet other = workbook.Sheets.Add();
+            ExcelManagedObjects.Instance(other);
+            other.Delete();
+            ExcelManagedObjects.Instance(sheet);
+            sheet.Name = other.Name;
+
+            Assert.Same(managed, ExcelManagedObjects.Instance(sheet));
         }
 
         [Fact]

@@ -33,9 +33,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers.SheetWatcher
                     // unchanged.
                     if (e.RenamedSheet != null && Instances.ContainsKey(e.RenamedSheetOldName))
                     {
-                        // Add runs before Remove, so if an entry already exists under the new name
-                        // this throws and the old entry stays in place.
-                        Instances.Add(e.RenamedSheetNewName, Instances[e.RenamedSheetOldName]);
+                        // The entry is stored under the new name before the old key is removed; an
+                        // entry already under the new name is replaced.
+                        Instances[e.RenamedSheetNewName] = Instances[e.RenamedSheetOldName];
                         Instances.Remove(e.RenamedSheetOldName);
                     }
                 }
