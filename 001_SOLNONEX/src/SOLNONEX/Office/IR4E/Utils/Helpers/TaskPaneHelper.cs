@@ -578,9 +578,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
             Action<Worksheet> getElements = delegate (Worksheet sheet)
             {
                 var janus = TaskPane.GetJanusForSheet(sheet);
-                // A node is shown on a sheet only if its parent is already visible there. This is
-                // applied to every sheet's panel, and the flag is stored as the value.
-                if (janus.VisibleItems.ContainsKey(node.Parent.Element.UUID))
+                // A node is shown on a sheet only if it has no parent or its parent is already
+                // visible there. This is applied to every sheet's panel, and the flag is stored as the value.
+                if (node.Parent == null || janus.VisibleItems.ContainsKey(node.Parent.Element.UUID))
                 {
                     if (!janus.VisibleItems.ContainsKey(node.Element.UUID))
                         janus.VisibleItems.Add(node.Element.UUID, IsRequirement);
@@ -649,8 +649,8 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
 
                     var janus = TaskPane.GetJanusForSheet(sheet);
                     // Sheets where the parent is not visible are skipped, matching
-                    // AddToVisibleItems.
-                    if (!janus.VisibleItems.ContainsKey(element.Parent.Element.UUID))
+                    // AddToVisibleItems; a node without a parent is removed on every sheet.
+                    if (element.Parent != null && !janus.VisibleItems.ContainsKey(element.Parent.Element.UUID))
                         return;
 
                     if (janus.VisibleItems.ContainsKey(element.Element.UUID))
