@@ -341,7 +341,7 @@ namespace SOLNONEX.Office.IR4E.Utils
                 var list = TaskPaneHelper.Instance.TaskPane.Settings.LogInData;
                 List<LogInDataInSettings> addedData = new List<LogInDataInSettings>();
 
-                foreach (Microsoft.Office.Core.CustomXMLPart part in workBook.CustomXMLParts)
+                foreach (Microsoft.Office.Core.CustomXMLPart part in workBook.CustomXMLParts.Cast<Microsoft.Office.Core.CustomXMLPart>().ToList())
                     if (part.DocumentElement.BaseName.StartsWith("LogginData"))
                     {
                         // With no current logins, every stored login part is removed from the
