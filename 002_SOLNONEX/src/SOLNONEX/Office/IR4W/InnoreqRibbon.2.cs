@@ -232,7 +232,7 @@ namespace SOLNONEX.Office.IR4W
                             {
                                 break;
                             }
-                            if(templatesUsed.Count(p => p.Name.Equals(templateBBT.Name) && p.StereotypeUuid.Equals(templateBBT.StereotypeUuid)) != 0)
+                            if(templatesUsed.Count(p => p.Name.Equals(templateBBT.Name) && p.StereotypeUuid.Equals(templateBBT.StereotypeUuid)) == 0)
                             {
                                 break;
                             }
