@@ -177,9 +177,12 @@ namespace SOLNONEX.Office.IR4W
                 var taskPane = this.GetCustomTaskPane(session.CustomTaskPaneHashCode);
                 var taskPaneLocal = GetTaskPane(taskPane);
 
-                if (taskPaneLocal != null)
-                    currentTaskPane = taskPaneLocal;
+                // A pane not found by its hash code falls back to the one the session keeps.
+                currentTaskPane = taskPaneLocal ?? session.TaskPane;
             }
+
+            if (currentTaskPane == null)
+                return;
 
             currentTaskPane.IsConfigurator = value;
             foreach (var control in this.groupKonfigurieren.Items)
@@ -620,17 +623,18 @@ namespace SOLNONEX.Office.IR4W
 
                     win.ChangeTemplateWindowInitialize(stereotypesCollection.Select(p => p.Name).ToList());
 
-                    // The selector is filled with stereotype names but pre-selected only when it
-                    // holds the UUID string itself.
-                    if (win.comboboxTemplateSelector.Items.Contains(oldStereotypeUuid) && !string.IsNullOrEmpty(oldStereotypeUuid))
-                        win.comboboxTemplateSelector.SelectedItem = oldStereotypeUuid;
+                    // The selector is filled with stereotype names and pre-selected with the name
+                    // of the current stereotype when it is listed.
+                    if (similarStereotype != null && win.comboboxTemplateSelector.Items.Contains(similarStereotype.Name))
+                        win.comboboxTemplateSelector.SelectedItem = similarStereotype.Name;
 
                     win.CustomParent = currentWindow;
                     var result = currentWindow.ShowDialog();
 
                     if (result == true)
                     {
-                        stereotypeUuid = win.comboboxTemplateSelector.SelectedItem as string;
+                        var selectedStereotypeName = win.comboboxTemplateSelector.SelectedItem as string;
+                        stereotypeUuid = stereotypesCollection.FirstOrDefault(p => p.Name == selectedStereotypeName)?.Uuid;
                         fileContent = Globals.ThisAddIn.CloneRequirement(session, fileContent, loggedInModle, stereotypeUuid);
 
                         CleanBuildingBlockForEditing(session, fileContent);
