@@ -151,6 +151,7 @@ namespace SOLNONEX.Office.IR4W
                     else
                     {
                         WindowManager.ShowInformation(Resources.MessageMissingElement, Resources.MessageSyncConflictTitle, MessageBoxButton.OK);
+                        dialogResult = MessageBoxResult.No;
                     }
                 }
                 catch (Exception ex)
@@ -556,12 +557,25 @@ namespace SOLNONEX.Office.IR4W
         }
 
         /// <summary>
-        /// string.Compare is culture-sensitive text comparison, not numeric, so "1.10" sorts before
-        /// "1.2".
+        /// Compares the dot-separated parts numerically when both parts are numbers, so "1.2" sorts
+        /// before "1.10". Other parts use string.Compare.
         /// </summary>
         private static int CompareStrNumber(KeyValuePair<string, ITableElementNode> first, KeyValuePair<string, ITableElementNode> second)
         {
-            return string.Compare(first.Key, second.Key);
+            string[] firstParts = (first.Key ?? "").Split('.');
+            string[] secondParts = (second.Key ?? "").Split('.');
+            for (int i = 0; i < Math.Min(firstParts.Length, secondParts.Length); i++)
+            {
+                int firstNumber, secondNumber;
+                int result = int.TryParse(firstParts[i], out firstNumber) && int.TryParse(secondParts[i], out secondNumber)
+                    ? firstNumber.CompareTo(secondNumber)
+                    : string.Compare(firstParts[i], secondParts[i]);
+                if (result != 0)
+                {
+                    return result;
+                }
+            }
+            return firstParts.Length.CompareTo(secondParts.Length);
         }
 
         private void buttonRibbonLogin_Click(object sender, RibbonControlEventArgs e)
