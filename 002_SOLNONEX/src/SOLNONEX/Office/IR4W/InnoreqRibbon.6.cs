@@ -1002,12 +1002,12 @@ namespace SOLNONEX.Office.IR4W
                         else
                         {
 
-                            // The before branch inserts at index minus one, which lands two places
-                            // earlier than AsBrotherBefore suggests. At index zero it inserts at
+                            // The before branch inserts at the sibling's index, directly before
+                            // it. At index zero it inserts at
                             // the front.
                             if (index - 1 >= 0)
                             {
-                                parentNode.Sons.Insert(index - 1, resultNode);
+                                parentNode.Sons.Insert(index, resultNode);
                                 session.TaskPane.Settings.CachedModels[session.TaskPane.Janus.LoggedInModel].Roots.InsertTableElement(resultNode, brotherNod, false);
                             }
                             else
