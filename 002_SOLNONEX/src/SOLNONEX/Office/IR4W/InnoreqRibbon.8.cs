@@ -567,6 +567,15 @@ namespace SOLNONEX.Office.IR4W
                                         catch (Exception ex)
                                         {
                                             ApplicationLogManager.AddInError_Ribbon(ex, false);
+                                            // The saved free text is put back at the original selection start instead.
+                                            try
+                                            {
+                                                range.InsertXML(oldText);
+                                            }
+                                            catch (Exception insertEx)
+                                            {
+                                                ApplicationLogManager.AddInError_Ribbon(insertEx, true);
+                                            }
                                         }
                                     }
                                 }
@@ -633,6 +642,10 @@ namespace SOLNONEX.Office.IR4W
                                 WindowManager.ShowError(Resources.MessageUnknownError, Resources.MessageTitleNewRequirement, MessageBoxButton.OK);
                             }
                         }
+                        else
+                        {
+                            ApplicationLogManager.AddInError_Ribbon(e, false);
+                        }
 
                         if (newNode != null && newNode.Element != null)
                         {
@@ -641,6 +654,8 @@ namespace SOLNONEX.Office.IR4W
                             session.TaskPane.Janus.DeleteRowFromJanus(session, newNode);
 
                         }
+                        session.TaskPane.NewRequirementInProgress = false;
+                        return null;
                     }
 
                 }
