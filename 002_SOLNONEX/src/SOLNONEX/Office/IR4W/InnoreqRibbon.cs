@@ -141,9 +141,10 @@ namespace SOLNONEX.Office.IR4W
                         if (newTag != null)
                             session.AddTagToItem(id, newTag);
                         // Stored text and items apply only to combo boxes and galleries; type is
-                        // compared to the short name here, while the live branch compares the
-                        // fully qualified name. A null type throws and the method returns false.
-                        if((type.Equals("RibbonComboBoxImpl") || type.Equals("RibbonGalleryImpl")) && addedItems != null)
+                        // compared to both the short and the fully qualified name here. A null
+                        // type throws and the method returns false.
+                        if((type.Equals("RibbonComboBoxImpl") || type.Equals("RibbonGalleryImpl")
+                            || type.Equals("Microsoft.Office.Tools.Ribbon.RibbonComboBoxImpl") || type.Equals("Microsoft.Office.Tools.Ribbon.RibbonGalleryImpl")) && addedItems != null)
                         {
                             session.AddItemsForItem(id, addedItems, clearBeforeAdd.GetValueOrDefault());
                             session.AddTextToItem(id, newLabel);
