@@ -205,12 +205,18 @@ namespace SOLNONEX.Office.IR4W.UserControls {
                     // Holding the lock makes the check and the enqueue one step against the
                     // worker. The constructor has already queued the top items.
                     using (ILockedQueue<OfflineNode> safe = _queue.Lock()) {
-                        if (!safe.Contains(node)) {
+                        if (!safe.Contains(node) && (node.Parent == null || node.Parent.IsRootNode || node.Parent.State == OfflineState.Uploaded)) {
                             _queue.Enqueue(node);
                         }
                     }
                 }
-                _worker.Start();
+                if (_worker.ThreadState == System.Threading.ThreadState.Unstarted) {
+                    _worker.Start();
+                } else {
+                    System.Threading.Thread worker = new System.Threading.Thread(Dowork);
+                    worker.TrySetApartmentState(System.Threading.ApartmentState.STA);
+                    worker.Start();
+                }
             }
             // All combos are disabled, even when nothing was uploadable. WorkerCompleted
             // re-enables the ones still pending.
@@ -380,7 +386,7 @@ namespace SOLNONEX.Office.IR4W.UserControls {
                         bool isRelShip = false;
                         // Rows without a template, root rows and rows in state None are dequeued
                         // but not converted.
-                        if (node.State != OfflineState.None && !String.IsNullOrEmpty(node.SelectedTemplate) && !node.IsRootNode) {
+                        if (node.State != OfflineState.None && node.State != OfflineState.Uploaded && !String.IsNullOrEmpty(node.SelectedTemplate) && !node.IsRootNode) {
                             isRelShip = Globals.Ribbons.InnoreqRibbon.ConvertOfflineRequirementToOnline(_session, node.Parent.Tag.Element, node.Tag.Element, node.SelectedTemplate);
                         } else {
                             isRelShip = false;
@@ -411,7 +417,7 @@ namespace SOLNONEX.Office.IR4W.UserControls {
                     // If every queued node belongs to a parent with no selected template, none of
                     // them can be uploaded. Equal counts end the loop so it does not spin on the
                     // same items.
-                    if (Nodes.Where(p => p.Parent != null).Where(p => p.Parent.SelectedTemplate == null).Count() == queueCount) {
+                    if (Nodes.Where(p => p.Parent != null && !p.Parent.IsRootNode).Where(p => p.Parent.SelectedTemplate == null).Count() == queueCount) {
                         iterationCompleted = true;
                     }
                 }
