@@ -68,6 +68,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
 
                 // will bind all template names to the combobox
                 comboboxTemplateSelector.ItemsSource = templatesNameList;
+                comboboxTemplateSelector.SelectedIndex = 0;
             }
             catch (Exception ex)
             {
