@@ -394,7 +394,8 @@ namespace SOLNONEX.Office.IR4W.UserControls.ViewModels
             // non-insert one, so insert-mode null items are not filtered here. Two rows with the
             // same original template make ToDictionary throw.
             var changes = ElementsListInWord.Where(
-                p => !p.OriginalTemplate.Equals(p.CurrentTemplate) && !p.CurrentTemplate.Equals(nullSelection))
+                p => !p.OriginalTemplate.Equals(p.CurrentTemplate) && !p.CurrentTemplate.Equals(nullSelection)
+                    && !p.CurrentTemplate.Equals(Resources.MessageNoTemplates))
                 .ToDictionary(p => p.OriginalTemplate, p => p.CurrentTemplate);
 
             return changes;
