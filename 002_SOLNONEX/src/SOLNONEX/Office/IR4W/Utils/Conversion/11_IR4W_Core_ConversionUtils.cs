@@ -346,6 +346,7 @@ namespace SOLNONEX.Office.IR4W.Utils.Conversion
         private BitmapImage Conversion(MemoryStream stream)
         {
             BitmapImage image = new BitmapImage();
+            stream.Position = 0;
             image.BeginInit();
             image.StreamSource = stream;
             image.EndInit();
