@@ -73,9 +73,9 @@ namespace SOLNONEX.Office.IR4W.Utils
             }
 
             List<string> addedCells = newStereotype.Cells.Where(p => !currentStereotype.Cells.ContainsKey(p.Key)).Select(p => p.Value.Name).ToList();
-            // A null allowReload means the user is not asked, and it stays null. Once a Yes sets
+            // A null allowReload still asks the user, and a No leaves it null. Once a Yes sets
             // it to true, every later stereotype with added or removed cells prompts again.
-            if (removedCells.Count + addedCells.Count == 0 || allowReload == null) { return; }
+            if (removedCells.Count + addedCells.Count == 0) { return; }
 
             string message = string.Format(Resources.StereotypeChangeMessage, newStereotype.Name) + Environment.NewLine;
 
@@ -128,9 +128,8 @@ namespace SOLNONEX.Office.IR4W.Utils
         /// <returns>Returns true if there has been changes to stereotypes</returns>
         public bool? SearchForStereotypeChanges(PlugInClone session, SOLNONEX.Office.Shared.Interfaces.IModel model)
         {
-            // Starts as null, and CompareStereotypes returns early while it is null. That means
-            // the prompt never shows and the result stays null unless it is set to true or false
-            // before this loop.
+            // Starts as null, and becomes true only when the user accepts a stereotype change
+            // in CompareStereotypes.
             bool? result = null;
             try
             {
