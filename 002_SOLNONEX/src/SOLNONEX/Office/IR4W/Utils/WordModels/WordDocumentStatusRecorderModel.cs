@@ -122,6 +122,9 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
                     FirstOrDefault(p => p.Uuid.Equals(controlDetails[0]));
             }
 
+            if (validStereotype == null)
+                return controlDetails[0] + ">" + controlDetails[1];
+
             return validStereotype.Uuid + ">" + controlDetails[1];
         }
 
@@ -231,7 +234,7 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
                                             !value.Equals(documentText))) && //Last added to remove when adding table,image,... and text is placeholder
                                             (string.IsNullOrEmpty(value) || !documentText.Contains(value)))
                                     {
-                                        IR4W.Globals.ThisAddIn.DataBindingFromWord(_session, cell, node, openXMLDoc, control.PlaceholderText.Value, control);
+                                        IR4W.Globals.ThisAddIn.DataBindingFromWord(_session, cell, node, openXMLDoc, control.PlaceholderText?.Value ?? "", control);
                                     }
                                 }
                                 else
