@@ -141,8 +141,8 @@ namespace RenmeNia.ApplicationFramework.ContentManager
 					// The command receives the component identifier first and the tool window type
 					// second.
 					button.CommandParameter = new List<string>() { WorkArea.GetComponentIdentifier(toolWorkArea), toolWorkArea.ToolWindowType };
-					// Contains compares against this newly created instance, so it does not match
-					// entries added by an earlier call.
+					// ExtMenu.Contains compares label and command parameter, so an entry added by an
+					// earlier call is not added again.
 					if (!toolWindowMenu.Contains(button))
 						toolWindowMenu.Items.Add(button);
 				}
