@@ -226,7 +226,7 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
 				return null;
 
 			SplitContainer sc = Ino.DockingManager.Child as SplitContainer;
-			return GetToolWindowContainer(sc, name);
+			return (sc != null) ? GetToolWindowContainer(sc, name) : null;
 		}
 
 		/// <summary>
