@@ -164,10 +164,9 @@ namespace RenmeNia.ApplicationFramework.ContentManager.Intern
       {
         WorkArea.Close(Ino.Site.GetToolWorkArea("InoStartPageWindow"));
       }
-      // The recently used list is loaded only when no display language was restored from the tool
-      // window layout file.
-      if (!this.LoadToolWindowsLayout())
-        this.LoadRecentlyUsedDocuments();
+      // The recently used list is loaded after the tool window layout file.
+      this.LoadToolWindowsLayout();
+      this.LoadRecentlyUsedDocuments();
       CSDetailsTableSettings.Load();
       SkippedDialogs.Instance.Load();
     }
