@@ -63,6 +63,18 @@ namespace RenmeNia.ApplicationFramework.Tests
         }
 
         [Fact]
+        public void ControlWithoutVerificationIsStillDocumented()
+        {
+            var file = new JgoMenuFile(HelpWriter.AppType.XShell);
+            file.GenTab(null, Tab);
+            file.GenGroup(Tab, Group);
+            file.GenControl(Tab, Group, null, "Prüfen<§>Verify<§>CmdVerify", "Keine Prüfung verfügbar", null);
+            file.Write(_dir);
+
+            Assert.Contains("<div class=\"propvalue\">Verify</div>", Read("en", "MenuCmdsReference.flsnp"));
+        }
+
+        [Fact]
         public void MissingLanguageSegmentEndsUpAsTextInsteadOfFailing()
         {
             Assert.Equal("Datei", JgoMenuFile.GetSeg(Group, 0));

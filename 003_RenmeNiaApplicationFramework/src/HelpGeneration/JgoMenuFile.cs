@@ -191,7 +191,7 @@ namespace RenmeNia.ApplicationFramework.HelpGeneration
             // All these inline markers become line breaks, and doubled breaks are collapsed once
             // so the split in GenProperty produces fewer empty paragraphs; three or more
             // consecutive breaks still leave one empty paragraph.
-            return GetSeg(desc, langIdx).Replace("°I!", "\n").Replace("°S!", "\n").Replace("°W!", "\n").Replace("°B!", "\n").Replace("°A!", "\n").Replace("°R!", "\n").Replace("°0!", "\n").Replace("\n\n", "\n");
+            return (GetSeg(desc, langIdx) ?? string.Empty).Replace("°I!", "\n").Replace("°S!", "\n").Replace("°W!", "\n").Replace("°B!", "\n").Replace("°A!", "\n").Replace("°R!", "\n").Replace("°0!", "\n").Replace("\n\n", "\n");
         }
 
         internal void GenControl(string tabName, string grpName, string menuName, string ctrlName, string desc, string shortcut)
