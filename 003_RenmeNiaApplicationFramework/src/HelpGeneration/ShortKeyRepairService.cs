@@ -325,14 +325,15 @@ namespace RenmeNia.ApplicationFramework.HelpGeneration
 	    
 	    /// <summary>
 	    /// Valid means exactly two characters, not yet used in this tab and not in the blocked
-	    /// list. The group-key argument is not compared here; GetNew builds keys that already start
-	    /// with it.
+	    /// list, and starting with the first character of the group key when one is given.
 	    /// </summary>
 	    internal bool IsValid(string hotKey, string grpHotKey)
 	    {
 		    if (string.IsNullOrEmpty(hotKey))
 			    return false;
 		    if (hotKey.Length != 2)
+			    return false;
+		    if (!string.IsNullOrEmpty(grpHotKey) && char.ToUpperInvariant(hotKey[0]) != char.ToUpperInvariant(grpHotKey[0]))
 			    return false;
 		    if (this.ContainsKey(hotKey))
 			    return false;
