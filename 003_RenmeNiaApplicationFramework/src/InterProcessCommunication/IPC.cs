@@ -133,6 +133,10 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
 
 		private static bool EnumPropsCallback (IntPtr hWnd, IntPtr propName, IntPtr data)
 		{
+			// A property stored under an atom passes the atom value instead of a string pointer.
+			if (((ulong)propName.ToInt64() >> 16) == 0)
+				return true;
+
 			if (!((Marshal.PtrToStringAnsi(propName) == WINDOW_PROPERTY_NAME) 
 					&& (data.ToInt32() == VERSION_IDENTIFIER)))
 				return true;
