@@ -292,13 +292,17 @@ namespace RenmeNia.ApplicationFramework.InterProcessCommunication
                 {
                     RenmeNia.API.icw2elem.ELContainerAble container = (selection as RenmeNia.API.icw2elem.ELContAsgnAble).Owner;
                     // Only owners that are ELContAsgnAble advance the walk. Any other
-                    // non-client-able container leaves container unchanged, and the loop does not
-                    // end.
+                    // non-client-able container ends the walk, and the selection is kept as it
+                    // is.
                     while (container != null && !(container is RenmeNia.API.icw2meta.ADClientAble))
                     {
                         if (container is RenmeNia.API.icw2elem.ELContAsgnAble)
                         {
                             container = (container as RenmeNia.API.icw2elem.ELContAsgnAble).Owner;
+                        }
+                        else
+                        {
+                            container = null;
                         }
                     }
                     if (container != null)
