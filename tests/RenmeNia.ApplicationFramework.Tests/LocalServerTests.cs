@@ -29,5 +29,11 @@ namespace RenmeNia.ApplicationFramework.Tests
         {
             Assert.Equal("-1.-1.-1.-1", new RepositoryVersion("16.1").ToString());
         }
+
+        [Fact]
+        public void UpgradeQuestionShowsBothVersionsDotted()
+        {
+            Assert.Equal("16.0.1.0 -> 16.1.1.0", string.Format("{0} -> {1}", new RepositoryVersion("16.0.1.0.9"), new RepositoryVersion("16.1.1.0.3")));
+        }
     }
 }

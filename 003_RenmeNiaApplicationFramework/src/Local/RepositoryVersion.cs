@@ -11,7 +11,7 @@ public class RepositoryVersion
         return sGetCompatibility(current, other);
     }
 
-    public new string ToString()
+    public override string ToString()
     {
         return oToString();
     }
