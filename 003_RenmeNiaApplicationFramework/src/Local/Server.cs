@@ -307,6 +307,11 @@ namespace RenmeNia.ApplicationFramework.Local
                         Msg.Info(NlsErr.RepositoryServerStartedWithDemoLimitsExceeded);
                         ReadOnly = true;
                     }
+                    else
+                    {
+                        oClose();
+                        return false;
+                    }
                 }
                 // An upgraded model has to be saved under a new name before use. If that is
                 // cancelled or fails, the model is closed.
