@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using RenmeNia.Windows.StandardDialog;
 
 namespace RenmeNia.ApplicationFramework.Local;
 
@@ -24,6 +25,7 @@ internal class StartServerThread
         RepName = repName;
         SrvBackgroundWorker = new BackgroundWorker {WorkerSupportsCancellation = true};
         SrvBackgroundWorker.DoWork += ServerDoWorkCb;
+        SrvBackgroundWorker.RunWorkerCompleted += ServerCompletedCb;
         SrvBackgroundWorker.RunWorkerAsync();
     }
 
@@ -41,6 +43,12 @@ internal class StartServerThread
         SrvBackgroundWorker.CancelAsync();
         if (errorMessage != null)
             throw new Exception(errorMessage);
+    }
+
+    private void ServerCompletedCb(object sender, RunWorkerCompletedEventArgs e)
+    {
+        if (e.Error != null)
+            Msg.Error(e.Error);
     }
 
     /// <summary>
