@@ -35,7 +35,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration {
     /// counts as a change only if something was selected.
     /// </summary>
     internal bool SetCurrentItem(string name) {
-      foreach (var item in Items) {
+      foreach (var item in Items ?? Enumerable.Empty<ARG_M2LocaleDetails>()) {
         if (item.Name == name) {
           var changed = !item.Equals(CurrentItem);
           CurrentItem = item;
