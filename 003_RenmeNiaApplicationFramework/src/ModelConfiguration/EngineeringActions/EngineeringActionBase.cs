@@ -209,7 +209,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 					var backgroundWorker = new BackgroundWorker();
 					backgroundWorker.DoWork += RunProcessWorkerDoWork;
 					backgroundWorker.RunWorkerCompleted += RunProcessWorkerRunWorkerCompleted;
-					backgroundWorker.RunWorkerAsync();
+					backgroundWorker.RunWorkerAsync(_currentActionData);
 
 					if (!isSequence)
 						return;
@@ -278,6 +278,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 		{
 			// Runs on the UI thread. IsTerminated must be set before Close, because Executed
 			// checks it as soon as ShowDialog returns.
+			var _currentActionData = e.Error == null && e.Result is ActionInfo info ? info : this._currentActionData;
 			if (!_isKilled)
 			{
 				_currentActionData.IsTerminated = true;
@@ -293,6 +294,8 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 		{
 			var filePath = FileHelper.GetInoTmpFileName(InoTmpSubDir.EngActDebug);
 			File.AppendAllText(filePath, "Method RunProcessWorkerDoWork " + DateTime.Now.ToLongTimeString());
+			var _currentActionData = e.Argument as ActionInfo ?? this._currentActionData;
+			e.Result = _currentActionData;
 
 			try
 			{
