@@ -49,10 +49,14 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
         {
             // A null StrExec yields a null program file. Variables are expanded first, so doubled
             // backslashes that come from the expansion are collapsed too: C:\\tools\\run.exe
-            // becomes C:\tools\run.exe.
+            // becomes C:\tools\run.exe. A UNC path keeps its leading double backslash, so both
+            // \\srv\tools\run.exe and \\\\srv\\tools\\run.exe become \\srv\tools\run.exe.
             string file = action.StrExec;
             file = file != null ? RegistryManager.ExpandVariables(file) : null;
+            bool isUnc = file != null && file.StartsWith(@"\\");
             file = file?.Replace(@"\\", @"\");
+            if (isUnc && !file.StartsWith(@"\\"))
+                file = @"\" + file;
             return file;
         }
 
