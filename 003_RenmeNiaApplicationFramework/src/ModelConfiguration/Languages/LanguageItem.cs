@@ -123,7 +123,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.Languages
         /// Get the Iso short code
         /// For example: En_UK -> en
         /// </summary>
-        public string ShortCode { get { return Code.ToLower().Split('_')[0]; } }
+        public string ShortCode { get { return Code?.ToLower().Split('_')[0]; } }
 
 
         #endregion
