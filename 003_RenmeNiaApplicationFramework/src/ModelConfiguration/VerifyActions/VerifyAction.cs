@@ -90,9 +90,9 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.VerifyActions
             if (result != null)
                 return result;
             result = new VerifyActionsList(_site, _type, element);
-            // This guard only matters if the list constructor adds an entry for the same type
-            // during construction; otherwise the key is known to be absent here.
-            if (!ContainsKey(element.GetType()))
+            // A list whose construction failed is not cached. The key check only matters if the
+            // list constructor adds an entry for the same type during construction.
+            if (!result.Incomplete && !ContainsKey(element.GetType()))
                 Add(element.GetType(), result);
             return result;
         }
@@ -103,12 +103,13 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.VerifyActions
     public class VerifyActionsList : List<System.Windows.Controls.Control>
     {
         readonly ModelDockSite _site;
+        internal bool Incomplete { get; private set; }
         internal VerifyActionsList( ModelDockSite site, K_MENU type, MMMenuAble element)
         {
             _site = site;
             // Any exception while reading the menu or building controls is swallowed. The list
-            // then keeps the controls added before the failure and is still cached, so later calls
-            // do not retry unless force is set.
+            // then keeps the controls added before the failure and is not cached, so later calls
+            // build it again.
             try
             {
                 List<ARG_MMMenuOut> menu = element.GetMenu(type);
@@ -160,6 +161,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.VerifyActions
             }
             catch (System.Exception)
             {
+                Incomplete = true;
             }
         }
 
