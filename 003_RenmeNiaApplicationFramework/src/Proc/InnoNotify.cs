@@ -1,6 +1,7 @@
 using RenmeNia.API.client;
 using RenmeNia.API.srv;
 using RenmeNia.Util;
+using System;
 using System.Diagnostics;
 using System.IO;
 
@@ -68,10 +69,22 @@ namespace RenmeNia.ApplicationFramework.Proc
                 return false;
 
             // check if notify process has exited
-            Process p = Process.GetProcessById(notify.Pid);
+            Process p;
+            try
+            {
+                p = Process.GetProcessById(notify.Pid);
+            }
+            catch (ArgumentException)
+            {
+                LicSrv.RemoveProcess(notify.HostName, notify.IpAdr, notify.Pid);
+                return false;
+            }
 
             if (p.HasExited)
+            {
+                LicSrv.RemoveProcess(notify.HostName, notify.IpAdr, notify.Pid);
                 return false;
+            }
 
             // stop inno notify
             p.Kill();
