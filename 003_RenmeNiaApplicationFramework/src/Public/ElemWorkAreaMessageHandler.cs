@@ -104,7 +104,7 @@ namespace RenmeNia.ApplicationFramework.Public
                                 // Another window showing the same lock unit keeps the lock, so
                                 // only the last such window unlocks.
                                 if ((iewa != null)
-                                    && (((ADClientAble)WorkArea.GetInfo(_window).LockUnit).Equals((ADClientAble)WorkArea.GetInfo(iewa).LockUnit))
+                                    && (object.Equals((ADClientAble)WorkArea.GetInfo(_window).LockUnit, (ADClientAble)WorkArea.GetInfo(iewa).LockUnit))
                                     && (_window != iewa))
                                 {
                                     anyOtherView = true;
