@@ -391,9 +391,9 @@ namespace RenmeNia.ApplicationFramework.Public
 		}
 
 		private void oActivateToolWindow(string name) {
-		    foreach (ContentManager.Intern.ExtToolWindow currentToolWindow in Ino.DockingManager.ToolWindows) {
-				ContentManager.Intern.IExtWindow currentExtToolWindow = (ContentManager.Intern.IExtWindow) currentToolWindow;
-				if (currentExtToolWindow.ToolWorkArea.ToolWindowType == name) {
+		    foreach (ToolWindow currentToolWindow in Ino.DockingManager.ToolWindows) {
+				ContentManager.Intern.IExtWindow currentExtToolWindow = currentToolWindow as ContentManager.Intern.IExtWindow;
+				if (currentExtToolWindow != null && currentExtToolWindow.ToolWorkArea != null && currentExtToolWindow.ToolWorkArea.ToolWindowType == name) {
 					WorkArea.ActivateDelayed(currentExtToolWindow.ToolWorkArea);
 					return;
 				}
