@@ -93,7 +93,7 @@ namespace RenmeNia.ApplicationFramework.Services
         }
 
         /// <summary>
-        /// async void: an exception from GetAsync is not caught here. The user name is escaped as
+        /// async void: an exception from GetAsync is caught and traced here. The user name is escaped as
         /// the email query value, e.g. "a b@x" becomes "a%20b%40x".
         /// </summary>
         private async void SendRequest(string userName)
@@ -101,7 +101,17 @@ namespace RenmeNia.ApplicationFramework.Services
             var client = new HttpClient();
             var url = _changePasswordUrl + "?email=" + Uri.EscapeDataString(userName);
             Trace("Change Password: " + url);
-            var response = await client.GetAsync(url);
+            HttpResponseMessage response;
+            try
+            {
+                response = await client.GetAsync(url);
+            }
+            catch (Exception ex)
+            {
+                Trace("Change Password: " + ex.Message);
+                uxError.Text = ex.Message;
+                return;
+            }
             if (response.IsSuccessStatusCode)
             {
                 uxError.Text = NlsDlg.PasswordChangedYouGotMail;
