@@ -72,6 +72,10 @@ namespace RenmeNia.ApplicationFramework.StatusBar
 					{
 						this.Enabled = false;
 					}
+					else
+					{
+						this.Enabled = true;
+					}
 				}
 			}
 			catch(Exception)
