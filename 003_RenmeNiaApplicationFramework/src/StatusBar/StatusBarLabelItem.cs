@@ -135,7 +135,7 @@ namespace RenmeNia.ApplicationFramework.StatusBar
 		{
 			if (IconSource == IconSourceType.IconManager)
 			{
-				iconControl.Visibility = Visibility.Visible;
+				iconControl.Visibility = IconVisibility;
 				image.Visibility = Visibility.Collapsed;
 
 				BindingOperations.ClearBinding(iconControl, IconControl.IconNameProperty);
@@ -146,7 +146,7 @@ namespace RenmeNia.ApplicationFramework.StatusBar
 			}
 			else
 			{
-				image.Visibility = Visibility.Visible;
+				image.Visibility = IconVisibility;
 				iconControl.Visibility = Visibility.Collapsed;
 				BindingOperations.ClearBinding(image, Image.SourceProperty);
 				Binding myBinding = new Binding("Icon");
