@@ -70,12 +70,12 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes
     }
 
     /// <summary>
-    /// LdapGroupUniqueMember is not in this list, so GetUserList depends on the search result
-    /// supplying that attribute by some other route.
+    /// LdapGroupUniqueMember is in this list, so GetUserList can read that attribute from the
+    /// search result.
     /// </summary>
     public static List<string> PropertiesToLoad 
     { 
-      get { return new List<string> {LdapGroupName, LdapGroupMemberOf, LdapGroupMail}; } 
+      get { return new List<string> {LdapGroupName, LdapGroupMemberOf, LdapGroupMail, LdapGroupUniqueMember}; } 
     }
 
     #endregion
@@ -251,10 +251,10 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes
       foreach (string _member in LDapHelper.GetPropertyValueList(_SearchResult, _memberKey, false))
       {
         // Members are split at the first comma, e.g. "cn=bob,ou=x,dc=y" gives "cn=bob" and
-        // "ou=x,dc=y". Only entries starting with lower-case "cn" and having text before the comma
+        // "ou=x,dc=y". Only entries starting with "cn" in any case and having text before the comma
         // are resolved.
         int _idx = _member.IndexOf(',');
-        if (_idx > 0 && _member.StartsWith("cn"))
+        if (_idx > 0 && _member.StartsWith("cn", StringComparison.OrdinalIgnoreCase))
         {
           string _user = _member.Substring(0, _idx);
           string _rest = _member.Substring(_idx + 1);
