@@ -249,6 +249,7 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes
             else if (xmlRepository != null)
             {
                 XmlEl.RemoveChild(xmlRepository);
+                xmlRepository = null;
                 wasModified = true;
             }
             if (model != null)
@@ -270,6 +271,7 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes
                 else if (xmlModel != null)
                 {
                     XmlEl.RemoveChild(xmlModel);
+                    xmlModel = null;
                     wasModified = true;
                 }
             }
