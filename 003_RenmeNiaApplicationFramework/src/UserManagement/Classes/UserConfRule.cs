@@ -268,6 +268,7 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes
                 else if (xmlModel != null)
                 {
                     XmlEl.RemoveChild(xmlModel);
+                    xmlModel = null;
                     wasModified = true;
                 }
             }
