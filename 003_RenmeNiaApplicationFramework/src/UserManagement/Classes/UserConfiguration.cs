@@ -255,7 +255,7 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes {
       return CreateUser(ldapUser.Name, ldapUser.Domain, ldapUser.DisplayName, ldapUser.EMail, null, true);
     }
     public UserConfUser CreateUser(UserConfUser user) {
-      return CreateUser(user.Name, user.Domain, user.DisplayName, user.EMail, user.NotifyLanguage, user.IsAuto, user.IsAdmin);
+      return CreateUser(user.Name, user.Domain, user.DisplayName, user.EMail, user.NotifyLanguage, user.IsAuto, user.IsAdmin, user.IsEnviron);
     }
     /// <summary>
     /// Name and domain are lowercased before lookup, so lookups are case-insensitive only for input
@@ -731,10 +731,10 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes {
         }
       }
 
-      // The cast means the list is the owner's own list and is reversed in place. Each rule is
+      // Each list is copied before it is reversed, so the owner's own list keeps its order. Each rule is
       // inserted as the new first rule, so reversing first reproduces the original order. For
       // example, rules A,B,C reversed give C,B,A, and inserting each at the front yields A,B,C.
-      List<UserConfRule> loginRuleList = (List<UserConfRule>)group.Rules;
+      List<UserConfRule> loginRuleList = new List<UserConfRule>((List<UserConfRule>)group.Rules);
       loginRuleList.Reverse();
       foreach (UserConfRule rule in loginRuleList) {
         // The version is passed only for version rules, so a non-version rule does not carry a
@@ -742,22 +742,22 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes {
         CreateRule(groupCopy, null, rule.IsNot, rule.Role, rule.Inohost, rule.Repository, rule.Model, rule.IsVersion ? rule.Version : null);
       }
 
-      List<UserConfMdlAdminRule> moduleAdminRuleList = group.MdlAdminRules;
+      List<UserConfMdlAdminRule> moduleAdminRuleList = new List<UserConfMdlAdminRule>(group.MdlAdminRules);
       moduleAdminRuleList.Reverse();
       foreach (UserConfMdlAdminRule rule in moduleAdminRuleList) {
         CreateMdlAdminRule(groupCopy, null, rule.IsNot, rule.Inohost, rule.Repository, rule.Model, rule.IsVersion ? rule.Version : null, rule.IsApi);
       }
 
-      List<UserConfAdminRule> adminRuleList = group.ModelServerRules;
+      List<UserConfAdminRule> adminRuleList = new List<UserConfAdminRule>(group.ModelServerRules);
       adminRuleList.Reverse();
       foreach (UserConfAdminRule rule in adminRuleList) {
         CreateAdminRule(groupCopy, null, rule.IsNot, rule.Inohost, rule.Repository);
       }
 
-      List<UserConfVersAdminRule> versAdminRuleList = group.VersAdminRules;
+      List<UserConfVersAdminRule> versAdminRuleList = new List<UserConfVersAdminRule>(group.VersAdminRules);
       versAdminRuleList.Reverse();
       foreach (UserConfVersAdminRule rule in versAdminRuleList) {
-        CreateVersAdminRule(groupCopy, null, rule.IsNot, rule.ProjectName, rule.Model);
+        CreateVersAdminRule(groupCopy, null, rule.IsNot, rule.Inohost, rule.Model);
       }
 
       AddProtocolChanges(NlsMenu.UserConfig_CopyGroups + ": " + group.DomainGroupName + " -> " + groupCopy.DomainGroupName);
@@ -942,12 +942,14 @@ namespace RenmeNia.ApplicationFramework.UserManagement.Classes {
           }
         }
         DeleteEl(element);
+        ClearCache();
       } else if (element is UserConfRuleElement) {
         UserConfUserGroupElement userGroupEl = GetUserGroupElement((UserConfRuleElement)element);
         DeleteEl(element);
         ClearCache(userGroupEl);
       } else {
         DeleteEl(element);
+        ClearCache();
       }
     }
     private static void DeleteEl(UserConfXmlElement element) {
