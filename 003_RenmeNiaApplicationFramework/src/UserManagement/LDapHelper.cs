@@ -342,8 +342,18 @@ namespace RenmeNia.ApplicationFramework.UserManagement
             // Naming contexts are read from rootDSE of the default directory, not from the given
             // server.
             DirectoryEntry directoryEntry0 = new DirectoryEntry("LDAP://rootDse");
-            string defaultNamingContext = directoryEntry0.Invoke("GET", new object[1] { "defaultNamingContext" })?.ToString();
-            string configurationNamingContext = directoryEntry0.Invoke("GET", new object[1] { "ConfigurationNamingContext" })?.ToString();
+            string defaultNamingContext;
+            string configurationNamingContext;
+            try
+            {
+                defaultNamingContext = directoryEntry0.Invoke("GET", new object[1] { "defaultNamingContext" })?.ToString();
+                configurationNamingContext = directoryEntry0.Invoke("GET", new object[1] { "ConfigurationNamingContext" })?.ToString();
+            }
+            catch (Exception ex)
+            {
+                Tracer.Print("GetDomainNetBiosName(" + server + ") -> " + ex.Message, true);
+                return null;
+            }
             DirectoryEntry directoryEntry1 = new DirectoryEntry(GetLdapBase(server) + "/CN=Partitions," + configurationNamingContext);
             try
             {
