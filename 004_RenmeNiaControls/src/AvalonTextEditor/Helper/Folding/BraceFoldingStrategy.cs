@@ -130,7 +130,7 @@ namespace RenmeNia.Controls.AvalonTextEditor.Helper.Folding
                       .Select(ch => new
                       {
                           ch,
-                          escaped = (ch == '\\' ? escapeCount++ : escapeCount > 0 ? escapeCount-- : escapeCount) > 0
+                          escaped = (ch == '\\' && escapeCount == 0 ? escapeCount++ : escapeCount > 0 ? escapeCount-- : escapeCount) > 0
                       })
                       .Select(a => new { a.ch, a.escaped, quotes = a.ch == '"' && !a.escaped ? quoteCount++ : quoteCount })
                       .Select(a => new { a.ch, a.escaped, a.quotes, unquoted = a.quotes % 2 == 0 })
