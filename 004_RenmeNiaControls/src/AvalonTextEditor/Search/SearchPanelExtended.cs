@@ -27,7 +27,7 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
 
         /// <summary>
         /// Installs a new, closed panel on the editor's text area. The editor is stored in a static
-        /// field that all panels share, and ReplaceAll groups its edits on that editor.
+        /// field that all panels share.
         /// </summary>
         public static SearchPanelExtended Install(TextEditor txtEditor)
         {
@@ -291,7 +291,13 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
             if (panel != null)
             {
                 panel.ValidateSearchText();
-                panel.UpdateSearch();
+                try
+                {
+                    panel.UpdateSearch();
+                }
+                catch (SearchPatternException)
+                {
+                }
             }
         }
         private static void ReplacePatternChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
@@ -300,7 +306,13 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
             if (panel != null)
             {
                 panel.ValidateSearchText();
-                panel.UpdateSearch();
+                try
+                {
+                    panel.UpdateSearch();
+                }
+                catch (SearchPatternException)
+                {
+                }
             }
         }
         /// <summary>
@@ -432,8 +444,8 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
         }
 
         /// <summary>
-        /// Cancelling the question leaves the document untouched. BeginChange/EndChange group all
-        /// replacements into one undo step.
+        /// Cancelling the question leaves the document untouched. BeginUpdate/EndUpdate on this
+        /// panel's document group all replacements into one undo step.
         /// </summary>
         public void ReplaceAll()
         {
@@ -442,10 +454,11 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
                 != MessageBoxResult.OK)
                 return;
 
-            editor.BeginChange();
+            textArea.Document.BeginUpdate();
             {
                 TextViewPosition beginPos = textArea.Caret.Position;
                 int offset = textArea.Caret.Offset;
+                int startOffset = offset;
                 int column = textArea.Caret.Column;
 
                 // The count is taken first, because CurrentResults is rebuilt during the loop.
@@ -455,7 +468,7 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
                 if (this.ReplacePattern.Equals(this.SearchPattern))
                 {
                     // The early exit still has to close the change group opened above.
-                    editor.EndChange();
+                    textArea.Document.EndUpdate();
                     return;
                 }
 
@@ -466,9 +479,10 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
                     // CurrentResults, so index i is read against the rebuilt collection. Going
                     // from the end leaves the offsets of earlier matches unchanged.
                     var result = renderer.CurrentResults.ElementAt(i);
-                    // Shifts by the length difference of each replacement. For example, replacing
+                    // Shifts by the length difference of each replacement before the caret. For example, replacing
                     // four 3-character matches with 1 character moves offset by -8.
-                    offset += (this.ReplacePattern.Length - result.Length);
+                    if (result.EndOffset <= startOffset)
+                        offset += (this.ReplacePattern.Length - result.Length);
                     SelectResult(result);
                     ReplaceResult(result);
                 }
@@ -490,7 +504,7 @@ namespace RenmeNia.Controls.AvalonTextEditor.Search
                     Msg.Info(replaceCount + " " + RenmeNia.Nls.NlsDlg.ResultsReplaced);
                 }
             }
-            editor.EndChange();
+            textArea.Document.EndUpdate();
         }
 
         /// <summary>
