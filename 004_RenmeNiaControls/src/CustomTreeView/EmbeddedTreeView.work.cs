@@ -77,7 +77,7 @@ namespace RenmeNia.Controls.CustomTreeView
 
         /// <summary>
         /// The dictionary is only scratch space for the shared walk, and only its keys are kept.
-        /// Duplicate keys within one walk still throw, but keys already in wasExpanded are merged
+        /// Duplicate keys within one walk keep their first node, and keys already in wasExpanded are merged
         /// by UnionWith.
         /// </summary>
         private void oCollectExpanded(HashSet<ADClientAble> wasExpanded)
@@ -96,8 +96,8 @@ namespace RenmeNia.Controls.CustomTreeView
 
         /// <summary>
         /// Only expanded nodes are walked, so a node under a collapsed parent is never recorded
-        /// even if it is expanded itself. Dictionary.Add throws ArgumentException when the same
-        /// ADClientAble is reached through two expanded nodes, and a Tag that is not an ICustomNode
+        /// even if it is expanded itself. When the same ADClientAble is reached through two expanded
+        /// nodes only the first is kept, and a Tag that is not an ICustomNode
         /// throws NullReferenceException on the next line.
         /// </summary>
         private void collectExpanded(TreeNode item, Dictionary<ADClientAble, ICustomNode> wasExpanded)
@@ -106,7 +106,7 @@ namespace RenmeNia.Controls.CustomTreeView
             {
                 ICustomNode node = item.Tag as ICustomNode;
                 ADClientAble clientAble = node.AsADClientAble;
-                if (clientAble != null)
+                if (clientAble != null && !wasExpanded.ContainsKey(clientAble))
                     wasExpanded.Add(clientAble, node);
                 foreach (TreeNode child in item.Children)
                     collectExpanded(child, wasExpanded);
