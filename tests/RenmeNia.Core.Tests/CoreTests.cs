@@ -68,6 +68,8 @@ namespace RenmeNia.Core.Tests
 
             Assert.True(Tracer.Get("Net").Print("first telegram"));
             Assert.False(Tracer.Get("Other").Print("not traced"));
+            // No ServerTelegram tracer is named: no telegrams are counted.
+            Assert.Equal(-1, Tracer.Get("Net").GetServerTelegramCount());
 
             Assert.Equal(dir, Tracer.LogDir);
             Assert.Contains("first telegram", File.ReadAllText(Path.Combine(dir, "NetTrace.log")));

@@ -376,7 +376,7 @@ namespace RenmeNia.Core.Logging
         /// <returns></returns>
         public int GetServerTelegramCount()
         {
-            return SrvTelegramTracer.Count;
+            return SrvTelegramTracer?.Count ?? -1;
         }
 
         /// <summary>
