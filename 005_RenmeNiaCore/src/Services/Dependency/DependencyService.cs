@@ -88,9 +88,9 @@ namespace RenmeNia.Core.Services.Dependency
           if (onlyFactory)
           {
             registrationsForType.TryGetValue(context ?? this, out var factory);
-            // The stored entries are delegates, never T, so with onlyFactory this is true even
-            // when nothing is registered for the context.
-            return !(factory is T);
+            // The stored entries are delegates, never T, so with onlyFactory this is true whenever
+            // something is registered for the context.
+            return factory != null && !(factory is T);
           }
           return registrationsForType.ContainsKey(context ?? this);
         }
@@ -109,7 +109,7 @@ namespace RenmeNia.Core.Services.Dependency
         if (onlyFactory)
         {
           registrationsForType.TryGetValue(this, out var factory);
-          return !(factory is T);
+          return factory != null && !(factory is T);
         }
         if (registrationsForType.ContainsKey(this))
           return true;
