@@ -155,12 +155,13 @@ namespace RenmeNia.Core.Services.Logging {
       Init();
       // Lookup order is exact name, then the "*" wildcard, which creates a named tracer with the
       // wildcard's depth, then a performance-only tracer.
-      if (_enabledTracers.TryGetValue(name, out var tracer))
-        return tracer;
-      else if (_enabledTracers.TryGetValue("*", out tracer))
-        return GetEnabledTracer(name, tracer.StackDepth);
-      else
-        return GetPerformanceTracer(name);
+      lock (_enabledTracers) {
+        if (_enabledTracers.TryGetValue(name, out var tracer))
+          return tracer;
+        else if (_enabledTracers.TryGetValue("*", out tracer))
+          return GetEnabledTracer(name, tracer.StackDepth);
+      }
+      return GetPerformanceTracer(name);
 
     }
     #endregion
