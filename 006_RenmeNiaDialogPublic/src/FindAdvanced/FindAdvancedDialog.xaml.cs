@@ -91,12 +91,12 @@ namespace RenmeNia.Dialog.Public.FindAdvanced {
             string t = CaretPosition.GetTextInRun(LogicalDirection.Backward);
             if (t.Length > 0 && t[t.Length - 1] == c) {
                 // Punkt zurück -> '>'
-                CaretPosition.GetNextInsertionPosition(LogicalDirection.Backward);
+                TextPointer p = CaretPosition.GetNextInsertionPosition(LogicalDirection.Backward);
 
-                TextPointer p = CaretPosition.GetNextInsertionPosition(LogicalDirection.Forward);
-                // At the end of the document there is no next position and the caret stays where
-                // it is.
-                if (p != null) CaretPosition = p;
+                TextRange r = new TextRange(p, CaretPosition);
+                r.Text = s;
+                // The caret is placed after the inserted replacement character.
+                CaretPosition = r.End;
                 return true;
             }
             return false;
