@@ -18,12 +18,18 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
       // The semaphore makes the check-and-add one step, so two callers cannot both build and add
       // the same model.
       _sem.WaitOne();
+      try
+      {
       if (!_data.ContainsKey(mdl))
       {
         var inOrStrExpr = ADFindAbleHelper.GetFindSqlIntelliSense(mdl, null, true, false, true, null);
         _data.Add(mdl, inOrStrExpr);
       }
-      _sem.Release();
+      }
+      finally
+      {
+        _sem.Release();
+      }
       return _data[mdl];
     }
     public static void Clear()
