@@ -62,7 +62,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
             get
             {
                 var postViewClassifierArgs = GetPostViewClassifierArgs();
-                if (Metaclass != null || Stereotype != null || Profile != null)
+                if (postViewClassifierArgs != null && (Metaclass != null || Stereotype != null || Profile != null))
                 {
                     postViewClassifierArgs = postViewClassifierArgs.CollectElements3(Stereotype, Metaclass, Profile);
                 }
@@ -156,13 +156,13 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
                     foreach (var j in terminalcolArgs)
                     {
                         var x = j as ARG_XFindSqlIntelliSenseMetaClass;
-                        if (x != null && x != mci && x.Vocl.IsAssignableFrom(mci.Vocl))
+                        if (x != null && x != mci && x.Vocl != mci.Vocl && x.Vocl.IsAssignableFrom(mci.Vocl))
                         {
                             supset = true;
                             break;
                         }
                     }
-                    if (!supset && !filteredCollectionArgs.Contains(mci))
+                    if (!supset && !filteredCollectionArgs.OfType<ARG_XFindSqlIntelliSenseMetaClass>().Any(f => f.Vocl == mci.Vocl))
                         filteredCollectionArgs.Add(mci);
                 }
                 else
