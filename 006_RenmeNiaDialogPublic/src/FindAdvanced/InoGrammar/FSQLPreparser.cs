@@ -65,25 +65,19 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
             {
                 var line = lines[i];
                 var idx = line.IndexOf(keyword, 0, StringComparison.InvariantCulture);
-                if (idx == -1)
-                {
-                    k += line.Length + 1;
-                    continue;
-                }
                 var commentIdx = line.IndexOf("--", 0, StringComparison.InvariantCulture);
-                if (commentIdx != -1 && commentIdx < idx)
+                while (idx != -1 && (commentIdx == -1 || commentIdx >= idx))
                 {
-                    k += line.Length + 1;
-                    continue;
-                }
-                var end = idx + keyword.Length;
-                // A match must have whitespace or the line edge on both sides, so a keyword inside
-                // a longer word is not taken.
-                var isWExprBegin = (idx == 0) || Char.IsWhiteSpace(line[idx - 1]);
-                var isWExprEnd = (line.Length == end) || Char.IsWhiteSpace(line[end]);
-                if (isWExprBegin && isWExprEnd)
-                {
-                    return idx + k;
+                    var end = idx + keyword.Length;
+                    // A match must have whitespace or the line edge on both sides, so a keyword inside
+                    // a longer word is not taken.
+                    var isWExprBegin = (idx == 0) || Char.IsWhiteSpace(line[idx - 1]);
+                    var isWExprEnd = (line.Length == end) || Char.IsWhiteSpace(line[end]);
+                    if (isWExprBegin && isWExprEnd)
+                    {
+                        return idx + k;
+                    }
+                    idx = line.IndexOf(keyword, idx + 1, StringComparison.InvariantCulture);
                 }
                 k += line.Length + 1;
             }
