@@ -56,6 +56,8 @@ namespace RenmeNia.Dialog.Public.Tests
 
             Assert.Equal(new ELElement[] { chapter }, Select(model, "SELECT FROM «Requirement»", "WHERE (SELECT FROM OwnedElement WHERE Name = 'Scope') > 0", out selection));
             Assert.Equal(new ELElement[] { scope }, Select(model, "SELECT FROM ELEMENTS", "WHERE Name LIKE 'S*' AND ReqIndexHierarchy = '1.1'", out selection));
+            // AND binds tighter than OR.
+            Assert.Equal(new ELElement[] { chapter }, Select(model, "SELECT FROM «Requirement»", "WHERE Name = 'Scope' AND Name = 'Chapter' OR Name = 'Chapter'", out selection));
 
             // A stereotype that no element has still has its class.
             Assert.Empty(Select(model, "SELECT FROM «Unused» #MERequirement#", null, out selection));

@@ -43,9 +43,12 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 
       NonTermWhereExpr.Rule = TermWhere + NonTermCombinedQuery;
       // The bare AND/OR form and the parenthesised form both exist so that grouping is optional;
-      // with no precedence set, nesting comes from the parse.
+      // without parentheses, AND binds tighter than OR.
       NonTermCombinedQuery.Rule = NonTermPropQuery | NonTermSubSelectQuery | NonTermCombinedQuery + NonTermBoolOp + NonTermCombinedQuery | "(" + NonTermCombinedQuery + NonTermBoolOp + NonTermCombinedQuery + ")";
       NonTermBoolOp.Rule = ToTerm("AND") | "OR";
+      RegisterOperators(1, "OR");
+      RegisterOperators(2, "AND");
+      NonTermBoolOp.SetFlag(TermFlags.InheritPrecedence);
       NonTermPropQuery.Rule = NonTermPropNameExpr + NonTermPropOpExpr;
       NonTermPropNameExpr.Rule = TermSpecification | TermPropName;
       NonTermPropOpExpr.Rule = NonTermUnaryOp | NonTermBinaryOp + NonTermPropValue;
