@@ -29,7 +29,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
                     ParsingResult = new FSQLCollectParsingResult(TokenList.RefModel, new FSQLCollectGrammar(), Text, clsArgs);
             }
 
-            if (ParsingResult.Errors.Count > 0)
+            if (ParsingResult != null && ParsingResult.Errors.Count > 0)
             {
                 var sb = new System.Text.StringBuilder();
                 foreach (var err in ParsingResult.Errors)
