@@ -14,7 +14,7 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 {
     internal class PreparserSubSearchToken : PreparserToplevelToken, IExecutableToken
     {
-        internal string SearchName { get; }
+        internal string SearchName { get; private set; }
         private int _errorPos = -1;
         private string _errorText;
 
@@ -40,6 +40,9 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
         internal override void SetText(string text)
         {
             base.SetText(text);
+            SearchName = GetName(text);
+            _errorPos = -1;
+            _errorText = null;
             CheckText(text);
         }
 
