@@ -177,9 +177,9 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.Util
                             endDT = this.GetDusk(dt);
                             return this.OperatorText == "<>";
                         case ">":
-                            // GetDusk ends at .999, so adding one second gives 00:00:00.999 of the
-                            // next day, not midnight.
-                            startDT = this.GetDusk(dt).AddSeconds(1);
+                            // GetDusk ends at .999, so adding one millisecond gives midnight of the
+                            // next day.
+                            startDT = this.GetDusk(dt).AddMilliseconds(1);
                             endDT = DateTime.Now;
                             return false;
                         case ">=":
