@@ -45,7 +45,7 @@ namespace RenmeNia.Dialog.Public.Login
         { if (this._Roles.Count > 0) { return; } try { rep.Connect(); ARG_ADMdlUserListRole roles = this._RepUser.GetListRole("*"); for (int i = default(int); i < roles.SeqRole.Count; i++) { if (!LicenseManager.Instance.IsInformationArchitectExtended || !roles.SeqName[i].Equals("Mapping ERDB")) { this._Roles.Add(new LogRole(roles.SeqName[i])); } } if (!String.IsNullOrEmpty(roles.RecentRole)) { this._RecentRole = roles.RecentRole; } } finally { rep.Disconnect(); } }
         [System.CodeDom.Compiler.GeneratedCode("Innovator", "10.1"), System.Diagnostics.DebuggerNonUserCode]
         internal virtual void GetRoleList(RepositoryServer rep)
-        { this.oGetRoleList(rep); }
+        { if (this._Roles == null) { this._Roles = new List<LogRole>(); } this.oGetRoleList(rep); }
 
         private List<LogRole> getRoles()
         {
