@@ -39,7 +39,7 @@ namespace RenmeNia.Dialog.Public.Login.ModelData
 
             // The state icon is computed only for unreachable models. It is borrowed from a
             // temporary repository node built on the same server.
-            if (!logModel.IsReachable)
+            if (!logModel.IsReachable && logModel.RepModel != null)
             {
                 var rep = new StartModelTreeDataRepository(logModel.RepModel.Server);
                 StateIcon = rep.StateIcon;
