@@ -967,6 +967,10 @@ namespace RenmeNia.Dialog.Public.Login
 			inputFilterText = preparedInputFilterText.ToArray(); 
 
 			var retList = new List<LogModel>();
+			// While a load fills the static lists, nothing is listed; the completed load filters again.
+			BackgroundWorker loadWorker = _modelWorker;
+			if (loadWorker != null && loadWorker.IsBusy)
+				return retList;
 			foreach (LogModel logmodel in listMdl)
 			{
 				// Entries without RepModel never show up in search results.
@@ -1123,6 +1127,10 @@ namespace RenmeNia.Dialog.Public.Login
 		{
 			try
 			{
+				BackgroundWorker worker = _modelWorker;
+				if (worker != null && worker.IsBusy)
+					return;
+
 				ReadConfig();
 
 				AgentListData = new AgentListData(LicSrv);
@@ -1287,6 +1295,10 @@ namespace RenmeNia.Dialog.Public.Login
 
 		public void RefreshTreeFromData()
 		{
+			// While a load fills the static lists, the tree is not built; the completed load refreshes it.
+			BackgroundWorker loadWorker = _modelWorker;
+			if (loadWorker != null && loadWorker.IsBusy)
+				return;
 			//Search is done within the list as normal
 			if (string.IsNullOrEmpty(_pattern))
 			{
