@@ -71,13 +71,14 @@ namespace RenmeNia.Dialog.Public.Login
             // grid nodes.
             var data2 = ((TreeGridNode) y).Data;
             var data = ((TreeGridNode) x).Data;
-            // x is checked before y, so when both are the model-files node the result is -1 rather
-            // than 0.
+            // x is checked before y; when both are the model-files node the result is 0.
             if (data is StartModelTreeDataRepository)
             {
                 var name = ((StartModelTreeDataRepository) data).Name;
                 if (Equals(MODELFILENAME, name))
-                    return -1; // return smaller than y so we can show this as first node when sorting
+                    return data2 is StartModelTreeDataRepository && Equals(MODELFILENAME, ((StartModelTreeDataRepository) data2).Name)
+                        ? 0
+                        : -1; // return smaller than y so we can show this as first node when sorting
             }
             // Returning 1 places x after the model-files node. Ascending or descending order is
             // applied outside this method, per the remarks.
