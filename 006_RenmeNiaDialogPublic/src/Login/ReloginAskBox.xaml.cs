@@ -13,8 +13,8 @@ namespace RenmeNia.Dialog.Public.Login
         public ReloginAskBox(string infoText, string askText)
         {
             InitializeComponent();
-            // infoText is not shown; only askText fills the text block.
-            uxAskText.Text = askText;
+            // infoText, when given, is shown above askText in the text block.
+            uxAskText.Text = string.IsNullOrEmpty(infoText) ? askText : infoText + "\n\n" + askText;
             WindowPlacer.PlaceWindow(this);
         }
 
