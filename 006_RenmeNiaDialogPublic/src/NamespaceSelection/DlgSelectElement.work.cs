@@ -234,10 +234,10 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
     /// </summary>
     private void CheckEnabled()
     {
-      // OK is enabled by a selection. With no selection it is enabled only in multi-select mode
-      // when forced, and never for the requirement-create or template-create purposes.
+      // OK is enabled by a selection. With no selection it is enabled only when forced,
+      // and never for the requirement-create or template-create purposes.
       uxBtnOk.IsEnabled = uxSelect.SelectedElements.Count > 0 ||
-        (AllowMultiSelect && _okAlwaysEnabled && !(_purpose is PurposeRequirementForCreate || _purpose is PurposeCreateTemplate));
+        (_okAlwaysEnabled && !(_purpose is PurposeRequirementForCreate || _purpose is PurposeCreateTemplate));
       uxBtnNext.Visibility = ShowNextButton;
       uxBtnApply.IsEnabled = uxSelect.SelectedElements.Count > 0;
       // Multi-select shows Apply/Close and hides OK/Cancel, so the buttons must be re-checked
