@@ -831,7 +831,10 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
 			if (uxGrdBtnSwitch.Children.Contains(uxBtnNew))
             {
 				_isInitialized = false;
-				_srvArg = null;
+				if (_purpose is PurposePropertyValue)
+				{
+					_srvArg = null;
+				}
 				UxAddExpander_OnExpanded(null, null);
 			}
 			CheckEnabled();
