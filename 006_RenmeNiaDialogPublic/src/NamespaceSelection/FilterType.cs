@@ -177,12 +177,12 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
             // names decide, ordinally.
             if (result == 0)
             {
-                if (!IsStereotype)
+                if (!IsStereotype && f.IsStereotype)
                 {
                     return -1;
                 }
 
-                if (!f.IsStereotype)
+                if (IsStereotype && !f.IsStereotype)
                 {
                     return 1;
                 }
