@@ -295,7 +295,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
 				{
 					s = NlsText.Get(NlsDlg.NmspTitleAssign0ForElements1, caption, selIds.Count.ToString());
 				}
-				if ((K_VATTR)pars == K_VATTR.ValueProperty_Value || (K_VATTR)pars == K_VATTR.AttributePattern_TypedName)
+				if (pars is K_VATTR kVAttrPars && (kVAttrPars == K_VATTR.ValueProperty_Value || kVAttrPars == K_VATTR.AttributePattern_TypedName))
 				{
 					if (selIds[0] is MEPackageAble || selIds[0] is PRVersionAbleDia)
 					{
