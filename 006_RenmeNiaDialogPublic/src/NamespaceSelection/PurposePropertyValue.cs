@@ -61,7 +61,7 @@ namespace RenmeNia.Dialog.Public.NamespaceSelection
             // Check type.
             if (Mm2TypedElement == null)
             {
-                return false;
+                return purposePropertyValue.Mm2TypedElement == null;
             }
             return Mm2TypedElement.Equals(purposePropertyValue.Mm2TypedElement);
         }
