@@ -265,6 +265,8 @@ namespace RenmeNia.IconLibrary
 			}
 			var strResource = BASE_NAME + "." + XAML + "." + name + ".xaml";	//Working-Sample: RenmeNia.IconLibrary.icons.xaml.arrow_left.xaml
 			var manifestStream = _iconAssembly.GetManifestResourceStream(strResource);
+			try
+			{
 			if (manifestStream != null)
 			{
 				// Embedded XAML takes priority over files in the search paths.
@@ -278,8 +280,6 @@ namespace RenmeNia.IconLibrary
 					cachedIcon = XamlReader.Load(new XmlTextReader(new StreamReader(fileInfo.FullName)) { DtdProcessing = DtdProcessing.Prohibit }) as ControlTemplate;
 				}
 			}
-			try
-			{
 				// LoadContent instantiates the template once so broken XAML fails here and is
 				// cached as null instead of failing later in the UI.
 				cachedIcon?.LoadContent();
@@ -500,6 +500,7 @@ namespace RenmeNia.IconLibrary
 			{
 				using (var fs = File.OpenWrite(dest))
 				{
+					bi.StreamSource.Position = 0;
 					bi.StreamSource.CopyTo(fs);
 					fs.Close();
 				}
