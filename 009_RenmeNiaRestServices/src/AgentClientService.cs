@@ -554,7 +554,7 @@ namespace RenmeNia.RestServices
 		}
 
 		/// <summary>
-		/// dto must not be null for the same reason. This request carries no Authorization header.
+		/// dto must not be null for the same reason. This request carries the Authorization header.
 		/// </summary>
 		public bool SetVersionModelQuotas(string token, string modelId, ManagedModelQuotasDTO dto)
 		{
@@ -564,6 +564,7 @@ namespace RenmeNia.RestServices
 
 			var request = new JsonRestRequest("/managedmodel/{id}/quotas", Method.Put);
 			request.AddHeader("Accept-Language", Language);
+			request.AddHeader("Authorization", "Bearer " + token);
 			request.AddUrlSegment("id", modelId);
 			request.AddJsonBody(dto);
 			var response = ExecuteWithErrorHandling<RetBoolean>(request, startTime, traceText);

@@ -304,6 +304,7 @@ namespace RenmeNia.ServerStandIn
                 ModelQuotas.TryGetValue(call.Id, out var q) ? q : new ManagedModelQuotasDTO());
             Route("PUT", "/managedmodel/{id}/quotas", call =>
             {
+                Bearer(call);
                 ModelQuotas[call.Id] = call.Json<ManagedModelQuotasDTO>();
                 return True;
             });
@@ -311,7 +312,7 @@ namespace RenmeNia.ServerStandIn
 
         private static void Bearer(Call call)
         {
-            if (call.Bearer == string.Empty)
+            if (string.IsNullOrEmpty(call.Bearer))
             {
                 throw Fault(401, "TOKEN_INVALID", "the token is missing or invalid");
             }
