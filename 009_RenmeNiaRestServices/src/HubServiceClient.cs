@@ -196,8 +196,15 @@ namespace RenmeNia.RestServices
                 {
                     case HttpStatusCode.InternalServerError:
                         {
-                            var doError = JsonSerializer.Deserialize<RestApiError>(response.Content);
-                            if (doError != null)
+                            RestApiError doError = null;
+                            try
+                            {
+                                doError = JsonSerializer.Deserialize<RestApiError>(response.Content);
+                            }
+                            catch (JsonException)
+                            {
+                            }
+                            if (doError?.fault != null)
                             {
                                 // Keeps the text after the first colon and the space that follows
                                 // it, e.g. "x: disk full" becomes "disk full"; with no colon the
