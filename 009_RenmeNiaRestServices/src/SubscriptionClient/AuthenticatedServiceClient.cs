@@ -201,7 +201,7 @@ namespace RenmeNia.RestServices.SubscriptionClient
         /// </summary>
         public virtual OAuth2Token Login(string userLogin, string password)
         {
-            GetDomainInfo(userLogin);
+            GetDomainInfo(userLogin, true);
 
             var response = GetToken(userLogin, password);
             CheckIdentityResponse(response);
