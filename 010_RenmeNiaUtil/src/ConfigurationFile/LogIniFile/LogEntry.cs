@@ -214,15 +214,19 @@ namespace RenmeNia.Util.ConfigurationFile.LogIniFile
             IsPinned = pinned;
             Path = path;
             VersionName = versionName;
-            // A path that does not end in ".inomdl" leaves RepName null and RepositoryType at its
-            // default. Equals and GetHashCode then throw on the null RepName.
+            // Any non-empty path marks a local entry, whatever its extension.
             if (!string.IsNullOrEmpty(path))
             {
-                if (Path.EndsWith(".inomdl"))
+                if (Path.EndsWith(".inomdl", System.StringComparison.OrdinalIgnoreCase))
                 {
                     RepositoryType = RepositoryFileType.Local;
                     // Local entries get an empty repository name, so two local files are told
                     // apart only by Path in Equals.
+                    RepName = "";
+                }
+                else
+                {
+                    RepositoryType = RepositoryFileType.Local;
                     RepName = "";
                 }
             }
