@@ -72,6 +72,26 @@ namespace RenmeNia.Util.Tests
         }
 
         [Fact]
+        public void LoginsFileIsReadPastAnEntryWithoutModel()
+        {
+            string Login(string model, string path) => $"<Login Repository=\"Rep\" Modeltype=\"Excellence\" Symbol=\"s\" {model} User=\"u\" Role=\"r\" "
+                + $"Machine=\"m\" Timestamp=\"\" LogStatus=\"Normal\" Edition=\"Standard\" Pinned=\"False\" Path=\"{path}\" />";
+            var file = ConfigFile.GetPath("Logins.xml");
+            File.WriteAllText(file, "<Root>" + Login("", "") + Login("Model=\"A.INOMDL\"", "C:\\models\\A.INOMDL") + Login("Model=\"B\"", "") + "</Root>");
+            try
+            {
+                var entries = new LogIniFile().LogEntry;
+
+                Assert.Equal(new[] { "A.INOMDL", "B" }, entries.Select(e => e.ModelName));
+                Assert.Equal(RepositoryFileType.Local, entries[0].RepositoryType);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void LicenceServerRefusesTheRegistration()
         {
             var manager = LicenseManager.Instance;

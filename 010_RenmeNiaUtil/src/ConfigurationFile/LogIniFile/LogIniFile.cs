@@ -38,6 +38,7 @@ namespace RenmeNia.Util.ConfigurationFile.LogIniFile
         private static Tracer? _logIniFileTracer;
         private static Tracer LogIniFileTracer => _logIniFileTracer ??= Tracer.Get("LogIniFile");
         public List<LogEntry> LogEntry { get; private set; } = [];
+        private bool _readSucceeded;
 
         /// <summary>
         /// The constructor reads the file at once. Passing true also queries the license server and
@@ -94,8 +95,11 @@ namespace RenmeNia.Util.ConfigurationFile.LogIniFile
                 // A fresh instance rereads the file, so changes written by other instances are not
                 // lost before this entry is inserted.
                 var iniFile = new LogIniFile();
-                iniFile.Insert(newEntry);
-                iniFile.WriteIniFile();
+                if (iniFile._readSucceeded)
+                {
+                    iniFile.Insert(newEntry);
+                    iniFile.WriteIniFile();
+                }
             }
 
             // mark this model as last accessed
@@ -211,10 +215,9 @@ namespace RenmeNia.Util.ConfigurationFile.LogIniFile
                             var attPath = XmlHelper.GetXmlAttribute(node, "Path");
                             var attVersionName = XmlHelper.GetXmlAttribute(node, "Version");
 
-                            // Nodes missing any required attribute are skipped silently. Model,
-                            // Path and Version are optional here, so a missing Model attribute
-                            // would throw on .Value below and abort the whole read.
-                            if (attRepositoryName is not null && attModelType is not null && attSymbolName is not null && attUserName is not null && attRoleName is not null
+                            // Nodes missing any required attribute are skipped silently.
+                            // Path and Version are optional here.
+                            if (attRepositoryName is not null && attModelType is not null && attSymbolName is not null && attModelName is not null && attUserName is not null && attRoleName is not null
                                 && attMachineName is not null && attTimeStamp is not null && attLogStatus is not null && attEdition is not null && attPinned is not null)
                             {
                                 string userName = attUserName.Value;
@@ -412,6 +415,7 @@ namespace RenmeNia.Util.ConfigurationFile.LogIniFile
                 WriteIniFile();
             }
 
+            _readSucceeded = returnValue;
             return returnValue;
         }
 
