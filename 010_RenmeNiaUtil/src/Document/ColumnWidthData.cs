@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Documents;
@@ -76,7 +77,7 @@ namespace RenmeNia.Util.Document
 			char id = colBBCode[0];
 			// The first character is the unit marker, A for centimetres and anything else
 			// proportional; the rest is the number, e.g. "A3.5" means 3.5 cm.
-			double val = Convert.ToDouble(colBBCode.Substring(1));
+			double val = Convert.ToDouble(colBBCode.Substring(1), CultureInfo.InvariantCulture);
 			Index = (index + 1).ToString();
 			Width = Math.Round(val, 2);
 			Unit = id == 'A' ? NlsDlg.EditModifyTableUnitValCM : NlsDlg.EditModifyTableUnitValProp;
