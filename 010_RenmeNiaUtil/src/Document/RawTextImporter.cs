@@ -220,7 +220,7 @@ namespace RenmeNia.Util.Document
             {
                 if (_fixedFontFamily != null)
                     paragraph.FontFamily = _fixedFontFamily;
-                paragraph.FontSize = _fixedFontSize;
+                paragraph.FontSize = _fixedFontSize > 0 ? _fixedFontSize : _fontSize;
             }
             ActiveBlocks.Add(paragraph);
             CreateInlines(paragraph.Inlines, s);
