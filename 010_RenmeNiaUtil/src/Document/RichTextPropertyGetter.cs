@@ -91,6 +91,9 @@ namespace RenmeNia.Util.Document
                 {
                     Section p = block as Section;
                     ParseBlocks(p.Blocks);
+
+                    if (!p.Equals(col.LastBlock))
+                        AppendNewline();
                 }
 
                 if (block is Table)
