@@ -109,7 +109,7 @@ namespace RenmeNia.Util.Document
                         retVal = true;
                         TableCell newCell = TableUtils.CreateCell(1, 1);
                         _matrix[lCounter, cCounter] = newCell;
-                        ((_matrix[lCounter, cCounter - 1].Parent as TableRow)).Cells.Add(newCell);
+                        _table.GetRow(lCounter).Cells.Add(newCell);
                     }
                 }
             }
