@@ -70,7 +70,9 @@ namespace RenmeNia.Util
             }
 
             // get parent item
-            DependencyObject parentObject = VisualTreeHelper.GetParent(child as DependencyObject);
+            DependencyObject parentObject = (child is Visual || child is Visual3D)
+                ? VisualTreeHelper.GetParent(child as DependencyObject)
+                : LogicalTreeHelper.GetParent(child as DependencyObject);
             return TryFindVisualInheritedParent(types, parentObject, true);
         }
 
