@@ -19,7 +19,7 @@ namespace RenmeNia.Util.Extensions
       if (paginator == null)
         return null;
 
-      if (paginator.PageCount < to)
+      if (paginator.PageCount <= to)
         return null;
 
       if (from > to || from < 0)
