@@ -52,7 +52,7 @@ namespace RenmeNia.Util.Extensions
           Hyperlink link = para.Inlines.FirstInline as Hyperlink;
           if (link != null)
           {
-            InnoUrl innoUrl = InnoUrl.Parse(link.NavigateUri.ToString());
+            InnoUrl innoUrl = link.NavigateUri == null ? null : InnoUrl.Parse(link.NavigateUri.ToString());
             // Links whose Innovator URL has rfrsh=n keep their original text, but index still
             // advances to stay aligned.
             if (innoUrl == null || !innoUrl.IsValidInnoUrl || innoUrl.GetParameter("rfrsh") != "n")
