@@ -47,14 +47,15 @@ namespace RenmeNia.Util.Extensions {
       // Runs are rebuilt after the walk so the tree is not changed while it is being parsed.
       foreach (var run in _replaceDictionary.Keys) {
         if (run.Parent is Paragraph) {
-          ((Paragraph)run.Parent).Inlines.Clear();
+          var para = (Paragraph)run.Parent;
           foreach (var inline in _replaceDictionary[run]) {
             Run r = inline as Run;
             // Test if Inline is not an empty Run (deleted EmptySpaceLink) 
             if (r == null || !string.IsNullOrEmpty(r.Text)) {
-              ((Paragraph)run.Parent).Inlines.Add(inline);
+              para.Inlines.InsertBefore(run, inline);
             }
           }
+          para.Inlines.Remove(run);
         } else if (run.Parent is Hyperlink) {
           var hyper = (Hyperlink)run.Parent;
           hyper.Inlines.Clear();
@@ -84,8 +85,9 @@ namespace RenmeNia.Util.Extensions {
       string[] texts = Regex.Split(r.Text, BEGINTAG + "[0-9]*" + ENDTAG);
       int nextText = 0;
       MatchCollection matches = Regex.Matches(r.Text, BEGINTAG + "[0-9]*" + ENDTAG);
-      // Text pieces and links alternate, starting with a link when the placeholder opens the run.
-      bool isHyper = matches[0].Index == 0 ? true : false;
+      // Text pieces and links alternate, starting with a text piece, which is empty when the
+      // placeholder opens the run.
+      bool isHyper = false;
       int nextHyper = 0;
       while ((nextText < texts.Length) || (nextHyper < matches.Count)) {
         if (isHyper) {
