@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using RenmeNia.Util.InternalDebug;
 
 namespace RenmeNia.Util.GraphViz
@@ -69,15 +70,21 @@ namespace RenmeNia.Util.GraphViz
         /// <returns>Temporary generated filename</returns>
         public String RunDot(string filename, Func<bool> cancel, Action<String> progress, String progressMessage)
         {
-            // Calls are serialised by polling IsInUse; the flag is not atomic, so two threads can
-            // both pass the wait.
+            // Calls are serialised by polling IsInUse; the check and set happen under a lock.
             InternalTracer.Diagram.Print("RunDot 1");
             //wait while other process is running
-            while (IsInUse)
+            while (true)
             {
+                lock (_syncRoot)
+                {
+                    if (!IsInUse)
+                    {
+                        IsInUse = true;
+                        break;
+                    }
+                }
                 Thread.Sleep(100);
             }
-            IsInUse = true;
             InternalTracer.Diagram.Print("RunDot 2");
             Clear();
 
@@ -107,12 +114,13 @@ namespace RenmeNia.Util.GraphViz
                 InternalTracer.Diagram.Print("RunDot 3");
                 _process.Exited += ProcessOnExited;
                 _process.Start();
+                _process.StandardOutput.ReadToEndAsync();
+                _stdError = _process.StandardError.ReadToEndAsync();
 
                 InternalTracer.Diagram.Print("RunDot 4");
                 int tries = 0;
                 TimeSpan last = TimeSpan.Zero;
-                // The loop ends when the Exited handler clears _process, when the process has
-                // exited, or on cancel.
+                // The loop ends when the process has exited, or on cancel.
                 while (_process != null)
                 {
                     try
@@ -160,6 +168,9 @@ namespace RenmeNia.Util.GraphViz
 
 
 
+                // Reports what dot wrote to standard error once it has exited.
+                ProcessOnExited(_process, EventArgs.Empty);
+
                 //if DOT.exe is to fast..
                 if (tries < 50)
                 {
@@ -206,11 +217,10 @@ namespace RenmeNia.Util.GraphViz
             if (_process != null)
             {
                 _process.Exited -= ProcessOnExited;
-                // Standard error is redirected, so it is read here; any text in it is raised as a
-                // DotException on the event thread.
-                string stdError = _process.StandardError.ReadToEnd();
+                // Standard error is collected while dot runs and taken here; any text in it is raised
+                // as a DotException.
+                string stdError = _stdError?.Result;
 
-                // Clearing _process makes the polling loop in RunDot leave.
                 _process = null;
 
                 if (!string.IsNullOrEmpty(stdError))
@@ -237,6 +247,16 @@ namespace RenmeNia.Util.GraphViz
         /// The running dot process
         /// </summary>
         private Process _process;
+
+        /// <summary>
+        /// Guards IsInUse
+        /// </summary>
+        private readonly object _syncRoot = new object();
+
+        /// <summary>
+        /// Standard error of the running dot process, read while it runs
+        /// </summary>
+        private Task<string> _stdError;
 
         /// <summary>
         /// Clean up the process, if necessary.
