@@ -26,7 +26,7 @@ namespace RenmeNia.Util.ICC
             AdornerLayer = AdornerLayer.GetAdornerLayer(frameworkElement);
 
             // When there is no adorner layer, the adorner is created but never shown, and Off
-            // would then throw.
+            // has nothing to remove.
             AdornerLayer?.Add(this);
 
             IsHitTestVisible = false;
@@ -38,7 +38,7 @@ namespace RenmeNia.Util.ICC
         /// </summary>
         public DragAdorner Off()
         {
-            AdornerLayer.Remove(this);
+            AdornerLayer?.Remove(this);
 
             AdornerShape = null;
             AdornedItem = null;
