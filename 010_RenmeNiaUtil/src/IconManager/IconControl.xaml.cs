@@ -24,6 +24,10 @@ public partial class IconControl : Viewbox
     
     private IconStrategy _Strategy;
 
+    private bool _SmallFallbackSized;
+    private double _WidthBeforeFallback;
+    private double _HeightBeforeFallback;
+
     public string IconName
     {
         get { return (string)GetValue(IconNameProperty); }
@@ -127,15 +131,15 @@ public partial class IconControl : Viewbox
         switch (_Strategy)
         {
             case IconStrategy.Xaml:
-                GetXamlIcon();
+                if (!GetXamlIcon()) Child = null;
                 break;
             
             case IconStrategy.Large:
-                GetLargeIcon();
+                if (!GetLargeIcon()) Child = null;
                 break;
             
             case IconStrategy.Small:
-                GetSmallIcon();
+                if (!GetSmallIcon()) Child = null;
                 break;
             
             case IconStrategy.XamlLargeSmall:
@@ -214,6 +218,12 @@ public partial class IconControl : Viewbox
     {
         if (GetLargeIcon())
         {
+            if (_SmallFallbackSized)
+            {
+                Width = _WidthBeforeFallback;
+                Height = _HeightBeforeFallback;
+                _SmallFallbackSized = false;
+            }
             return;
         }
 
@@ -221,6 +231,12 @@ public partial class IconControl : Viewbox
         {
             // A small icon used as fallback is held at 16x16, so it is not blown up to the size
             // meant for the large icon.
+            if (!_SmallFallbackSized)
+            {
+                _WidthBeforeFallback = Width;
+                _HeightBeforeFallback = Height;
+                _SmallFallbackSized = true;
+            }
             Width = 16;
             Height = 16;
             return;
