@@ -119,8 +119,8 @@ namespace RenmeNia.Util.InternalDebug
         {
             if (HandleSilentMode(header, null, text, isFatal)) {
 				if (isFatal) {
-					// A fatal message in silent mode ends the process with exit code 0.
-					Environment.Exit(0);
+					// A fatal message in silent mode ends the process with a failure exit code.
+					Environment.Exit(1);
 				} else {
 					// None tells callers that no button was pressed.
 					return MessageBoxResult.None;
