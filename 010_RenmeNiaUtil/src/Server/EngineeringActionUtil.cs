@@ -37,6 +37,8 @@ public class EngineeringActionUtil
     public ExcellenceModel Model { get; private set; }
     private string Out { get; set; } = string.Empty;
     private string Err { get; set; } = string.Empty;
+    private readonly ManualResetEventSlim _pipeReadDone = new(false);
+    private readonly ManualResetEventSlim _pipeReaderDone = new(false);
 
     #region Constructors
 
@@ -138,11 +140,12 @@ public class EngineeringActionUtil
             try
             {
                 BackgroundWorker _backgroundWorkerPipeReader = new BackgroundWorker();
-                _backgroundWorkerPipeReader.DoWork += new DoWorkEventHandler(ReaderPipe_DoWork);
+                _backgroundWorkerPipeReader.DoWork += (s, e) => { try { ReaderPipe_DoWork(s, e); } finally { _pipeReaderDone.Set(); } };
                 _backgroundWorkerPipeReader.RunWorkerAsync(null);
 
                 _process.Start();
                 _ = _process.WaitForExit(int.MaxValue);
+                _pipeReaderDone.Wait();
 
                 if (_State == EngineeringActionState.Cancel) return;
 
@@ -267,6 +270,7 @@ public class EngineeringActionUtil
                 {
                     Thread.Sleep(100);
                 }
+                if (pipeServer.IsConnected) _pipeReadDone.Wait();
                 return;
             }
             catch (ObjectDisposedException)
@@ -308,6 +312,10 @@ public class EngineeringActionUtil
         {
             Logger.ExceptionOut(erAsyncPipeCallback);
         }
+        finally
+        {
+            _pipeReadDone.Set();
+        }
     }
 
     public static Tuple<string, string> ReadPipe(PipeStream pipeServer, Process process)
@@ -330,7 +338,7 @@ public class EngineeringActionUtil
                 string line = string.Empty;
                 try
                 {
-                    if (process.HasExited) break;
+                    if (process.HasExited && sr.EndOfStream) break;
                     line = sr.ReadLine();
                 }
                 catch (IOException e)
@@ -346,11 +354,6 @@ public class EngineeringActionUtil
                 }
 
                 if (line == null) break;
-                Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-                Encoding ansi = Encoding.GetEncoding(1252);
-                var ansiBytes = ansi.GetBytes(line);
-                var utfBytes = Encoding.Convert(ansi, ansi, ansiBytes);
-                line = Encoding.UTF8.GetString(utfBytes);
                 File.AppendAllText(logFile, "Method ReadPipe " + DateTime.Now.ToLongTimeString() + " Line " + line);
                 if (line.Equals("\0"))
                 {
