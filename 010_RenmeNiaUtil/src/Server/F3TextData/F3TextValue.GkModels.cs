@@ -29,11 +29,13 @@ namespace RenmeNia.Util.Server.F3TextData {
         }
 
         /// <summary>
-        /// Two instances are equal when their value objects are equal. Casting obj to MMTextValue
-        /// throws if obj is another F3TextValue.
+        /// Two instances are equal when their value objects are equal. An MMTextValue passed as obj
+        /// is compared with the value object directly.
         /// </summary>
         public override bool Equals(object obj) {
-            return OhTextVal.Equals((MMTextValue)obj);
+            var other = obj as F3TextValue;
+            if (other != null) return OhTextVal.Equals(other.OhTextVal);
+            return OhTextVal.Equals(obj as MMTextValue);
         }
 
         public override int GetHashCode() {
