@@ -381,7 +381,7 @@ namespace RenmeNia.Util.Server.Intellisense
                     {
                         string physTypeName = teElement.StrName;
                         if (nSetDuplD.Contains(teElement.StrName))
-                            physTypeName = Node.GetDisplayText(teElement.StrName, teElement.ValNamespace.StrNamespace);
+                            physTypeName = GetNSName(teElement);
 
                             if (this.DictionaryDisplayText2Template.ContainsKey(physTypeName))
                                 break; // umgehen von innovatorDuplikaten, da Connection massig Templates enthält, die doppelt refferieren...
@@ -417,6 +417,8 @@ namespace RenmeNia.Util.Server.Intellisense
         static string GetNSName(ARG_TypeElement argTypeElement)
         {
             string tName = argTypeElement.StrName;
+            if (argTypeElement.ValNamespace == null)
+                return tName;
             string ns = argTypeElement.ValNamespace.StrNamespace;
             return Node.GetDisplayText(tName, ns);
         }
