@@ -5,6 +5,7 @@ using System.Xml;
 using RenmeNia.Core.Services;
 using RenmeNia.Util;
 using RenmeNia.Util.GraphViz;
+using RenmeNia.Util.Server.Intellisense;
 using RenmeNia.Util.UndoRedo.RakHistory;
 using RenmeNia.Util.Url;
 using Xunit;
@@ -86,6 +87,16 @@ namespace RenmeNia.Util.Tests
             Assert.True(history.Redo());
             Assert.Equal("two", state);
             Assert.False(history.Redo());
+        }
+
+        [Fact]
+        public void TypeNameBeingTypedMatchesWithoutItsClosingBracket()
+        {
+            var node = new Node("Foo", null) { Namespace = "Ns", Type = "Cls" };
+
+            Assert.True(node.Matches("Foo(Ns"));
+            Assert.True(node.Matches("Foo{Cls"));
+            Assert.False(node.Matches("Bar{Cls"));
         }
 
         // "dot -Tdot" output: one attribute a line; the comment holds the element id

@@ -111,7 +111,7 @@ namespace RenmeNia.Util.Server.Intellisense
 
         /// <summary>
         /// The reverse of GetDisplayText. A '(' without a closing ')', or a '{' without a closing
-        /// '}', passes -1 to Substring and throws.
+        /// '}', takes the rest of the text as that part.
         /// </summary>
         static void SplitDisplayText(string displayText, out string name,
             out string nameSpace, out string type)
@@ -125,8 +125,10 @@ namespace RenmeNia.Util.Server.Intellisense
                 name = displayText.Substring(0, pos);
                 displayText = displayText.Substring(pos + 1);
                 pos = displayText.IndexOf(')');
+                if (pos < 0)
+                    pos = displayText.Length;
                 nameSpace = displayText.Substring(0, pos);
-                displayText = displayText.Substring(pos + 1);
+                displayText = displayText.Substring(Math.Min(pos + 1, displayText.Length));
             }
             pos = displayText.IndexOf('{');
             if (pos >= 0)
@@ -139,6 +141,8 @@ namespace RenmeNia.Util.Server.Intellisense
                 }
                 displayText = displayText.Substring(pos + 1);
                 pos = displayText.IndexOf('}');
+                if (pos < 0)
+                    pos = displayText.Length;
                 type = displayText.Substring(0, pos);
             }
             if (name == null)
@@ -188,6 +192,8 @@ namespace RenmeNia.Util.Server.Intellisense
                 name = canonicalName.Substring(0, pos);
                 canonicalName = canonicalName.Substring(pos + 1);
                 pos = canonicalName.IndexOf('}');
+                if (pos < 0)
+                    pos = canonicalName.Length;
                 type = canonicalName.Substring(0, pos);
             }
             else
