@@ -96,16 +96,16 @@ namespace RenmeNia.Util.Server
         private static double sAdjustHorizontalPosition(double left, double width)
         {
             // A position left of the virtual screen snaps to its left edge. One that overflows the
-            // width is shifted back so the window ends at the width limit.
+            // right edge is shifted back so the window ends at the right edge.
             if (left < SystemParameters.VirtualScreenLeft)
             {
                 return SystemParameters.VirtualScreenLeft;
             }
             else
             {
-                if (left + width > SystemParameters.VirtualScreenWidth)
+                if (left + width > SystemParameters.VirtualScreenLeft + SystemParameters.VirtualScreenWidth)
                 {
-                    return SystemParameters.VirtualScreenWidth - width;
+                    return SystemParameters.VirtualScreenLeft + SystemParameters.VirtualScreenWidth - width;
                 }
                 else
                 {
@@ -122,9 +122,9 @@ namespace RenmeNia.Util.Server
             }
             else
             {
-                if (top + height > SystemParameters.VirtualScreenHeight)
+                if (top + height > SystemParameters.VirtualScreenTop + SystemParameters.VirtualScreenHeight)
                 {
-                    return SystemParameters.VirtualScreenHeight - height;
+                    return SystemParameters.VirtualScreenTop + SystemParameters.VirtualScreenHeight - height;
                 }
                 else
                 {
