@@ -2218,8 +2218,7 @@ public class AgentService
         MouseCursor.UnregisterUntimedBusyObject(untimedMouse);
 
         // On a timeout, the message text from NlsErr goes into ErrorMsg and the log. The caller
-        // then receives a TimeoutException without that text, which ThrowException wraps as "host:
-        // message".
+        // then receives a TimeoutException without that text, prefixed as "host: message".
         if (thread.IsAlive)
         {
             var timeText = NlsErr.TimeoutExceptionText;
@@ -2227,10 +2226,9 @@ public class AgentService
             LastFailedRequestDuration = TimeDiff.MilliSeconds(startTime);
             var ex = new TimeoutException(timeText);
             SetError(startTime, traceText, ex);
-            // The TimeoutException raised here is converted by ThrowException into a plain
-            // Exception. Callers that catch TimeoutException therefore do not receive it from this
-            // path.
-            ThrowException(new TimeoutException());
+            // The TimeoutException raised here keeps its type, so callers that catch
+            // TimeoutException receive it from this path.
+            throw new TimeoutException($"{HostName}: {new TimeoutException().Message}");
         }
         else
         {
