@@ -199,7 +199,7 @@ namespace RenmeNia.Util.Services
                 } catch(Exception ex) { exception = SetError(startTime, traceText, ex);  }
             });
 
-            ExecuteWithTimeout(startTime, traceText, thread);
+            ExecuteWithTimeout(startTime, traceText, thread, timeout);
 
             // The worker's exception is thrown again here on the caller's thread.
             if(exception != null) { ThrowException(exception);  }
@@ -225,7 +225,7 @@ namespace RenmeNia.Util.Services
                 catch(Exception ex) { exception = SetError(startTime, traceText, ex);  }
             });
 
-            ExecuteWithTimeout(startTime, traceText, thread);
+            ExecuteWithTimeout(startTime, traceText, thread, timeout);
 
             if(exception != null) { ThrowException(exception);  }
             Trace(startTime, traceText, $"{result.Length} Bytes");
@@ -250,7 +250,7 @@ namespace RenmeNia.Util.Services
                 catch(Exception ex) { exception = SetError(startTime, traceText, ex);  }
             });
 
-            ExecuteWithTimeout(startTime, traceText, thread);
+            ExecuteWithTimeout(startTime, traceText, thread, timeout);
 
             if(exception != null) { ThrowException(exception);  }
             Trace(startTime, traceText, $"{result.Length} Bytes");
@@ -644,11 +644,16 @@ namespace RenmeNia.Util.Services
         /// </summary>
         private void ExecuteWithTimeout(Int64 startTime, string traceText, Thread thread)
         {
+            ExecuteWithTimeout(startTime, traceText, thread, HubTimeout);
+        }
+
+        private void ExecuteWithTimeout(Int64 startTime, string traceText, Thread thread, int joinTimeout)
+        {
             thread.IsBackground = true;
             thread.Start();
-            // Only this wait is bounded by HubTimeout. The timeout argument of the Get* methods
-            // goes to the client call itself.
-            thread.Join(HubTimeout);
+            // This wait is bounded by HubTimeout, or by the timeout argument of the Get* methods,
+            // which also goes to the client call itself.
+            thread.Join(joinTimeout);
 
             if(thread.IsAlive)
             {
