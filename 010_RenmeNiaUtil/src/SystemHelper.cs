@@ -140,7 +140,7 @@ namespace RenmeNia.Util
       string startArgs = "";
       // A quoted program path may contain spaces, so everything after its closing quote becomes
       // the arguments. For "\"C:\\a b\\x.exe\" /p f" this gives cmd C:\a b\x.exe and startArgs "/p
-      // f". An unquoted command is passed whole, with empty arguments.
+      // f". An unquoted command is split at its first space into program and arguments.
       if (cmd[0] == '"')
       {
         int end = cmd.IndexOf("\"", 1, 
@@ -155,6 +155,15 @@ namespace RenmeNia.Util
           startArgs = cmd.Substring(end + 1).Trim();
         }
         cmd = cmd.Substring(1, end-1);
+      }
+      else
+      {
+        int space = cmd.IndexOf(' ');
+        if (space > 0)
+        {
+          startArgs = cmd.Substring(space + 1).Trim();
+          cmd = cmd.Substring(0, space);
+        }
       }
       start(cmd, startArgs);
     }
