@@ -78,8 +78,7 @@ namespace RenmeNia.Util.Translation
         public bool CanTranslate(string sourceLang, string targetLang)
         {
             // Short codes "en" and "pt" are mapped to a regional variant before the check.
-            // TranslateTextList maps them the same way but compares case-sensitively, so "EN"
-            // passes here yet fails there.
+            // TranslateTextList maps them the same way.
             if (string.Equals(targetLang.ToLower(), "en"))
                 targetLang = "en-US";
             else if (string.Equals(targetLang.ToLower(), "pt"))
@@ -212,9 +211,9 @@ namespace RenmeNia.Util.Translation
             if (textList.Count == 0)
                 return new List<string>();
 
-            if (string.Equals(targetLang, "en"))
+            if (string.Equals(targetLang.ToLower(), "en"))
                 targetLang = "en-US";
-            else if (string.Equals(targetLang, "pt"))
+            else if (string.Equals(targetLang.ToLower(), "pt"))
                 targetLang = "pt-PT";
 
             CheckSourceLanguage(sourceLang);
