@@ -54,7 +54,7 @@ namespace RenmeNia.Util.Windows
                 if (_timedObjects.TryGetValue(timedObject, out var timer))
                     timer.Stop();
                 //
-                timer = new DispatcherTimer()
+                timer = new DispatcherTimer(DispatcherPriority.Background, Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher)
                 {
                     Interval = TimeSpan.FromMilliseconds(removeTimeSpan * 1000),
                     Tag = timedObject
