@@ -122,10 +122,12 @@ namespace RenmeNia.Util.XpsToSvg
 			{
 				using (Stream imgStream = xImage.GetStream())
 				{
-					// A single Read may return fewer bytes than asked for, and lengths above
-					// int.MaxValue do not fit the cast.
+					// A single Read may return fewer bytes than asked for, so reads repeat until
+					// the buffer is full; lengths above int.MaxValue do not fit the array.
 					byte[] bytes = new byte[imgStream.Length];
-					imgStream.Read(bytes, 0, (int)imgStream.Length);
+					int read = 0, n;
+					while (read < bytes.Length && (n = imgStream.Read(bytes, read, bytes.Length - read)) > 0)
+						read += n;
 					string dataString = Convert.ToBase64String(bytes);
 					ret.Add(xImage.Uri.ToString(), dataString);
 				}
