@@ -203,7 +203,7 @@ namespace RenmeNia.Util.XpsToSvg
 						{
 							// Points are separated by spaces, with X and Y joined by a comma
 							// inside each point.
-							var points = childEl.GetAttribute("Points").Split(' ');
+							var points = childEl.GetAttribute("Points").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 							PointCollection pc = new PointCollection();
 							foreach (var point in points)
 							{
