@@ -85,12 +85,14 @@ namespace RenmeNia.Util.XpsToSvg
 
         private Size Start(bool isPluginExport)
         {
+            XpsDocument doc = null;
+            TextWriter tw = null;
             try
             {
                 var result = Size.Empty;
                 //
-                XpsDocument doc = new XpsDocument(_xpsPath, FileAccess.Read);
-                TextWriter tw = new StreamWriter(_svgPath, false, Encoding.GetEncoding("utf-8"));
+                doc = new XpsDocument(_xpsPath, FileAccess.Read);
+                tw = new StreamWriter(_svgPath, false, Encoding.GetEncoding("utf-8"));
                 //
                 var seqRdr = doc.FixedDocumentSequenceReader;
                 // Only the first document and a single-page document are accepted. A page count
@@ -167,8 +169,8 @@ namespace RenmeNia.Util.XpsToSvg
                 p.Free();
                 //
                 var s = sb.ToString();
-                // The writer and document are closed only on the success path. The early returns
-                // and exceptions above leave both open.
+                // The writer and document are closed here on the success path. The early returns
+                // and exceptions above are closed in the finally block.
                 tw.Write(s);
                 tw.Close();
                 doc.Close();
@@ -179,6 +181,11 @@ namespace RenmeNia.Util.XpsToSvg
             {
                 Logger.ExceptionOut(NlsErr.Xps2SvgError, ex, false);
                 return Size.Empty;
+            }
+            finally
+            {
+                tw?.Close();
+                doc?.Close();
             }
         }
 
