@@ -410,7 +410,7 @@ namespace RenmeNia.Windows.Controls.ExtListView
             string rowEnd = Environment.NewLine;
 
             string dataEntryStart = "";
-            string dataEntryEnd = "\t";
+            string dataEntryEnd = "";
             string emptyCell = "\t";
 
             return this.export(prolog, epilog, dataSeparator, rowStart, rowEnd, dataEntryStart, dataEntryEnd, emptyCell);
@@ -436,6 +436,11 @@ namespace RenmeNia.Windows.Controls.ExtListView
                 {
                     sb.Append(dataEntryStart + col.Header + dataEntryEnd + dataSeparator);
                     ValueHelper m = getMemberNameByHeader(col.Header);
+                    if (m == null)
+                    {
+                        headerOrder.Add(null);
+                        continue;
+                    }
                     string name = m.HeaderValue;
                     headerOrder.Add(name);
                     nameLookup.Add(name, m);
@@ -447,6 +452,11 @@ namespace RenmeNia.Windows.Controls.ExtListView
                 foreach (GridViewColumn col in this.Columns)
                 {
                     ValueHelper m = getMemberName(col);
+                    if (m == null)
+                    {
+                        headerOrder.Add(null);
+                        continue;
+                    }
                     string name = m.HeaderValue;
                     headerOrder.Add(name);
                     nameLookup.Add(name, m);
