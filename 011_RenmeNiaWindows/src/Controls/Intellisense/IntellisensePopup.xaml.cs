@@ -170,7 +170,10 @@ namespace RenmeNia.Windows.Controls.Intellisense {
                 }catch{
                     closePopup = true;
                 }
-                return closePopup;
+                if(closePopup) {
+                    Close();
+                }
+                return false;
             
             case Key.Escape:
                 Close();
