@@ -59,7 +59,7 @@ namespace RenmeNia.Windows.Controls.Ribbon
       set
       {
         SetValue(IsPreviewEnabledProperty, value);
-        colorPreview.Visibility = value ? Visibility.Collapsed : Visibility.Visible;
+        colorPreview.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
       }
     }
 
