@@ -44,8 +44,8 @@ namespace RenmeNia.Windows.Controls.RichText {
 		}
 		#endregion
 		/// <summary>
-		/// Falls back to the document start when there is no paragraph or the first paragraph has
-		/// no runs.
+		/// Falls back to the document start when there is no paragraph, and to the start of the
+		/// first paragraph when it has no runs.
 		/// </summary>
 		private TextPointer GetFirstRunStart(FlowDocument doc, Paragraph[] paragraphs) {
 			if (paragraphs.Length == 0) {
@@ -53,7 +53,7 @@ namespace RenmeNia.Windows.Controls.RichText {
 			}
 			var runs = DocumentParser.GetRuns(paragraphs[0]);
 			if (runs.Count == 0) {
-				return doc.ContentStart;
+				return paragraphs[0].ContentStart;
 			}
 			return runs[0].ContentStart;
 		}
