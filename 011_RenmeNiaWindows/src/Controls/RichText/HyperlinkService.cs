@@ -543,8 +543,12 @@ namespace RenmeNia.Windows.Controls.RichText
                         img.Stretch = Stretch.UniformToFill;
                         img.PreviewMouseLeftButtonDown += Image_PreviewMouseLeftButtonDown;
                         int width = hlink.GetImageWidthFromURL();
-                        // This writes the stored width directly. A width of 0 or -1 is not mapped
-                        // to the source size here, unlike AddImageToLink.
+                        // A width of 0 is mapped to the source size, as in AddImageToLink; any
+                        // other stored width is written directly.
+                        if (width == 0)
+                        {
+                            width = img.GetSourceWidth();
+                        }
                         iGrid.Width = width;
                         iGrid.Height = img.GetHeight(width);
                         iGrid.Children.Clear();
