@@ -24,7 +24,7 @@ namespace RenmeNia.Windows.Controls.RichText {
 		/// list, so Undo then Redo returns the same configuration.
 		/// </summary>
 		internal void Undo(Table tbl) {
-			if (this.UndoStack.ContainsKey(tbl)) {
+			if (this.UndoStack.ContainsKey(tbl) && this.UndoStack[tbl].Count > 0) {
 				var cfg = this.UndoStack[tbl].Last();
 				if (cfg.Apply(tbl, true)) {
 					this.UndoStack[tbl].Remove(cfg);
@@ -40,7 +40,7 @@ namespace RenmeNia.Windows.Controls.RichText {
 		/// Mirror of Undo: applies post-action widths and moves the entry back to the undo list.
 		/// </summary>
 		internal void Redo(Table tbl) {
-			if (this.RedoStack.ContainsKey(tbl)) {
+			if (this.RedoStack.ContainsKey(tbl) && this.RedoStack[tbl].Count > 0) {
 				var cfg = this.RedoStack[tbl].Last();
 				if (cfg.Apply(tbl, false)) {
 					this.RedoStack[tbl].Remove(cfg);
