@@ -166,6 +166,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Drop
             if (e.Effects == DragDropEffects.None)
             {
                 _visualChildren.Clear();
+                _poolsFilled = false;
                 return;
             }
 
