@@ -208,7 +208,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Drop
 				StopAutoExpand();
 			}
 
-			if (IsInside(_uxFirstChild, e))
+			if (_uxFirstChild.Visibility == Visibility.Visible && IsInside(_uxFirstChild, e))
 			{
 				_uxFirstChild.Background = _isOverBrush;
 				return new TreeGridDropTargetAsChildAt(0);
