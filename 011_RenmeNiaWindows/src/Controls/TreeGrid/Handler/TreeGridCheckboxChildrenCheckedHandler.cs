@@ -649,7 +649,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
             foreach (ITreeGridNodeInternal child in node.AllChildren)
             {
                 CheckOnlyNode(child, toCheck);
-                checkNode = CheckOnlyChildren(child, toCheck) || IsChecked(child).GetValueOrDefault();
+                checkNode |= CheckOnlyChildren(child, toCheck) || IsChecked(child).GetValueOrDefault();
             }
 
             SetChildrenChecked(node, checkNode);
