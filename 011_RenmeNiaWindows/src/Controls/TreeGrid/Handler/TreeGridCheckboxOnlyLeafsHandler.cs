@@ -377,6 +377,7 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
           }
           newSyncData[(ITreeGridNodeInternal)node] = isChecked;
         }
+        savedOriginalSyncData = newSyncData;
       }
     }
 
@@ -710,8 +711,8 @@ namespace RenmeNia.Windows.Controls.TreeGrid.Handler
       foreach (ITreeGridNodeInternal child in node.AllChildren)
       {
         CheckOnlyNode(child, toCheck);
-        // Overwritten on each loop pass, so the result reflects only the last child's branch.
-        checkedNodeInBranch = CheckOnlyChildren(child, toCheck) || (IsChecked(child) ?? false);
+        // Accumulated over all children, so a checked node in any child's branch is reported.
+        checkedNodeInBranch = CheckOnlyChildren(child, toCheck) || (IsChecked(child) ?? false) || checkedNodeInBranch;
       }
       return checkedNodeInBranch;
     }
