@@ -440,6 +440,10 @@ namespace RenmeNia.Windows.Controls.TreeGrid
             this.Width = source.Width;
             this.MinWidth = source.MinWidth;
             this.MaxWidth = source.MaxWidth;
+            this.SortMemberPath = source.SortMemberPath;
+            this.CellStyle = source.CellStyle;
+            this.TooltipHandler = source.TooltipHandler;
+            this.Name = source.Name;
         }
 
         #region Methods
