@@ -517,10 +517,6 @@ namespace RenmeNia.Windows.Controls.TreeGrid
                 {
                     ITreeGridNode EraseNode = _AllChildren.Last();
                     this.AsNode.DeleteChild(EraseNode);
-                    if (this.Tree != null)
-                    {
-                        this.Tree.InternalITreeGrid.NodeRemoved(EraseNode, this);
-                    }
                 }
             }
             finally
