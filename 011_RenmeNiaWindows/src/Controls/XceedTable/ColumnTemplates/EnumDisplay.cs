@@ -28,6 +28,14 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
             return new System.Windows.Controls.Image() { Source = bmpImg, Width = 6, Height = 23 };
         }
 
+        private static bool IsIndentImage(UIElement element)
+        {
+            var img = element as System.Windows.Controls.Image;
+            return img != null && (img.Source == ParBegin1BmpImg || img.Source == ParBegin2BmpImg || img.Source == ParBeginHorzBmpImg
+                || img.Source == ParEnd1BmpImg || img.Source == ParEnd2BmpImg || img.Source == ParEndHorzBmpImg
+                || img.Source == ParVertBmpImg || img.Source == ParEmptyBmpImg);
+        }
+
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
             if (e.Property == BaseTemplate.DataProperty)
@@ -44,6 +52,9 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
             var ofs = d.Item1;
             var vertPar = d.Item2;
             var horzImgState = d.Item3;
+
+            while (children.Count > 0 && IsIndentImage(children[0]))
+                children.RemoveAt(0);
 
             // sign of horzImgState indicates whether it is the start or end of a horizontal paragraph 
             var startHorzPar = horzImgState > 0 ? horzImgState : 0;
