@@ -122,7 +122,7 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
         {
             if (!ComboBoxCtrl.IsReadOnly) return;
             if (ComboBoxCtrl.SelectedItem != null)
-                if (ComboBoxCtrl.SelectedItem.ToString() != Value.ToString())
+                if (Value == null || ComboBoxCtrl.SelectedItem.ToString() != Value.ToString())
                     Value = ComboBoxCtrl.SelectedItem.ToString();
         }
 
@@ -140,7 +140,7 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
                         SingleValueCtrl.Visibility = System.Windows.Visibility.Hidden;
                     }
                     ;
-                    ComboBoxCtrl.Text = Value.ToString();
+                    ComboBoxCtrl.Text = Value == null ? "" : Value.ToString();
                 }
                 else
                 {
