@@ -79,7 +79,7 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
                             if (value != null && value.StartsWith("<FlowDocument"))
                                 if (value.EndsWith("</FlowDocument>") || value.EndsWith("/>"))
                                 { // only parse complete flow document XML structures
-                                    var flowDoc = (System.Windows.Documents.FlowDocument)XamlReader.Parse(value);
+                                    var flowDoc = (System.Windows.Documents.FlowDocument)ParseDocumentXaml(value);
                                     EditCtrl.Document = flowDoc;
                                     DocumentParser.ParseFlowDocument(flowDoc, UpdateHyperlinksTravCb, null);
                                 }
@@ -90,6 +90,37 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
                     Logger.ExceptionOut(ex);
                 }
             }
+        }
+
+        /// <summary>
+        /// Element types a stored document may hold besides text elements and brushes: text
+        /// decorations, the grid and picture of an image link, and x:Null.
+        /// </summary>
+        private static readonly HashSet<Type> DocumentContentTypes = new HashSet<Type>
+        {
+            typeof(TextDecoration), typeof(TextDecorationCollection), typeof(Grid), typeof(Image), typeof(NullExtension)
+        };
+
+        /// <summary>
+        /// Parses the cell text as before, once a first pass has found no element of any other
+        /// type, so the text cannot create arbitrary objects.
+        /// </summary>
+        private static object ParseDocumentXaml(string xaml)
+        {
+            using (var reader = new System.Xaml.XamlXmlReader(System.Xml.XmlReader.Create(new System.IO.StringReader(xaml)), XamlReader.GetWpfSchemaContext()))
+            {
+                while (reader.Read())
+                {
+                    if (reader.NodeType == System.Xaml.XamlNodeType.StartObject)
+                    {
+                        var type = reader.Type.UnderlyingType;
+                        if (type == null || !(type.IsPrimitive || type == typeof(string) || DocumentContentTypes.Contains(type)
+                            || type.Namespace == "System.Windows.Documents" || type.Namespace == "System.Windows.Media"))
+                            throw new InvalidOperationException("Unsupported element in document content.");
+                    }
+                }
+            }
+            return XamlReader.Parse(xaml);
         }
 
         protected void UpdateHyperlinksTravCb(TextElement el, object unused)
