@@ -47,7 +47,8 @@ namespace RenmeNia.Windows.Controls.XceedTable.ColumnTemplates
         {
             // Values set before Loaded come from OnPropertyChanged itself and are not written
             // back.
-            if (IsLoaded) Value = EditCtrl.Text;
+            // The shortened text of a read-only multi-line value is never written back either.
+            if (IsLoaded && !EditCtrl.IsReadOnly) Value = EditCtrl.Text;
             if (TextChanged != null) TextChanged(sender, e);
         }
 
