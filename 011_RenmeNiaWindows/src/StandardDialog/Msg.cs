@@ -53,11 +53,11 @@ namespace RenmeNia.Windows.StandardDialog
       TaskDialogIcon icon,
       bool isFatal)
     {
-      // In silent mode no dialog is shown; a fatal message ends the process with exit code 0.
+      // In silent mode no dialog is shown; a fatal message ends the process with exit code 1.
       if (ExtMessageBox.HandleSilentMode(header, title, content, isFatal))
       {
         if (isFatal)
-          Environment.Exit(0);
+          Environment.Exit(1);
         return (TaskDialogResult) null;
       }
       if (Msg.DontShowMessages)
