@@ -40,6 +40,29 @@ namespace RenmeNia.Windows.Tests
             Assert.Equal("a=1 b=\"x y\"", vm.ParamString);
         }
 
+        [Theory]
+        [InlineData("a=b=c d=1")]
+        [InlineData("-i \"D:\\my files\\x.cpp\"")]
+        [InlineData("-o \"a=1 x\"", "-o a=1 x")]
+        public void EveryTokenReachesTheTableAndTheText(string text, string expected = null)
+        {
+            var vm = new ParamTableDialogViewModel { ParamString = text };
+
+            Assert.Equal(expected ?? text, vm.ParamString);
+        }
+
+        [Fact]
+        public void TypedTextSurvivesABindingThatReadsItBack()
+        {
+            var vm = new ParamTableDialogViewModel { ParamString = "a=1" };
+            vm.PropertyChanged += (s, e) => Assert.NotNull(vm.ParamString);
+
+            vm.ParamString = "a=2 b=3";
+
+            Assert.Equal("a=2 b=3", vm.ParamString);
+            Assert.Equal(new[] { "|a|=|2", "|b|=|3" }, Rows(vm));
+        }
+
         [Fact]
         public void SwitchingToTheTableTabParsesTheText()
         {

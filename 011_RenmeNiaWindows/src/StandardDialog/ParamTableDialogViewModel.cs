@@ -26,9 +26,9 @@ namespace RenmeNia.Windows.StandardDialog
                 // again from the getter.
                 if (_paramString == value) return;
                 _paramString = value;
-                OnPropertyChanged("ParamString");
                 // A new string rebuilds the table, so the two views stay in step.
                 UpdateTableView();
+                OnPropertyChanged("ParamString");
             }
         }
 
@@ -163,7 +163,8 @@ namespace RenmeNia.Windows.StandardDialog
                                     }
                                     else
                                     {
-                                        strValue = tempStr;
+                                        strArgument = tempStr;
+                                        strValue = " ";
                                     }
                                 }
                                 else
@@ -218,6 +219,7 @@ namespace RenmeNia.Windows.StandardDialog
                             else
                             {
                                 strArgument = tempStr;
+                                _lastParam.Argument = strArgument;
                                 strValue = "";
                             }
                         }
@@ -258,10 +260,10 @@ namespace RenmeNia.Windows.StandardDialog
                     }
 
                     //20121012edit
-                    var tempStrArray = tempStr.Split('=');
+                    var tempStrArray = tempStr.Split(new char[] { '=' }, 2);
                     _lastParam.Argument = tempStrArray[0];
-                    // A token with more than one "=", such as a=b=c, keeps only "a" and drops the
-                    // value.
+                    // A token with more than one "=", such as a=b=c, splits at the first one,
+                    // giving argument "a" and value "b=c".
                     if (tempStrArray.Count() == 2)
                     {
                         _lastParam.SelectedOperator = "=";
@@ -292,7 +294,9 @@ namespace RenmeNia.Windows.StandardDialog
                 // 2014-05-15 add
                 if (pm.Argument != null && pm.Argument.Trim() != "")
                 {
-                    result += pm.Argument.Trim();
+                    // An argument that contains a space, such as a quoted path, is quoted again,
+                    // so parsing the string gives back the same row.
+                    result += pm.Argument.Trim().Contains(" ") ? "\"" + pm.Argument.Trim() + "\"" : pm.Argument.Trim();
                     // A value is written only when an operator is set, so a value without an
                     // operator is hidden.
                     if (pm.Value != null && pm.Value.Trim() != "" && !string.IsNullOrEmpty(pm.SelectedOperator))    //在括号内判断是否为空时，同时对是否对SelectedOperator进行检查。这样的话，即使有value但没有operator的时候，暂不显示。
