@@ -251,7 +251,10 @@ namespace SOLNONEX.Office.ApplicationController.Classes
                         
                         using (Stream stream = assem.GetManifestResourceStream(strKey))
                         {
-                            if (stream != null) bm = (Image.FromStream(stream) as Bitmap);
+                            if (stream != null)
+                            {
+                                using (Image img = Image.FromStream(stream)) { bm = new Bitmap(img); }
+                            }
                         }
 
                     } catch (Exception ex)
