@@ -477,6 +477,10 @@ namespace SOLNONEX.Office.ApplicationController
                     }
                 }
             }
+            else if (this.resEvent != null)
+            {
+                this.resEvent.Set();
+            }
 
             // This worker already reports not busy here. Idle is therefore signalled only when no
             // list load is running either.
