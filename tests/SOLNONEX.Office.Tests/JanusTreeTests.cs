@@ -93,5 +93,21 @@ namespace SOLNONEX.Office.Tests
             tree.ClearFilterRow();
             Assert.Equal(new[] { "A", "C" }, Shown(tree));
         }
+
+        [Fact]
+        public void TextTypedInTheFilterRowFiltersOnceHoweverOftenTheGridWasFilled()
+        {
+            var list = new NodeList();
+            list.AddTableElement(Node("A", "alpha"));
+            var tree = new JanusTree();
+            tree.FillMe(list, false);
+            tree.FillMe(list, false);
+            int filtered = 0;
+            tree.ApplyFilterStarted += (s, e) => filtered++;
+
+            // The user types in the grid's filter row.
+            tree.GridEX.Controls.OfType<System.Windows.Forms.DataGridView>().Last().Rows[0].Cells[0].Value = "al";
+            Assert.Equal(1, filtered);
+        }
     }
 }

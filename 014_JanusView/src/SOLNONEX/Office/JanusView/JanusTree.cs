@@ -253,6 +253,7 @@ namespace SOLNONEX.Office.JanusView
             GridEX.RootTable.SelfReferencingSettings.ParentDataMember = "Element.UUID";
             GridEX.RootTable.SelfReferencingSettings.ChildDataMember = "Parent.Element.UUID";
             _filterByUuidCond = new GridEXFilterCondition(GridEX.RootTable.Columns["UUID"], ConditionOperator.In, null);
+            GridEX.ApplyingFilter -= gridEX1_ApplyingFilter;
             GridEX.ApplyingFilter += gridEX1_ApplyingFilter;
         }
 
