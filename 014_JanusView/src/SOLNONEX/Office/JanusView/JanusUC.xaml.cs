@@ -990,6 +990,7 @@ namespace SOLNONEX.Office.JanusView
                 row.BeginEdit();
                 row.EndEdit();
             }
+            if (row == null) return;
             TableElementNodeList bindingsSource = (this.janusUC.GridEX.DataSource as BindingSource).DataSource as TableElementNodeList;
             (bindingsSource as BindingList<ITableElementNode>).ResetItem(bindingsSource.IndexOf(row.DataRow as ITableElementNode)); 
         }
