@@ -101,13 +101,12 @@ namespace SOLNONEX.Office.Shared.ApplicationLog
 
 	        if (ex.InnerException != null)
 			{
-				// Inner text is concatenated into the format string, so braces in it make
-				// String.Format throw.
-				Trace(String.Format("Add-In Error - TaskPane: in UserControl {0}: " + ex.InnerException.Message, userControl), true);
+				// Inner text is passed as a format argument, so braces in it are kept as text.
+				Trace(String.Format("Add-In Error - TaskPane: in UserControl {0}: {1}", userControl, ex.InnerException.Message), true);
 			}
 			else
 			{
-				Trace(String.Format("Add-In Error - TaskPane: in UserControl {0}: " + ex.Message, userControl), true);
+				Trace(String.Format("Add-In Error - TaskPane: in UserControl {0}: {1}", userControl, ex.Message), true);
 			}
         }
 
