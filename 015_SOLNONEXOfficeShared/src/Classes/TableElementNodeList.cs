@@ -325,10 +325,14 @@ namespace SOLNONEX.Office.Shared.Classes
 		{
 			try
 			{
-				// Out-of-range indexes throw inside the try and return false. After RemoveAt,
+				// Out-of-range indexes return false before the list is changed. After RemoveAt,
 				// indexAt counts positions in the shortened list. The dictionary is unchanged
 				// because the UUID stays the same.
 				ITableElementNode draggedTableElementNode = this.ElementAt(indexFrom);
+				if (indexAt < 0 || indexAt >= Count)
+				{
+					return false;
+				}
 				RemoveAt(indexFrom);
 				InsertItem(indexAt, draggedTableElementNode);
 				return true;
