@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Microsoft.Office.Core;
 using SOLNONEX.Office.Shared.Classes;
 using SOLNONEX.Office.Shared.Controls.Synchronization;
+using SOLNONEX.Office.Shared.Converters;
 using SOLNONEX.Office.Shared.Enums;
 using SOLNONEX.Office.Shared.Interfaces;
 using Xunit;
@@ -112,6 +113,24 @@ namespace SOLNONEX.Office.Tests
             Assert.Same(root2, a2.Parent);
             Assert.Same(a2, b2.Parent);
             Assert.Null(root2.Parent);
+        }
+
+        [Fact]
+        public void ElementOnlyInTheDocumentIsMadeAgainFromItsRecord()
+        {
+            // Recorded before its stereotype had an ID field, with a name XML has to escape.
+            var model = new Model("Reqs", ModelType.Inox, "Main");
+            var parts = new CustomXMLParts();
+            var stereotype = new Stereotype { Name = "Requirement", Uuid = "S" };
+            stereotype.Cells.Add("name", new TableCell("Name", null, "Info", TYPE.String, null, false, "name") { Identifier = "name" });
+            var element = new TableElement { UUID = X };
+            element.Cells.Add("name", new TableCell("Name", "R&D <draft>", "Info", TYPE.String, element, false, "name") { Identifier = "name" });
+            DocumentStatusRecorder.AddElementInDocumentToXml(new TableElementNode(element, null, true, stereotype), model, parts);
+            stereotype.Cells.Add("id", new TableCell("ID", null, "Info", TYPE.String, null, false, "id") { Identifier = KVattrToString.ReqId });
+
+            var data = DocumentStatusRecorder.GetElementDataFromXml(stereotype, X, model, parts);
+            var node = DocumentStatusRecorder.CreateNewTableElementNodeOnlyInDocument("S", data, new List<IStereotype> { stereotype }, model);
+            Assert.Equal("R&D <draft>", node.Element.GetValue("name"));
         }
 
         [Fact]

@@ -884,7 +884,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 
 			if(element.CellExists(KVattrToString.ReqId)) {
 				var reqId = element.GetCell(KVattrToString.ReqId);
-				reqId.Value = data[reqId.UUID];
+				if (data.ContainsKey(reqId.UUID)) { reqId.Value = data[reqId.UUID]; }
 			}
 
 			element.Model = model;
@@ -958,7 +958,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 			var toAdd = "<?xml version=\"1.0\" encoding=\"utf-8\" ?><" + elementParentTag + " xmlns=\"http://schemas.microsoft.com/vsto/samples\"><Cells>";
 			foreach (var itmToWrite in valuesToWrite) {
 				var xmlName = itmToWrite.Key;
-				var xmlValue = itmToWrite.Value;
+				var xmlValue = System.Security.SecurityElement.Escape(itmToWrite.Value);
 				toAdd += "<" + xmlName + ">" + xmlValue + "</" + xmlName + ">";
 			}
 			toAdd += "</Cells></" + elementParentTag + ">";
