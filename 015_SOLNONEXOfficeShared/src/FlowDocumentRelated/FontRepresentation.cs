@@ -52,6 +52,7 @@ namespace SOLNONEX.Office.Shared.FlowDocumentRelated {
             this.FontFamily = listItem.FontFamily.Source;
             this.Color = listItem.Foreground;
             this.BackgroundColor = listItem.Background;
+            this.Underline = new TextDecorationCollection();
         }
 
         public bool EqualFont(FontRepresentation other) {
