@@ -213,7 +213,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
             // FullName is overwritten on every save with the workbook's current path.
             workbookElement.SetAttribute("FullName", workbook.FullName);
 
-            foreach (Excel.Worksheet worksheet in workbook.Sheets)
+            foreach (Excel.Worksheet worksheet in workbook.Worksheets)
             {
                 if (string.IsNullOrEmpty(sheetName) || sheetName.Equals(worksheet.Name))
                 {
@@ -445,7 +445,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                 {
                     Excel.Worksheet sheet = null;
 
-                    foreach (Excel.Worksheet worksheet in workbook.Sheets)
+                    foreach (Excel.Worksheet worksheet in workbook.Worksheets)
                     {
                         if (worksheet.Name == nameOfSheet)
                         {
