@@ -38,6 +38,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Conversion
         private System.Windows.Media.Imaging.BitmapImage Conversion(System.IO.MemoryStream stream)
         {
             System.Windows.Media.Imaging.BitmapImage finalImage = new System.Windows.Media.Imaging.BitmapImage();
+            stream.Position = 0;
             finalImage.BeginInit();
             finalImage.StreamSource = stream;
             finalImage.EndInit();
