@@ -1416,6 +1416,7 @@ namespace SOLNONEX.Office.IR4E
                     {
                         Windows.WindowManager.ShowInformation(Resources.MessageMissingElement, MessageBoxButton.OK,
                             Resources.MessageSyncConflictTitle);
+                        dialogResult = MessageBoxResult.No;
                     }
                 }
                 catch (Exception ex)
