@@ -77,9 +77,9 @@ namespace SOLNONEX.Office.IR4W.Utils.WordModels
                     ITableCell newCell = (ITableCell)newElement.Element.GetCell(childControl.Tag);
                     if (newCell.Type == Shared.Enums.TYPE.RichText)
                     {
-                        if (!childControl.Range.Text.Equals(childControl.PlaceholderText.Value))
+                        if (!childControl.Range.Text.Equals(childControl.PlaceholderText?.Value))
                         {
-                            ThisAddIn.DataBindingFromWord(_session, newCell, newElement, null, childControl.PlaceholderText.Value, childControl);
+                            ThisAddIn.DataBindingFromWord(_session, newCell, newElement, null, childControl.PlaceholderText?.Value, childControl);
                         }
                     }
                 }
