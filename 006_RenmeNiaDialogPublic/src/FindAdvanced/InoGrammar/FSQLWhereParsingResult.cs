@@ -231,14 +231,14 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
 						// set is assignable from it; only the most general type is kept, so a view
 						// term is not emitted for both a class and its base.
 						var otherMetaClass = other as ARG_XFindSqlIntelliSenseMetaClass;
-						if (otherMetaClass != null && !ReferenceEquals(otherMetaClass, metaClass) && otherMetaClass.Vocl.IsAssignableFrom(metaClass.Vocl))
+						if (otherMetaClass != null && !ReferenceEquals(otherMetaClass, metaClass) && otherMetaClass.Vocl != metaClass.Vocl && otherMetaClass.Vocl.IsAssignableFrom(metaClass.Vocl))
 						{
 							hasBaseClass = true;
 							break;
 						}
 					}
 
-					if (!hasBaseClass && !classifiers.Contains(metaClass))
+					if (!hasBaseClass && !classifiers.Exists(c => c is ARG_XFindSqlIntelliSenseMetaClass m && m.Vocl == metaClass.Vocl))
 						classifiers.Add(metaClass);
 				}
 				else if (!classifiers.Contains(classifier))
