@@ -46,8 +46,8 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
         }
 
         /// <summary>
-        /// Non-comment tokens must alternate between non-executable and executable, starting with a
-        /// non-executable one; two of a kind in a row is a syntax error at the second. Comment
+        /// Non-comment tokens must alternate between executable and non-executable, starting with an
+        /// executable one; two of a kind in a row is a syntax error at the second. Comment
         /// tokens are skipped entirely.
         /// </summary>
         internal void UpdateErrors()
@@ -60,8 +60,8 @@ namespace RenmeNia.Dialog.Public.FindAdvanced.InoGrammar
                 if (token.TType != PreparserToken.TokenType.Comment)
                 {
                     bool eType = !(token is IExecutableToken);
-                    // isComment starts true, so an executable token first in line is rejected, as
-                    // is a non-executable one right after another non-executable one.
+                    // isComment starts true, so a non-executable token first in line is rejected, as
+                    // is a token right after another of its kind.
                     if (isComment & eType || ! isComment & !eType)
                     { SetError(NlsErr.FindAdvancedSyntaxError, token.Idx); return; }
                     isComment = eType;
