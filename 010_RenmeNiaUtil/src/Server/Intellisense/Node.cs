@@ -48,10 +48,10 @@ namespace RenmeNia.Util.Server.Intellisense
         public Node(ARG_TypeElement typeElement, bool needsNamespace, bool needsType)
         {
             var name = typeElement.StrName;
-            var nameSpace = typeElement.ValNamespace.StrNamespace;
+            var nameSpace = typeElement.ValNamespace?.StrNamespace;
             
             // attempt to hide undesirable namespace qualification for Templates
-            if(needsNamespace && name.IndexOf('<')>0)
+            if(needsNamespace && nameSpace != null && name.IndexOf('<')>0)
             {
                 var lastSepPos = nameSpace.LastIndexOf("::", StringComparison.Ordinal);
                 // A value of 0 or less means there is no separator to cut at, so a namespace that
