@@ -68,6 +68,8 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 			internal AbortDialog AbortDialog;
 			internal bool IsTerminated;
 			internal bool IsWait;
+			internal System.Threading.ManualResetEventSlim PipeRead = new System.Threading.ManualResetEventSlim();
+			internal System.Threading.ManualResetEventSlim PipeDone = new System.Threading.ManualResetEventSlim();
 
 			internal ActionInfo(ARG_MMEvalAction action)
 			{
@@ -242,11 +244,10 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 					// sequence.
 					el = ReadOutputFile(_currentActionData.OutputFilePath);
 
-					// For Java actions StdOut is filled by AsyncPipeCallback on another thread and
-					// may not have arrived yet, so this waits one more second before displaying
-					// it.
-					if (string.IsNullOrEmpty(_currentActionData.StdOut))
-						System.Threading.Thread.Sleep(1000);
+					// For Java actions StdOut is filled by AsyncPipeCallback on another thread, so
+					// this waits until the pipe has been read to its end.
+					if (!string.IsNullOrEmpty(_currentActionData.Pipe))
+						_currentActionData.PipeDone.Wait();
 
 					// The first action replaces the shown text; later ones append to it.
 					DisplayStdOutStdErr(_currentActionData.StdOut, _currentActionData.StdError, !firstRun);
@@ -327,7 +328,7 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 				if (!string.IsNullOrEmpty(_currentActionData.Pipe))
 				{
 					var backgroundWorker = new BackgroundWorker();
-					backgroundWorker.DoWork += ReadPipeDoWork;
+					backgroundWorker.DoWork += (o, a) => { try { ReadPipeDoWork(o, a); } finally { _currentActionData.PipeDone.Set(); } };
 					backgroundWorker.RunWorkerAsync();
 				}
 
@@ -461,9 +462,9 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 					pipeServerStream.BeginWaitForConnection(AsyncPipeCallback, pipeServerStream);
 					int i = 0;
 
-					// The pipe stays open until the process exits; leaving the using block then
-					// disposes it, which ends any pending wait in AsyncPipeCallback with an
-					// exception that is swallowed there.
+					// The pipe stays open until the process exits and a connected pipe has been
+					// read to its end; leaving the using block then disposes it, which ends any
+					// pending wait in AsyncPipeCallback with an exception that is swallowed there.
 					while (!_currentActionData.Process.HasExited)
 					{
 						System.Threading.Thread.Sleep(100);
@@ -473,6 +474,8 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 							File.AppendAllText(filePath, "Method ReadPipeDoWork " + DateTime.Now.ToLongTimeString()
 								+ " !currentActionData.Process.HasExited.");
 					}
+					if (pipeServerStream.IsConnected)
+						_currentActionData.PipeRead.Wait();
 				}
 				catch (ObjectDisposedException)
 				{}
@@ -506,6 +509,10 @@ namespace RenmeNia.ApplicationFramework.ModelConfiguration.EngineeringActions
 			catch (Exception e)
 			{
 				Logger.ExceptionOut(e);
+			}
+			finally
+			{
+				_currentActionData.PipeRead.Set();
 			}
 		}
 
