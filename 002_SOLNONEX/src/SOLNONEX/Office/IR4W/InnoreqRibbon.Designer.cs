@@ -3,7 +3,7 @@ namespace SOLNONEX.Office.IR4W
     using System.Collections.Generic;
 
     /// <summary>
-    /// The designer half of the ribbon that InnoreqRibbon.10.cs does not hold: its constructor,
+    /// The designer half of the ribbon that InnoreqRibbon.InitializeComponent.cs does not hold: its constructor,
     /// control fields and container.
     /// </summary>
     public partial class InnoreqRibbon
