@@ -66,7 +66,7 @@ namespace SOLNONEX.Office.IR4W
         internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonRibbonCreateTemplate;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonRibbonEditTemplate;
 
-        private partial class comp
+        private partial class UuidOrderComparer
         {
             /// <summary>
             /// The UUIDs in the order the nodes are sorted by.

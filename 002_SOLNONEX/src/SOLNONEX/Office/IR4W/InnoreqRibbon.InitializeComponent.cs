@@ -381,13 +381,13 @@ namespace SOLNONEX.Office.IR4W
         }
         #endregion Component Designer generated code
 
-        private partial class comp : IComparer<ITableElementNode>
+        private partial class UuidOrderComparer : IComparer<ITableElementNode>
         {
             /// <summary>
             /// The list is kept by reference, not copied, so later changes to it change the
             /// ordering.
             /// </summary>
-            public comp(List<string> sorted)
+            public UuidOrderComparer(List<string> sorted)
             {
                 sortedL = sorted;
             }
