@@ -69,6 +69,15 @@ namespace SOLNONEX.Office.IR4E.Tests
             sheet.Name = "Renamed" + workbook.Name;
 
             Assert.Same(managed, ExcelManagedObjects.Instance(sheet));
+
+            // Onto the name of a deleted sheet, whose objects stay registered under that name.
+            Excel.Worksheet other = workbook.Sheets.Add();
+            ExcelManagedObjects.Instance(other);
+            other.Delete();
+            ExcelManagedObjects.Instance(sheet);
+            sheet.Name = other.Name;
+
+            Assert.Same(managed, ExcelManagedObjects.Instance(sheet));
         }
 
         [Fact]
@@ -94,11 +103,13 @@ namespace SOLNONEX.Office.IR4E.Tests
             try
             {
                 sheet.Range["H12:J14"].Select();
+                Assert.Equal(14, ExcelSelection.Instance.SelectionEnd.Row);
+                Assert.Equal(10, ExcelSelection.Instance.SelectionEnd.Column);
                 sheet.Range["H12"].Select();
 
                 Assert.Equal(12, ExcelSelection.Instance.SelectionStart.Row);
                 Assert.Equal(8, ExcelSelection.Instance.SelectionStart.Column);
-                Assert.Equal(1, raised);
+                Assert.Equal(2, raised);
             }
             finally
             {

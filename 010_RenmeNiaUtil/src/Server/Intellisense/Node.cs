@@ -48,10 +48,10 @@ namespace RenmeNia.Util.Server.Intellisense
         public Node(ARG_TypeElement typeElement, bool needsNamespace, bool needsType)
         {
             var name = typeElement.StrName;
-            var nameSpace = typeElement.ValNamespace.StrNamespace;
+            var nameSpace = typeElement.ValNamespace?.StrNamespace;
             
             // attempt to hide undesirable namespace qualification for Templates
-            if(needsNamespace && name.IndexOf('<')>0)
+            if(needsNamespace && nameSpace != null && name.IndexOf('<')>0)
             {
                 var lastSepPos = nameSpace.LastIndexOf("::", StringComparison.Ordinal);
                 // A value of 0 or less means there is no separator to cut at, so a namespace that
@@ -111,7 +111,7 @@ namespace RenmeNia.Util.Server.Intellisense
 
         /// <summary>
         /// The reverse of GetDisplayText. A '(' without a closing ')', or a '{' without a closing
-        /// '}', passes -1 to Substring and throws.
+        /// '}', takes the rest of the text as that part.
         /// </summary>
         static void SplitDisplayText(string displayText, out string name,
             out string nameSpace, out string type)
@@ -125,8 +125,10 @@ namespace RenmeNia.Util.Server.Intellisense
                 name = displayText.Substring(0, pos);
                 displayText = displayText.Substring(pos + 1);
                 pos = displayText.IndexOf(')');
+                if (pos < 0)
+                    pos = displayText.Length;
                 nameSpace = displayText.Substring(0, pos);
-                displayText = displayText.Substring(pos + 1);
+                displayText = displayText.Substring(Math.Min(pos + 1, displayText.Length));
             }
             pos = displayText.IndexOf('{');
             if (pos >= 0)
@@ -139,6 +141,8 @@ namespace RenmeNia.Util.Server.Intellisense
                 }
                 displayText = displayText.Substring(pos + 1);
                 pos = displayText.IndexOf('}');
+                if (pos < 0)
+                    pos = displayText.Length;
                 type = displayText.Substring(0, pos);
             }
             if (name == null)
@@ -188,6 +192,8 @@ namespace RenmeNia.Util.Server.Intellisense
                 name = canonicalName.Substring(0, pos);
                 canonicalName = canonicalName.Substring(pos + 1);
                 pos = canonicalName.IndexOf('}');
+                if (pos < 0)
+                    pos = canonicalName.Length;
                 type = canonicalName.Substring(0, pos);
             }
             else

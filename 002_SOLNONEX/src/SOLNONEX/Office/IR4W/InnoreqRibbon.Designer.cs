@@ -3,7 +3,7 @@ namespace SOLNONEX.Office.IR4W
     using System.Collections.Generic;
 
     /// <summary>
-    /// The designer half of the ribbon that InnoreqRibbon.10.cs does not hold: its constructor,
+    /// The designer half of the ribbon that InnoreqRibbon.InitializeComponent.cs does not hold: its constructor,
     /// control fields and container.
     /// </summary>
     public partial class InnoreqRibbon
@@ -66,7 +66,7 @@ namespace SOLNONEX.Office.IR4W
         internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonRibbonCreateTemplate;
         internal Microsoft.Office.Tools.Ribbon.RibbonButton buttonRibbonEditTemplate;
 
-        private partial class comp
+        private partial class UuidOrderComparer
         {
             /// <summary>
             /// The UUIDs in the order the nodes are sorted by.

@@ -213,7 +213,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
             // FullName is overwritten on every save with the workbook's current path.
             workbookElement.SetAttribute("FullName", workbook.FullName);
 
-            foreach (Excel.Worksheet worksheet in workbook.Sheets)
+            foreach (Excel.Worksheet worksheet in workbook.Worksheets)
             {
                 if (string.IsNullOrEmpty(sheetName) || sheetName.Equals(worksheet.Name))
                 {
@@ -445,7 +445,7 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                 {
                     Excel.Worksheet sheet = null;
 
-                    foreach (Excel.Worksheet worksheet in workbook.Sheets)
+                    foreach (Excel.Worksheet worksheet in workbook.Worksheets)
                     {
                         if (worksheet.Name == nameOfSheet)
                         {
@@ -458,9 +458,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Data
                         WindowManager.ShowError(
                             string.Format(Resources.ExcelSheetNotFound, nameOfSheet),
                             MessageBoxButton.OK, Resources.MessageTitleLoading);
-                        // A missing sheet ends the whole load, not just this sheet. Sheets that
-                        // come after it in the saved state are not rebuilt.
-                        return;
+                        // A missing sheet is skipped. Sheets that come after it in the saved
+                        // state are still rebuilt.
+                        continue;
                     }
 
                     // Both collections are emptied before rebuilding, so links left from an
