@@ -764,7 +764,7 @@ namespace SOLNONEX.Office.IR4W
 
                 // Selected text, other than a control's placeholder, becomes the name. The
                 // selection itself is then removed from the document.
-                if (insertionRange != null && insertionRange.Text != null && ((insertionRange.ParentContentControl == null && insertionRange.ContentControls.Count == 0) || (insertionRange.ParentContentControl != null && !(insertionRange.Text.Equals(insertionRange.ParentContentControl.PlaceholderText.Value)))))
+                if (insertionRange != null && insertionRange.Text != null && ((insertionRange.ParentContentControl == null && insertionRange.ContentControls.Count == 0) || (insertionRange.ParentContentControl != null && !(insertionRange.Text.Equals(insertionRange.ParentContentControl.PlaceholderText?.Value)))))
                 {
                   
                     //Read the name of the requirement from the range and clear it if the UseTextAsName option is select

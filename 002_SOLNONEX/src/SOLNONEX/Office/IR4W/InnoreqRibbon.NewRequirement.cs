@@ -439,7 +439,7 @@ namespace SOLNONEX.Office.IR4W
                         {
                             // Placeholder text is not copied, so untouched fields stay empty in
                             // the new element.
-                            if (elementNode.Element.CellExists(cc.Tag) && !cc.Range.Text.Equals(cc.PlaceholderText.Value))
+                            if (elementNode.Element.CellExists(cc.Tag) && !cc.Range.Text.Equals(cc.PlaceholderText?.Value))
                             {
                                 elementNode.Element.GetCell(cc.Tag).Value = cc.Range.Text;
                             }
@@ -451,7 +451,7 @@ namespace SOLNONEX.Office.IR4W
                             {
                                 buildingBlockCategory = cc.Tag;
                             }
-                            if (elementNode.Element.CellExists(buildingBlockCategory) && !cc.Range.Text.Equals(cc.PlaceholderText.Value))
+                            if (elementNode.Element.CellExists(buildingBlockCategory) && !cc.Range.Text.Equals(cc.PlaceholderText?.Value))
                             {
                                 elementNode.Element.GetCell(buildingBlockCategory).Value = flowDocumentString;
                             }
@@ -642,7 +642,7 @@ namespace SOLNONEX.Office.IR4W
                     
                     if (innerContentControl.Type != WdContentControlType.wdContentControlBuildingBlockGallery)
                     {
-                        if (elementNode.Element.CellExists(innerContentControl.Tag) && !innerContentControl.Range.Text.Equals(innerContentControl.PlaceholderText.Value))
+                        if (elementNode.Element.CellExists(innerContentControl.Tag) && !innerContentControl.Range.Text.Equals(innerContentControl.PlaceholderText?.Value))
                         {
                             elementNode.Element.GetCell(innerContentControl.Tag).Value = innerContentControl.Range.Text;
                         }
@@ -653,7 +653,7 @@ namespace SOLNONEX.Office.IR4W
                         string flowIdentifier = null;
                         if (KnownType.IsFlowFieldIdentifier(innerContentControl.Tag, elementNode.Element, out flowIdentifier))
                         {
-                            if (!string.IsNullOrEmpty(flowIdentifier) && !innerContentControl.Range.Text.Equals(innerContentControl.PlaceholderText.Value))
+                            if (!string.IsNullOrEmpty(flowIdentifier) && !innerContentControl.Range.Text.Equals(innerContentControl.PlaceholderText?.Value))
                             {
                                 ConvertDocumentUtil doc = new ConvertDocumentUtil();
                                 string flowValue = innerContentControl.Range.Text;
