@@ -309,7 +309,8 @@ namespace SOLNONEX.Office.Editor
             //change items values
             foreach (PropertyEdit item in properties.Items)
             {
-                if (msg.Equals("Left"))
+                // A read-only row always takes the server value, as in the row's own handler.
+                if (msg.Equals("Left") && !item.IsReadOnly)
                 {
                     item.Selected = SelectedValueColumn.First;
                 }
