@@ -1377,7 +1377,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
 
         private void RefreshStereotypeList(PlugInClone session, IModel model)
         {
-            if(session.ApplicationController.WorkersIdle)
+            if(!session.ApplicationController.WorkersIdle)
                 return;
             session.ApplicationController.LoadIStereotypeList(model);
         }
@@ -2779,6 +2779,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
         {
             string dir, file;
             var path = GetSettingsFilePath(out dir, out file);
+            FileStream stream = null;
             try
             {
                 var login = new List<LogInDataInSettings>();
@@ -2786,7 +2787,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
                 {
                     if (File.Exists(path))
                     {
-                        var stream = File.OpenRead(path);
+                        stream = File.OpenRead(path);
                         if (stream.Length != 0)
                         {
                             var binaryFormatter = new BinaryFormatter();
@@ -2802,6 +2803,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
             catch (Exception ex)
             {
                 ApplicationLogManager.AddInError_TaskPane("Login data loading", ex);
+                stream?.Close();
                 File.Delete(path);
             }
 
@@ -2812,13 +2814,14 @@ namespace SOLNONEX.Office.IR4W.UserControls
         {
             string dir, file;
             var path = GetSettingsFilePath(out dir, out file);
+            FileStream stream = null;
             try
             {
                 if (Directory.Exists(dir))
                 {
                     if (File.Exists(path))
                     {
-                        var stream = File.OpenRead(path);
+                        stream = File.OpenRead(path);
                         var binaryFormatter = new BinaryFormatter();
                         var logins = new List<LogInDataInSettings>();
                         if (stream.Length > 0)
@@ -2845,6 +2848,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
             catch (Exception ex)
             {
                 ApplicationLogManager.AddInError_TaskPane("Login data removal", ex);
+                stream?.Close();
                 File.Delete(path);
             }
         }
@@ -2853,6 +2857,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
         {
             string dir, file;
             var path = GetSettingsFilePath(out dir, out file);
+            FileStream stream = null, outputstream = null;
             try
             {
                 // Create directory if not existing mostly for initial creation of settings
@@ -2860,7 +2865,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
                 {
                     if (File.Exists(path))
                     {
-                        var stream = File.OpenRead(path);
+                        stream = File.OpenRead(path);
                         var binaryFormatter = new BinaryFormatter();
                         var logins = new List<LogInDataInSettings>();
                         if (stream.Length > 0)
@@ -2869,13 +2874,13 @@ namespace SOLNONEX.Office.IR4W.UserControls
                             var existing = logins.Where(o => {
                                 if(o.Host == null || o.Host.ToUpper().Equals(login.Host.ToUpper()))
                                 {
-                                   if(o.ModelName.Equals(login.ModelName) && o.Port == login.Port && o.ModelType == login.ModelType)
+                                   if(o.ModelName == login.ModelName && o.Port == login.Port && o.ModelType == login.ModelType)
                                    {
-                                        return (o.RepositoryName.Contains(Path.DirectorySeparatorChar)
+                                        return (o.RepositoryName?.Contains(Path.DirectorySeparatorChar) == true
                                                ?
                                                    o.RepositoryName.Substring(
                                                        o.RepositoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1)
-                                               : o.RepositoryName).Equals(login.RepositoryName);
+                                               : o.RepositoryName) == login.RepositoryName;
                                    }    
                                 }
                                 return false;
@@ -2904,7 +2909,7 @@ namespace SOLNONEX.Office.IR4W.UserControls
                     File.Create(path).Close();
                 }
 
-                var outputstream = File.OpenWrite(path);
+                outputstream = File.OpenWrite(path);
                 var fileStream = new BinaryFormatter();
                 var data = new List<LogInDataInSettings>() { login };
                 fileStream.Serialize(outputstream, data);
@@ -2915,6 +2920,8 @@ namespace SOLNONEX.Office.IR4W.UserControls
             catch (Exception ex)
             {
                 ApplicationLogManager.AddInError_TaskPane("Login data saving", ex);
+                stream?.Close();
+                outputstream?.Close();
                 File.Delete(path);
             }
         }
