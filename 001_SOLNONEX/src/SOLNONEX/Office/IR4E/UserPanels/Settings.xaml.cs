@@ -905,9 +905,9 @@ namespace SOLNONEX.Office.IR4E.UserPanels
                                 logInSettings = (List<LogInDataInSettings>)formatter.Deserialize(fs);
                                 List<LogInDataInSettings> existing =
                                     logInSettings.Where(o => (o.Host == null || o.Host.ToUpper().Equals(login.Host?.ToUpper())) &&
-                                                             o.ModelName.Equals(login.ModelName) && o.Port == login.Port && o.ModelType == login.ModelType
-                                                            && (o.RepositoryName.Contains(Path.DirectorySeparatorChar) ? o.RepositoryName.Substring(o.RepositoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1) :
-                                                                                                             o.RepositoryName).Equals(login.RepositoryName)).ToList();
+                                                             o.ModelName == login.ModelName && o.Port == login.Port && o.ModelType == login.ModelType
+                                                            && (o.RepositoryName?.Contains(Path.DirectorySeparatorChar) == true ? o.RepositoryName.Substring(o.RepositoryName.LastIndexOf(Path.DirectorySeparatorChar) + 1) :
+                                                                                                             o.RepositoryName) == login.RepositoryName).ToList();
                                 if (existing.Count > 0)
                                 {
                                     logInSettings.RemoveAll(p => existing.Contains(p));

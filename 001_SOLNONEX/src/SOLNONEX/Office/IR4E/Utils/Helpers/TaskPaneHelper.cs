@@ -746,9 +746,9 @@ namespace SOLNONEX.Office.IR4E.Utils.Helpers
         /// <returns></returns>
         private bool RefreshStereotypeList(IModel model, Microsoft.Office.Interop.Excel.Worksheet sheet)
         {
-            // The stereotype list is loaded only when WorkersIdle is false. Otherwise nothing is
+            // The stereotype list is loaded only when WorkersIdle is true. Otherwise nothing is
             // loaded and the method returns false.
-            if (_appController.WorkersIdle == true)
+            if (_appController.WorkersIdle == false)
             {
                 return false;
             }
