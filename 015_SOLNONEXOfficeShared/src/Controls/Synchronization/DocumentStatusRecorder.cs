@@ -708,7 +708,7 @@ namespace SOLNONEX.Office.Shared.Controls.Synchronization{
 			if (HasUuidBaseUpdate(_loadingModel, _xmlDocumentParts)) { return; }
 			var storedIdentifiers = new Dictionary<string, KeyValuePair<string, string>>();
 			var uuidToIdentifiersMdf = elementsStoredInXml.ToDictionary(p => GetElementXmlTag(p, _loadingModel), p => p);
-			foreach(CustomXMLPart i in _xmlDocumentParts) {
+			foreach(CustomXMLPart i in _xmlDocumentParts.Cast<CustomXMLPart>().ToList()) {
 				var elementRootData = i.DocumentElement.BaseName;
 				if (uuidToIdentifiersMdf.ContainsKey(elementRootData)) {
 					var datetimeData = "";
