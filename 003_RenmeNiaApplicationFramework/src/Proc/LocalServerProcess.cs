@@ -238,8 +238,8 @@ namespace RenmeNia.ApplicationFramework.Proc {
 
       Model.LoginUser(roleName);
 
-      // Both branches apply to every successful non-read-only open, so Upgraded is true for any
-      // open that ran the version check.
+      // Upgraded is true after an open of an older (Openable or Transformable) file; an Equal open
+      // leaves it false.
       if (compatibility == Compatibility.Openable || compatibility == Compatibility.Transformable) Upgraded = true;
       return true;
     }

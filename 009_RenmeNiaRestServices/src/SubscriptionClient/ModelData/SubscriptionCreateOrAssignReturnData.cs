@@ -28,7 +28,7 @@ namespace RenmeNia.RestServices.SubscriptionClient.ModelData
         }
 
         /// <summary>
-        /// Changes in the Unknown domain and changes from NONE to NONE are dropped silently, so
+        /// Changes in the Unknown domain and changes from unknown to unknown are dropped silently, so
         /// such calls leave the data unchanged.
         /// </summary>
         public void Add(LicenseDomain domain, string entityId, string entityType, LicenseRole oldRole, LicenseRole newRole)
